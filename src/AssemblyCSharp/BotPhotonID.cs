@@ -1,0 +1,24 @@
+namespace AssemblyCSharp
+{
+	public class BotPhotonID
+	{
+		public BotPhotonID ()
+		{
+		}
+		public const int BOT_PHOTON_ID_1 = 0;		//0
+		public const int BOT_PHOTON_ID_2 = -8882;	//-8882
+		public const int BOT_PHOTON_ID_3 = -8883;	//-8883
+
+		/// <summary>
+		/// Only negative ids count as bots, so zero returns false.
+		/// </summary>
+		public static bool IsBot(int PhotonPlayerId){
+
+			if(PhotonPlayerId < 0){
+				return true;
+			}else{
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,165 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using ExitGames.Client.Photon;
+using JsonData;
+using Pathfinding.Serialization.JsonFx;
+
+namespace AssemblyCSharp
+{
+    public class MyPlayerController : PlayerController
+    {
+
+        public const string CARD_SEE = "PlayerController.CardSee";
+        public const string UPDATE_USER_SCORE = "UpdateUserScore";
+
+        public MyPlayerController()
+        {
+        }
+
+        private void OnEnable()
+        {
+            // Each observer added here is removed in OnDisable under the same name, so a disabled
+            // seat gets no notifications.
+            this.AddObserver(ShowCardWithNumber, "ShowCardNumber");
+            this.AddObserver(UpdateScore, UPDATE_USER_SCORE);
+        }
+
+        private void OnDisable()
+        {
+            this.RemoveObserver(ShowCardWithNumber, "ShowCardNumber");
+            this.RemoveObserver(UpdateScore, UPDATE_USER_SCORE);
+        }
+
+        public override void Start()
+        {
+           
+            VLog.d("MyPlayerController:Start");
+            base.Start();
+            SeeCardButton.onClick.AddListener(delegate ()
+            {
+                this.PostNotification(CARD_SEE);
+            });
+        }
+
+
+		public override void SeeCard()
+		{
+			CardShowRunning = true;
+			HideSeeCardsButton ();
+			ChaalType = 1;
+			StartSeeCardAnimation();
+		}
+
+		/// <summary>
+		/// Unlike SeeCard, this leaves CardShowRunning unchanged.
+		/// </summary>
+		public override void SeeCardJoker()
+		{
+			HideSeeCardsButton ();
+			ChaalType = 1;
+			StartSeeCardJokerAnimation ();
+		}
+
+		public void ShowCardWithNumber(object sender,object args){
+			// Expects at least three cards. Paths follow "cards/<type>_<number>", so a type of 2
+			// and number 11 load "cards/2_11". A missing sprite loads as null.
+			string Card1Name = "cards/" + Cards [0].cardType.ToString () + "_" + Cards [0].cardNumber.ToString ();
+			string Card2Name = "cards/" + Cards [1].cardType.ToString () + "_" + Cards [1].cardNumber.ToString ();
+			string Card3Name = "cards/" + Cards [2].cardType.ToString () + "_" + Cards [2].cardNumber.ToString ();
+			VLog.d ("ShowCardWithNumber","Card1", Card1Name, "Card2", Card2Name, "Card3", Card3Name);
+			Card1.sprite = Resources.Load<Sprite> (Card1Name);
+			Card2.sprite = Resources.Load<Sprite> (Card2Name);
+			Card3.sprite = Resources.Load<Sprite> (Card3Name);
+		}
+
+		public override void SetScore (decimal Score)
+		{
+			base.SetScore (Score);
+			VLog.d ("Player Properties Changed".Colored(Colors.yellow), " PLAYER   "+Score);		
+		}
+
+        public void UpdateScore(object sender, object args)
+        {
+            string score = (string)args;
+            // The argument must be a numeric string: a non-string throws InvalidCastException and
+            // bad text makes decimal.Parse throw. This calls base.SetScore directly, so this
+            // class's SetScore override and its log are skipped.
+            base.SetScore(decimal.Parse(score));
+            VLog.d("SCORE DEALER CHANGE".Colored(Colors.brown), " PLAYER   " + score);
+
+        }
+
+        /// <summary>
+        /// Writes the hammer count into the saved player data as a string, so it outlasts this
+        /// scene.
+        /// </summary>
+        public override void SetHammers(long Hammers){
+			base.SetHammers (Hammers);
+			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData ();
+			PLAYER.Hammer = Hammers.ToString ();
+			PlayerConfig.SavePlayerData (PLAYER);
+		}
+
+		public override void Vibrate(){
+			SoundManager.instance.vibrate ();
+		}
+
+		public override void TimeRunningOut(){
+			SoundManager.instance.StartAudioTimeUpSound();
+			JsonUtils.UserInfo data = PlayerConfig.GetFullEntertainmentCommonData();
+			JsonUtils.TableModel[] TABLE_INFO = data.TableInfo;
+			JsonUtils.UserModel[] USERS = data.UserProfile;
+			JsonUtils.CommonUserData COMMON_USER_DATA = PlayerConfig.GetCommonUserData();
+			// Reading the first entry of Score and TableInfo throws if either array is empty.
+			string UserName = COMMON_USER_DATA.Score[0].UserName;
+			string PackTime = TABLE_INFO[0].PackTime;
+			string PackTimeEx =  TABLE_INFO[0].PackTimeExtended;
+			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData();
+			string UserID= PLAYER.UserID;
+			
+			Dictionary<string, string> packDic = new Dictionary<string, string>() {
+				{ "UserId", UserID},
+				{ "PackTime", PackTime}
+			};
+			string PACKING = JsonWriter.Serialize (packDic);
+			Debug.Log ("APPLE    " + PACKING);
+			RaiseEventOptions reo123 = new RaiseEventOptions();
+			reo123.Receivers = ReceiverGroup.All;
+			
+			// Receivers set to All includes this client, so the pack reaches every seat through
+			// the same event path. The third argument asks for reliable delivery. The payload is a
+			// JSON string with UserId and PackTime keys.
+			PhotonNetwork.RaiseEvent(65, PACKING, true, reo123);
+			
+		}
+
+		public override void ExtendedTimeRunningOut() {
+			SoundManager.instance.StartAudioTimeUpSound();
+			JsonUtils.UserInfo data = PlayerConfig.GetFullEntertainmentCommonData();
+			JsonUtils.TableModel[] TABLE_INFO = data.TableInfo;
+			JsonUtils.UserModel[] USERS = data.UserProfile;
+			JsonUtils.CommonUserData COMMON_USER_DATA = PlayerConfig.GetCommonUserData();
+			string UserName = COMMON_USER_DATA.Score[0].UserName;
+			string PackTime = TABLE_INFO[0].PackTime;
+			string PackTimeEx =  TABLE_INFO[0].PackTimeExtended;
+			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData();
+			string UserID= PLAYER.UserID;
+			
+			Dictionary<string, string> packDic = new Dictionary<string, string>() {
+				{ "UserId", UserID},
+				{ "PackTime", PackTime}
+			};
+			string PACKING = JsonWriter.Serialize (packDic);
+			Debug.Log ("APPLE    " + PACKING);
+			RaiseEventOptions reo123 = new RaiseEventOptions();
+			reo123.Receivers = ReceiverGroup.All;
+			
+			PhotonNetwork.RaiseEvent(65, PACKING, true, reo123);
+			
+		}
+
+    }
+}

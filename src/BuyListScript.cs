@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using JsonData;
+
+
+public class BuyListScript : MonoBehaviour
+{
+
+    public const string GetBuyList = "GetBuyList";
+    public GameObject CellPrefab;
+    
+    public GameObject Content;
+    private int rowCount;
+    private int columCount = 3;
+    private int itemCount;
+    private int ContentHeight;
+    private List<GameObject> list = new List<GameObject>();
+    private JsonUtils.GetBuyPlan[] plan;
+    private List<string> PurchageListlist = new List<string>();
+
+    void OnEnable()
+    {
+        this.AddObserver(Generatelist, GetBuyList);
+    }
+    void OnDisable()
+    {
+        this.RemoveObserver(Generatelist, GetBuyList);
+    }
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+    public void Generatelist(object sender, object args)
+    {
+        // Old cells are destroyed, but the list still holds their references, so it keeps growing
+        // across refreshes.
+        if (list.Count > 0)
+        {
+            PurchageListlist.Clear();
+            for (int i = 0; i < list.Count; i++)
+            {
+                GameObject tempobj = list[i];
+                Destroy(tempobj);
+            }
+        }
+        // The cast throws if the notification carries anything other than a PlanPurchagePojo.
+        JsonUtils.PlanPurchagePojo ScriptOBJ = (JsonUtils.PlanPurchagePojo)args;
+        plan = ScriptOBJ.NormalPlan;
+        Debug.Log("Plan Count" + plan.Length);
+        for (int i = 0; i < plan.Length; i++)
+        {
+            PurchageListlist.Add(plan[i].StoreKey);
+        }
+        // Store keys keep the same order as plan, so a cell index picks both its plan and its
+        // product.
+        IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plan);
+        itemCount = plan.Length;
+        // Fewer than three plans still get one row with a fixed height of 810.
+        if (itemCount < columCount)
+        {
+            rowCount = 1;
+            ContentHeight = 810;
+        }
+        else
+        {
+            rowCount = itemCount / columCount;
+            ContentHeight = 450 * rowCount + 50;
+        }
+        // Rounds up for a partial last row: 7 plans give 7/3 = 2 rows, the remainder bumps it to
+        // 3, height 450*3+50 = 1400. With no plans rowCount is 1, so this never divides by zero.
+        if (itemCount % rowCount > 0)
+        {
+            rowCount++;
+            ContentHeight = 450 * rowCount + 50;
+        }
+
+        RectTransform ContentrectTransform = Content.GetComponent<RectTransform>();
+        if (ContentrectTransform != null)
+        {
+            ContentrectTransform.sizeDelta = new Vector2(ContentrectTransform.rect.width, ContentHeight);
+        }
+        for (int i = 0; i < itemCount; i++)
+        {
+            GameObject andObj;
+            andObj = Instantiate(CellPrefab);
+            AddListenerToButton(andObj, i);
+            // Passing false keeps the prefab's local layout instead of its world position.
+            andObj.transform.SetParent(this.gameObject.transform, false);
+            VipBuyItemScript itemScript = andObj.GetComponent<VipBuyItemScript>();
+            itemScript.SetDetailOfOffer(plan[i]);
+
+            list.Add(andObj);
+        }
+        // Sent only after all cells exist, so listeners see a complete list.
+        this.PostNotification("dataRecive");
+    }
+
+    
+
+    public void AddListenerToButton(GameObject obj, int possition)
+    {
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition); });
+    }
+
+    void OnClickedButton(int i)
+    {
+        Debug.Log("Clicked Button: " + i);
+        // Listeners hear the plan id before the store purchase starts.
+        this.PostNotification("BeforPurchageClick", plan[i].PlanId);
+        IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
+    }
+    public void OnItemClikResponse(int Possition)
+    {
+        Debug.Log("Click position= " + Possition);
+    }
+}

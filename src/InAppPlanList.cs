@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Security.Http;
+using Security;
+using JsonData;
+
+
+public class InAppPlanList : MonoBehaviour
+{
+
+    public const string IAPPlanList = "IAPPlanList";
+    public GameObject CellPrefab;
+   
+    public GameObject Content;
+    private int rowCount;
+    private int columCount = 3;
+    private int itemCount;
+    private int ContentHeight;
+    private List<GameObject> list = new List<GameObject>();
+    private List<string> PurchageListlist = new List<string>();
+
+    void OnEnable()
+    {
+        this.AddObserver(Generatelist, IAPPlanList);
+    }
+    void OnDisable()
+    {
+        this.RemoveObserver(Generatelist, IAPPlanList);
+    }
+
+    void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+    /// <summary>
+    /// Empty, so an IAPPlanList notification builds no cells here.
+    /// </summary>
+    public void Generatelist(object sender, object args)
+    {
+       
+    }
+
+
+    /// <summary>
+    /// The index is copied into the lambda so each button reports its own position.
+    /// </summary>
+    public void AddListenerToButton(GameObject obj, int possition)
+    {
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition); });
+    }
+
+    void OnClickedButton(int i)
+    {
+        Debug.Log("Clicked Button: " + i);
+       
+        // Every plan button opens the same page whatever its index.
+        Application.OpenURL("http://www.google.com");
+    }
+    public void OnItemClikResponse(int Possition)
+    {
+        Debug.Log("Click position= " + Possition);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class NotificationListItemScript : MonoBehaviour {
+
+    public Text Message;
+    // Use this for initialization
+    void Start () {
+
+    }
+
+    /// <summary>
+    /// Possition is zero-based; index 0 shows as "1. " followed by the message.
+    /// </summary>
+    public void SetDetailOfOffer (JsonData.JsonUtils.InboxData plane,int Possition) {
+        
+        Message.text =(Possition+1)+". "+plane.Msg;
+    }
+}
