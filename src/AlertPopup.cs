@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using DG.Tweening;
-using SimpleJson;
 
 /// <summary>
 /// Only holds the message and buttons; nothing is wired here.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Facebook.Unity;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -488,7 +488,7 @@ public class ChooseGameSceneScript : BaseScene {
 		// Table5 must hold at least one entry. Otherwise indexing throws and the rest of Start
 		// does not run.
 		CommonUserDataPojo SignUpPojo = PlayerConfig.GetCommonData();
-		TableRules[] tatalSignUpBenefit = SignUpPojo.Table5;
+		JsonData.JsonUtils.TableRules[] tatalSignUpBenefit = SignUpPojo.Table5;
 	    string IsShowSignMasgOnLobby = tatalSignUpBenefit[0].ShowMsg;
 	    
 	    

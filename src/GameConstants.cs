@@ -5,6 +5,7 @@ public class GameConstants : MonoBehaviour
 
     public const string CARD_VALUE_SPLITTER_DASH = "_";
     public const string CARD_VALUE_SPLITTER_COMMA = ",";
+    public const int INVALID_TURN = -1;
 
     /// <summary>
     /// Ranks use their face value, with jack to ace continuing at 11 to 14, so a plain integer

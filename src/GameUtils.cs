@@ -17,24 +17,24 @@ public class GameUtils:IBaseGameScript {
 	/// Full 52-card deck with ranks 2 to 14. It is shared and static, and shuffleCards reorders it
 	/// in place, so its order carries over from one deal to the next.
 	/// </summary>
-	private static Card[] cards = {new Card(CardType.CLUBS,2),new Card (CardType.CLUBS,3),
-		new Card (CardType.CLUBS,4),new Card (CardType.CLUBS,5),new Card (CardType.CLUBS,6),
-		new Card (CardType.CLUBS,7),new Card (CardType.CLUBS,8),new Card (CardType.CLUBS,9),
-		new Card (CardType.CLUBS,10),new Card (CardType.CLUBS,14),new Card (CardType.CLUBS,13),
-		new Card (CardType.CLUBS,12),new Card (CardType.CLUBS,11),new Card (CardType.DIAMOND,2),
-		new Card (CardType.DIAMOND,3),new Card (CardType.DIAMOND,4),new Card (CardType.DIAMOND,5),
-		new Card (CardType.DIAMOND,6),new Card (CardType.DIAMOND,7),new Card (CardType.DIAMOND,8),
-		new Card (CardType.DIAMOND,9),new Card (CardType.DIAMOND,10),new Card (CardType.DIAMOND,14),
-		new Card (CardType.DIAMOND,13),new Card (CardType.DIAMOND,12),new Card (CardType.DIAMOND,11),
-		new Card (CardType.HEART,2),new Card (CardType.HEART,3), new Card (CardType.HEART,4),
-		new Card (CardType.HEART,5),new Card (CardType.HEART,6),new Card (CardType.HEART,7),
-		new Card (CardType.HEART,8),new Card (CardType.HEART,9),new Card (CardType.HEART,10),
-		new Card (CardType.HEART,14),new Card (CardType.HEART,13), new Card (CardType.HEART,12),
-		new Card (CardType.HEART,11), new Card (CardType.SPADE,2),new Card (CardType.SPADE,3),
-		new Card (CardType.SPADE,4),new Card (CardType.SPADE,5),new Card (CardType.SPADE,6),
-		new Card (CardType.SPADE,7),new Card (CardType.SPADE,8), new Card (CardType.SPADE,9),
-		new Card (CardType.SPADE,10),new Card (CardType.SPADE,14),new Card (CardType.SPADE,13),
-		                              new Card (CardType.SPADE,12),new Card (CardType.SPADE,11)};
+	private static Card[] cards = {new Card(GameConstants.CARD_TYPE_CLUBS,2),new Card (GameConstants.CARD_TYPE_CLUBS,3),
+		new Card (GameConstants.CARD_TYPE_CLUBS,4),new Card (GameConstants.CARD_TYPE_CLUBS,5),new Card (GameConstants.CARD_TYPE_CLUBS,6),
+		new Card (GameConstants.CARD_TYPE_CLUBS,7),new Card (GameConstants.CARD_TYPE_CLUBS,8),new Card (GameConstants.CARD_TYPE_CLUBS,9),
+		new Card (GameConstants.CARD_TYPE_CLUBS,10),new Card (GameConstants.CARD_TYPE_CLUBS,14),new Card (GameConstants.CARD_TYPE_CLUBS,13),
+		new Card (GameConstants.CARD_TYPE_CLUBS,12),new Card (GameConstants.CARD_TYPE_CLUBS,11),new Card (GameConstants.CARD_TYPE_DIAMONDS,2),
+		new Card (GameConstants.CARD_TYPE_DIAMONDS,3),new Card (GameConstants.CARD_TYPE_DIAMONDS,4),new Card (GameConstants.CARD_TYPE_DIAMONDS,5),
+		new Card (GameConstants.CARD_TYPE_DIAMONDS,6),new Card (GameConstants.CARD_TYPE_DIAMONDS,7),new Card (GameConstants.CARD_TYPE_DIAMONDS,8),
+		new Card (GameConstants.CARD_TYPE_DIAMONDS,9),new Card (GameConstants.CARD_TYPE_DIAMONDS,10),new Card (GameConstants.CARD_TYPE_DIAMONDS,14),
+		new Card (GameConstants.CARD_TYPE_DIAMONDS,13),new Card (GameConstants.CARD_TYPE_DIAMONDS,12),new Card (GameConstants.CARD_TYPE_DIAMONDS,11),
+		new Card (GameConstants.CARD_TYPE_HEARTS,2),new Card (GameConstants.CARD_TYPE_HEARTS,3), new Card (GameConstants.CARD_TYPE_HEARTS,4),
+		new Card (GameConstants.CARD_TYPE_HEARTS,5),new Card (GameConstants.CARD_TYPE_HEARTS,6),new Card (GameConstants.CARD_TYPE_HEARTS,7),
+		new Card (GameConstants.CARD_TYPE_HEARTS,8),new Card (GameConstants.CARD_TYPE_HEARTS,9),new Card (GameConstants.CARD_TYPE_HEARTS,10),
+		new Card (GameConstants.CARD_TYPE_HEARTS,14),new Card (GameConstants.CARD_TYPE_HEARTS,13), new Card (GameConstants.CARD_TYPE_HEARTS,12),
+		new Card (GameConstants.CARD_TYPE_HEARTS,11), new Card (GameConstants.CARD_TYPE_SPADES,2),new Card (GameConstants.CARD_TYPE_SPADES,3),
+		new Card (GameConstants.CARD_TYPE_SPADES,4),new Card (GameConstants.CARD_TYPE_SPADES,5),new Card (GameConstants.CARD_TYPE_SPADES,6),
+		new Card (GameConstants.CARD_TYPE_SPADES,7),new Card (GameConstants.CARD_TYPE_SPADES,8), new Card (GameConstants.CARD_TYPE_SPADES,9),
+		new Card (GameConstants.CARD_TYPE_SPADES,10),new Card (GameConstants.CARD_TYPE_SPADES,14),new Card (GameConstants.CARD_TYPE_SPADES,13),
+		                              new Card (GameConstants.CARD_TYPE_SPADES,12),new Card (GameConstants.CARD_TYPE_SPADES,11)};
 
 	/// <summary>
 	/// Neither button closes this popup. The callback receives the popup and must hide or destroy

@@ -57,6 +57,6 @@ public class ImageCheck : MonoBehaviour {
     {
         // This reports the object's own active flag, so it can be true while an inactive parent
         // still hides the checkbox.
-        return gameObject.GetActive();
+        return gameObject.activeSelf;
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Security.Http;
-using Security;
 using JsonData;
 
 

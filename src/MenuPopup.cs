@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using AssemblyCSharp;
 
 /// <summary>
 /// In-table menu. Each button closes the menu before posting its request, so the menu is already

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using DG.Tweening;
-using SimpleJson;
 
 /// <summary>
 /// Holds the Text fields for one range row; nothing here fills them.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using DG.Tweening;
-using SimpleJson;
 
 /// <summary>
 /// Popup shell for the range list; closing also asks for the main overlay to hide.

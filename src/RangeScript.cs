@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJson;
 
 /// <summary>
 /// Builds a fixed row of five range cells and widens the content to fit them.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using AssemblyCSharp;
 using ExitGames.Client.Photon;
-using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;
 
 public class ServerResultHandler: MonoBehaviour, IServerConnectionResult,IApiResult,IGameEvent{

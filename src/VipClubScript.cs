@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 
 public class VipClubScript : MonoBehaviour
 {

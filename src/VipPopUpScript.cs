@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using DG.Tweening;
-using SimpleJson;
 
 /// <summary>
 /// VIP popup that hides its waiting text once "dataRecive" is posted.

@@ -1,5 +1,4 @@
 using System;
-using Core;
 using DG.Tweening;
 using Facebook.Unity;
 using Pathfinding.Serialization.JsonFx;

@@ -20,7 +20,8 @@ namespace AssemblyCSharp
     public enum ChaalTypeTemp
     {
         BLIND,
-        SEEN
+        SEEN,
+        NORMAL = 1
     }
     /// <summary>
     /// Scenes are bound with AttachScene and released with DetachScene.

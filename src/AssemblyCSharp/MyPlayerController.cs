@@ -12,7 +12,6 @@ namespace AssemblyCSharp
     public class MyPlayerController : PlayerController
     {
 
-        public const string CARD_SEE = "PlayerController.CardSee";
         public const string UPDATE_USER_SCORE = "UpdateUserScore";
 
         public MyPlayerController()

@@ -2,11 +2,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using Pathfinding.Serialization.JsonFx;
 using Photon;
 using ExitGames.Client.Photon;
-using ED.EasyData;
 using System.Linq;
 using Hashtable = ExitGames.Client.Photon.Hashtable;
 

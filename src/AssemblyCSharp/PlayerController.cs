@@ -12,6 +12,10 @@ namespace AssemblyCSharp
 	{
 
 		public const string WAVE_ANIM_END = "PlayerController.WaveAnimEnd";
+		public const string CARD_SEE = "PlayerController.CardSee";
+		public const int BLIND = 0;
+		public const int CHAAL = 1;
+		public const int ME = 0;
 
 		[HideInInspector]
 		public int PhotonID = -1;

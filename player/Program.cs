@@ -1,0 +1,154 @@
+// The start: does the Unity player's part. It registers the scenes with their root scripts and the few scene facts the
+// code needs, plugs the server stand-in into the Photon stand-in, loads SplashScene and runs frames in real time,
+// reading the commands of the README from standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using AssemblyCSharp;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+static class Program
+{
+	static void Main(string[] args)
+	{
+		int at = Array.IndexOf(args, "--data");
+		string data = Path.GetFullPath(at >= 0 && at + 1 < args.Length ? args[at + 1] : "data");
+		Directory.CreateDirectory(data);
+		Engine.PrefsPath = Path.Combine(data, "prefs.json");
+		Server.Backend.Install(Path.Combine(data, "accounts.json"));
+		Scenes.Register();
+		SceneManager.LoadScene("SplashScene");
+
+		var lines = new BlockingCollection<string>();
+		new Thread(() => {
+			string line;
+			while ((line = Console.ReadLine()) != null) {
+				lines.Add(line);
+			}
+			lines.CompleteAdding();
+		}) { IsBackground = true }.Start();
+
+		var clock = Stopwatch.StartNew();
+		double last = 0, waitUntil = 0;
+		while (!Engine.QuitRequested) {
+			double now = clock.Elapsed.TotalSeconds;
+			Engine.Frame((float)(now - last));
+			last = now;
+			string command;
+			if (now >= waitUntil && lines.TryTake(out command)) {
+				waitUntil = now + Run(command.Trim());
+			} else if (now >= waitUntil && lines.IsCompleted) {
+				break;
+			}
+			Thread.Sleep(15);
+		}
+		Engine.SendToAll("OnApplicationQuit");
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Runs one command; returns the seconds to let frames run before the next.</summary>
+	static double Run(string command)
+	{
+		string[] words = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) {
+			return 0;
+		}
+		Console.WriteLine("> " + command);
+		try {
+			switch (words[0]) {
+			case "wait":
+				return double.Parse(words[1]);
+			case "quit":
+				Engine.QuitRequested = true;
+				break;
+			case "show":
+				foreach (GameObject root in Engine.Roots.ToList()) {
+					Show(root.transform, root.name);
+				}
+				break;
+			case "key":
+				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				break;
+			case "tap":
+				Button button = (Button)Member(words[1]);
+				if (button.gameObject.activeInHierarchy && button.interactable) {
+					button.onClick.Invoke();
+				} else {
+					Console.WriteLine(words[1] + " is not active or not interactable");
+				}
+				break;
+			case "type":
+				((InputField)Member(words[1])).text = words.Length > 2 ? words[2] : string.Empty;
+				break;
+			case "toggle":
+				((Toggle)Member(words[1])).isOn = words[2] == "on";
+				break;
+			case "slide":
+				((Slider)Member(words[1])).value = float.Parse(words[2]);
+				break;
+			case "call":
+				Call(words[1], words.Length > 2 ? words[2].Split(' ') : new string[0]);
+				break;
+			default:
+				Console.WriteLine("unknown command " + words[0]);
+				break;
+			}
+		} catch (Exception e) {
+			Console.WriteLine(command + ": " + (e is TargetInvocationException ? e.InnerException : e));
+		}
+		return 0;
+	}
+
+	static void Show(Transform node, string path)
+	{
+		if (!node.gameObject.activeInHierarchy) {
+			return;
+		}
+		Text text = node.gameObject.GetComponents<Component>().OfType<Text>().FirstOrDefault();
+		if (text != null && !string.IsNullOrEmpty(text.text)) {
+			Console.WriteLine(path + ": " + text.text);
+		}
+		for (int i = 0; i < node.childCount; i++) {
+			Transform child = node.GetChild(i);
+			Show(child, path + "/" + child.name);
+		}
+	}
+
+	/// <summary>The active component whose class is named Script.</summary>
+	static MonoBehaviour Script(string name)
+	{
+		MonoBehaviour script = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == name);
+		if (script == null) {
+			throw new ArgumentException("no active " + name);
+		}
+		return script;
+	}
+
+	static object Member(string path)
+	{
+		string[] parts = path.Split('.');
+		MonoBehaviour script = Script(parts[0]);
+		for (Type type = script.GetType(); type != null; type = type.BaseType) {
+			FieldInfo field = type.GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			if (field != null) {
+				return field.GetValue(script);
+			}
+		}
+		throw new ArgumentException("no field " + path);
+	}
+
+	static void Call(string path, string[] args)
+	{
+		string[] parts = path.Split('.');
+		MonoBehaviour script = Script(parts[0]);
+		MethodInfo method = script.GetType().GetMethods().First(m => m.Name == parts[1] && m.GetParameters().Length == args.Length);
+		object[] values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType)).ToArray();
+		method.Invoke(script, values);
+	}
+}

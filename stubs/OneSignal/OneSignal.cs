@@ -1,0 +1,109 @@
+// Stand-in for the OneSignal Unity SDK 2.x (push service not available here): init completes and keeps the handlers, no notification ever arrives, the device is never subscribed.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class OneSignal
+{
+	public enum LOG_LEVEL { NONE, VERBOSE }
+	public enum OSInFocusDisplayOption { Notification }
+
+	public delegate void NotificationReceived(OSNotification notification);
+	public delegate void NotificationOpened(OSNotificationOpenedResult result);
+	public delegate void PermissionObservable(OSPermissionStateChanges stateChanges);
+	public delegate void SubscriptionObservable(OSSubscriptionStateChanges stateChanges);
+
+	public class UnityBuilder
+	{
+		internal string appID;
+		internal NotificationReceived notificationReceived;
+		internal NotificationOpened notificationOpened;
+
+		public UnityBuilder HandleNotificationReceived(NotificationReceived inNotificationReceivedDelegate)
+		{
+			notificationReceived = inNotificationReceivedDelegate;
+			return this;
+		}
+
+		public UnityBuilder HandleNotificationOpened(NotificationOpened inNotificationOpenedDelegate)
+		{
+			notificationOpened = inNotificationOpenedDelegate;
+			return this;
+		}
+
+		public void EndInit()
+		{
+			builder = this;
+			Debug.Log("OneSignal init " + appID);
+		}
+	}
+
+	static UnityBuilder builder;
+
+	public static event PermissionObservable permissionObserver;
+	public static event SubscriptionObservable subscriptionObserver;
+
+	public static OSInFocusDisplayOption inFocusDisplayType { get; set; }
+
+	public static UnityBuilder StartInit(string appID, string googleProjectNumber = null)
+	{
+		return new UnityBuilder { appID = appID };
+	}
+
+	public static void SetLogLevel(LOG_LEVEL inLogLevel, LOG_LEVEL inVisualLevel)
+	{
+	}
+
+	public static void EnableSound(bool enable)
+	{
+	}
+
+	public static void EnableVibrate(bool enable)
+	{
+	}
+
+	public static void ClearOneSignalNotifications()
+	{
+	}
+
+	public static OSPermissionSubscriptionState GetPermissionSubscriptionState()
+	{
+		return new OSPermissionSubscriptionState { subscriptionStatus = new OSSubscriptionState() };
+	}
+}
+
+public class OSNotification
+{
+	public enum DisplayType { Notification }
+
+	public DisplayType displayType;
+	public OSNotificationPayload payload;
+}
+
+public class OSNotificationPayload
+{
+	public string body;
+	public Dictionary<string, object> additionalData;
+}
+
+public class OSNotificationOpenedResult
+{
+}
+
+public class OSPermissionSubscriptionState
+{
+	public OSSubscriptionState subscriptionStatus;
+}
+
+public class OSSubscriptionState
+{
+	public bool subscribed;
+	public string userId;
+}
+
+public class OSPermissionStateChanges
+{
+}
+
+public class OSSubscriptionStateChanges
+{
+}

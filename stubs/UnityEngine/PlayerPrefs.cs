@@ -1,0 +1,69 @@
+// Stand-in for Unity's UnityEngine.PlayerPrefs (engine not available here): one JSON file whose path the host sets (Engine.PrefsPath), memory only without one.
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+	public static class PlayerPrefs
+	{
+		internal const string DeviceKey = "UnityEngine.Engine.deviceUniqueIdentifier";
+		internal static readonly Dictionary<string, object> data = new Dictionary<string, object>();
+		internal static string path;
+
+		internal static void Load(string file)
+		{
+			path = file;
+			data.Clear();
+			if (file == null || !File.Exists(file)) return;
+			foreach (KeyValuePair<string, JToken> p in JObject.Parse(File.ReadAllText(file)))
+				data[p.Key] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+		}
+
+		public static void Save()
+		{
+			if (path == null) return;
+			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(path, JsonConvert.SerializeObject(data, Formatting.Indented));
+		}
+
+		static T Get<T>(string key, T defaultValue)
+		{
+			object v;
+			return data.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
+		}
+
+		public static string GetString(string key) { return Get(key, ""); }
+
+		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
+
+		public static int GetInt(string key) { return Get(key, 0); }
+
+		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
+
+		public static float GetFloat(string key) { return Get(key, 0f); }
+
+		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
+
+		public static void SetString(string key, string value) { data[key] = value; }
+
+		public static void SetInt(string key, int value) { data[key] = value; }
+
+		public static void SetFloat(string key, float value) { data[key] = value; }
+
+		public static bool HasKey(string key) { return data.ContainsKey(key); }
+
+		public static void DeleteKey(string key) { data.Remove(key); }
+
+		// The device id is the engine's, not the game's: it outlives DeleteAll as on a device.
+		public static void DeleteAll()
+		{
+			object id;
+			bool had = data.TryGetValue(DeviceKey, out id);
+			data.Clear();
+			if (had) data[DeviceKey] = id;
+		}
+	}
+}
