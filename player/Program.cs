@@ -110,9 +110,13 @@ static class Program
 		if (!node.gameObject.activeInHierarchy) {
 			return;
 		}
-		Text text = node.gameObject.GetComponents<Component>().OfType<Text>().FirstOrDefault();
+		Component[] components = node.gameObject.GetComponents<Component>();
+		Text text = components.OfType<Text>().FirstOrDefault();
 		if (text != null && !string.IsNullOrEmpty(text.text)) {
 			Console.WriteLine(path + ": " + text.text);
+		} else if (components.Length == 1 && path.Contains("/")) {
+			// A bare object that the code opened: a panel or dialog.
+			Console.WriteLine(path + " (open)");
 		}
 		for (int i = 0; i < node.childCount; i++) {
 			Transform child = node.GetChild(i);

@@ -4,7 +4,7 @@
 using AssemblyCSharp;
 using UnityEngine;
 
-static class Scenes
+public static class Scenes
 {
 	public static void Register()
 	{

@@ -491,7 +491,7 @@ namespace AssemblyCSharp
                         // player model is saved and no listener is told of success.
                         if (userInfo.UserProfile[0].IsPlaying.ToLower() == "true")
                         {
-                            NotificationExtensions.PostNotification(this, "LoginMessage", userInfo);
+                            NotificationExtensions.PostNotification(this, "LoginMessage", userInfo.UserProfile[0].LogoutMsg);
                             return;
                         }
 

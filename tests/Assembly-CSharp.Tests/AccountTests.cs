@@ -1,0 +1,147 @@
+using System.IO;
+using AssemblyCSharp;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class AccountTests
+{
+	static LoginSceneScript LogIn(string user, string password, bool remember = false)
+	{
+		Play.Run(3);
+		LoginSceneScript login = Play.Find<LoginSceneScript>();
+		login.UsernameInputField.text = user;
+		login.PasswordInputField.text = password;
+		login.ToggleRemember.isOn = remember;
+		login.UserLoginButton.onClick.Invoke();
+		Play.Run(3);
+		return login;
+	}
+
+	[Fact]
+	public void FirstStartConnectsAndOpensLogin()
+	{
+		Play.Start();
+		Play.Run(3);
+		Assert.True(PhotonNetwork.connectedAndReady);
+		Assert.Equal("login_scene", SceneManager.GetActiveScene().name);
+		Assert.NotNull(Play.Find<LoginSceneScript>());
+	}
+
+	[Fact]
+	public void NewNameMakesAnAccountAndOpensLobbyWithItsChips()
+	{
+		Play.Start();
+		LogIn("ann", "pw");
+		ChooseGameSceneScript lobby = Play.Find<ChooseGameSceneScript>();
+		Assert.NotNull(lobby);
+		Assert.Equal("ann", lobby.UserName.text);
+		Assert.Equal(CommonUtils.getCoinsInWord(Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID).Chips), lobby.UserCoin.text);
+	}
+
+	[Fact]
+	public void EmptyFieldsAndWrongPasswordShowTheirMessages()
+	{
+		string data = Play.Start();
+		LoginSceneScript login = LogIn("", "pw");
+		Assert.Equal("Please enter username", login.textValidation.text);
+		login = LogIn("ann", "");
+		Assert.Equal("Please enter password", login.textValidation.text);
+		LogIn("ann", "pw");
+		Play.Start(data);
+		login = LogIn("ann", "other");
+		Assert.Equal("Invalid username or password", Play.Find<LoginSceneScript>().textValidation.text);
+		Assert.Null(Play.Find<ChooseGameSceneScript>());
+	}
+
+	[Fact]
+	public void RememberMeGoesFromSplashToLobbyOnTheNextStart()
+	{
+		string data = Play.Start();
+		LogIn("ann", "pw", true);
+		Engine.SendToAll("OnApplicationQuit");
+		Play.Start(data);
+		Play.Run(4);
+		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
+
+		data = Play.Start();
+		LogIn("bob", "pw");
+		Engine.SendToAll("OnApplicationQuit");
+		Play.Start(data);
+		Play.Run(4);
+		Assert.NotNull(Play.Find<LoginSceneScript>());
+	}
+
+	[Fact]
+	public void CaptchaAfterFourFailedLoginsClosesOnlyOnTheRightEntry()
+	{
+		string data = Play.Start();
+		LogIn("ann", "pw");
+		Play.Start(data);
+		LoginSceneScript.failedLoginAttempt = 0;
+		LoginSceneScript login = LogIn("ann", "bad");
+		for (int i = 0; i < 3; i++) {
+			login = Play.Find<LoginSceneScript>();
+			login.UserLoginButton.onClick.Invoke();
+			Play.Run(2);
+		}
+		login = Play.Find<LoginSceneScript>();
+		Assert.True(login.captchaDialog.activeSelf);
+		string code = login.textCaptcha.text;
+		Assert.Equal(6, code.Length);
+		login.ifCaptcha.text = "wrong";
+		login.btnSubmitCaptcha.onClick.Invoke();
+		Assert.Equal("Incorrect Captcha", login.textErrorMsg.text);
+		login.btnRefreshCaptcha.onClick.Invoke();
+		Assert.NotEqual(code, login.textCaptcha.text);
+		login.ifCaptcha.text = login.textCaptcha.text;
+		login.btnSubmitCaptcha.onClick.Invoke();
+		Assert.False(login.captchaDialog.activeSelf);
+	}
+
+	[Fact]
+	public void EscapeShowsExitDialogNoClosesYesQuits()
+	{
+		Play.Start();
+		Play.Run(3);
+		LoginSceneScript login = Play.Find<LoginSceneScript>();
+		Engine.PressKey(KeyCode.Escape);
+		Play.Run(0.1f);
+		Assert.True(login.DialogGameExit.activeSelf);
+		login.ButtonNo.onClick.Invoke();
+		Assert.False(login.DialogGameExit.activeSelf);
+		login.ButtonYes.onClick.Invoke();
+		Assert.True(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void FacebookLoginEndsWithNotLoggedInAndStaysInLobby()
+	{
+		Play.Start();
+		LogIn("ann", "pw");
+		Play.Find<ChooseGameSceneScript>().FacebookLogin();
+		Play.Run(2);
+		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
+	}
+
+	[Fact]
+	public void InactiveOrForcedOutAccountIsLoggedOutWithItsMessage()
+	{
+		Play.Start();
+		LogIn("ann", "pw");
+		Server.Account account = Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID);
+		account.IsActive = false;
+		Server.Accounts.Save();
+		Play.Run(8);
+		LoginSceneScript login = Play.Find<LoginSceneScript>();
+		Assert.Equal("Your account has been deactivated. Kindly contact Support", login.TextDialogUserDeactivated.text);
+		Assert.Equal("", PlayerPrefs.GetString("LOGIN_STATUS"));
+
+		account.IsActive = true;
+		LogIn("ann", "pw");
+		account.ForcefullyLogout = true;
+		Server.Accounts.Save();
+		Play.Run(8);
+		Assert.Equal("Your have been logged out. Kindly contact Support", Play.Find<LoginSceneScript>().TextDialogUserDeactivated.text);
+	}
+}
