@@ -84,7 +84,13 @@ static class Program
 				}
 				break;
 			case "type":
-				((InputField)Member(words[1])).text = words.Length > 2 ? words[2] : string.Empty;
+				object field = Member(words[1]);
+				// A Text field is the text component of an input box: typing sets its text.
+				if (field is Text) {
+					((Text)field).text = words.Length > 2 ? words[2] : string.Empty;
+				} else {
+					((InputField)field).text = words.Length > 2 ? words[2] : string.Empty;
+				}
 				break;
 			case "toggle":
 				((Toggle)Member(words[1])).isOn = words[2] == "on";
@@ -118,16 +124,23 @@ static class Program
 			// A bare object that the code opened: a panel or dialog.
 			Console.WriteLine(path + " (open)");
 		}
+		// An image shows the sprite the code gave it (a picture from an address, a toggle's state).
+		Image image = components.OfType<Image>().FirstOrDefault();
+		if (image != null && image.sprite != null && !string.IsNullOrEmpty(image.sprite.name)) {
+			Console.WriteLine(path + ": [" + image.sprite.name + "]");
+		}
 		for (int i = 0; i < node.childCount; i++) {
 			Transform child = node.GetChild(i);
 			Show(child, path + "/" + child.name);
 		}
 	}
 
-	/// <summary>The active component whose class is named Script.</summary>
+	/// <summary>The active component whose class is named Script; Script#n is the n-th of them (a list's cells).</summary>
 	static MonoBehaviour Script(string name)
 	{
-		MonoBehaviour script = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == name);
+		string[] nth = name.Split('#');
+		MonoBehaviour script = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c.GetType().Name == nth[0])
+			.Skip(nth.Length > 1 ? int.Parse(nth[1]) - 1 : 0).FirstOrDefault();
 		if (script == null) {
 			throw new ArgumentException("no active " + name);
 		}
@@ -138,6 +151,9 @@ static class Program
 	{
 		string[] parts = path.Split('.');
 		MonoBehaviour script = Script(parts[0]);
+		if (parts.Length == 1) {
+			return script.GetComponent<Button>();
+		}
 		for (Type type = script.GetType(); type != null; type = type.BaseType) {
 			FieldInfo field = type.GetField(parts[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			if (field != null) {

@@ -504,6 +504,7 @@ public class ChooseGameSceneScript : BaseScene {
 		    // only on a match.
 		    if (firstInput.Equals(secondInput)) {
 			    GameController.Instance.ChangePassword(firstInput);
+			    PlayerPrefs.SetString("FE_PASSWORD", firstInput);
 			    ErrorText.text = string.Empty;
 			    InputFieldPassword.text = string.Empty;
 			    InputFieldConfirmPassword.text = string.Empty;
@@ -1427,6 +1428,9 @@ public class ChooseGameSceneScript : BaseScene {
             }
         }
 
+        // The user data carries the bonus time: BonusData shows the timer (or redeems a due bonus)
+        // and ends the polling.
+        if (!isBonusGet) BonusData();
     }
 
     public void GetVideoBonus(Object sender, System.Object args)

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Watches the internet connection for the lobby.
+/// Watches the connection for the lobby.
 /// </summary>
 public class NetworkManager : MonoBehaviour {
 
@@ -13,7 +13,24 @@ public class NetworkManager : MonoBehaviour {
 		Instance = this;
 	}
 
+	/// <summary>
+	/// Runs until stopped: checks the connection every second and calls onConnected or onDisconnected when it comes or
+	/// goes, and once for the state at the start.
+	/// </summary>
 	public IEnumerator CheckForConnection (Action onConnected, Action onDisconnected) {
-		yield break;
+		bool first = true, was = false;
+		while (true) {
+			bool now = PhotonNetwork.connected;
+			if (first || now != was) {
+				if (now) {
+					onConnected ();
+				} else {
+					onDisconnected ();
+				}
+			}
+			first = false;
+			was = now;
+			yield return new WaitForSeconds (1f);
+		}
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using JsonData;
 
 /// <summary>
-/// Fills the VIP store grid from the plan array posted with "GetBuyList" and sets up in-app
+/// Fills the VIP store grid from the normal plans posted with "GetBuyList" and sets up in-app
 /// purchasing for it.
 /// </summary>
 public class VipListScript : MonoBehaviour {
@@ -40,7 +40,7 @@ public class VipListScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// args must be a GetBuyPlan array; any other type makes the cast throw.
+	/// args must be the PlanPurchagePojo of the plan list; its normal plans are listed.
 	/// </summary>
 	public void Generatelist(object sender, object args)
 	{
@@ -55,7 +55,7 @@ public class VipListScript : MonoBehaviour {
 			list.Clear ();
 		}
 
-		JsonUtils.GetBuyPlan[] plandata = (JsonUtils.GetBuyPlan[])args;
+		JsonUtils.GetBuyPlan[] plandata = ((JsonUtils.PlanPurchagePojo)args).NormalPlan;
 		Debug.Log ("Plan Count"+plandata.Length);
 		for (int i = 0; i < plandata.Length; i++) {
 			PurchageListlist.Add (plandata [i].StoreKey);

@@ -74,16 +74,19 @@ namespace AssemblyCSharp
                     }
                 }
                 Card joker = JokarChange(Cards);
-                Cards[2] = joker;
                 // The wild card is matched back to its deck index and marked dealt, so later
-                // players cannot draw the same card. If it equals a card already marked, adding it
-                // again has no effect.
-                for (int k = 0; k < Deck.Length; k++)
+                // players cannot draw the same card. If it was dealt already, the two cards go
+                // back and this player draws again.
+                int jokerIndex = Array.FindIndex(Deck, d => d.cardNumber == joker.cardNumber && d.cardType == joker.cardType);
+                if (hash.Contains(jokerIndex))
                 {
-                    if(Deck[k].cardNumber == joker.cardNumber && Deck[k].cardType == joker.cardType){
-                        hash.Add(k);
-                    }
+                    hash.Remove(Array.IndexOf(Deck, Cards[0]));
+                    hash.Remove(Array.IndexOf(Deck, Cards[1]));
+                    i--;
+                    continue;
                 }
+                Cards[2] = joker;
+                hash.Add(jokerIndex);
                 ShuffleCards[i] = Cards;
             }
             return ShuffleCards;
@@ -302,10 +305,7 @@ namespace AssemblyCSharp
                 }
                 if (WinType6s.Count > 1)
                 {
-                    // The maximum total is taken over the whole group, not only the highest-card
-                    // subset. These are equal only when the top-high hands also hold the top
-                    // total.
-                    double totalvalue = getMaxTotalValue(WinType1);
+                    double totalvalue = getMaxTotalValue(WinType6s);
                     for (int i = 0; i < WinType6s.Count; i++)
                     {
                         if (WinType6s[i].TotalIndex == totalvalue)
@@ -337,7 +337,7 @@ namespace AssemblyCSharp
                 }
                 if (WinType6s.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType2);
+                    double totalvalue = getMaxTotalValue(WinType6s);
                     for (int i = 0; i < WinType6s.Count; i++)
                     {
                         if (WinType6s[i].TotalIndex == totalvalue)
@@ -368,7 +368,7 @@ namespace AssemblyCSharp
                 }
                 if (WinType6s.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType3);
+                    double totalvalue = getMaxTotalValue(WinType6s);
                     for (int i = 0; i < WinType6s.Count; i++)
                     {
                         if (WinType6s[i].TotalIndex == totalvalue)
@@ -392,22 +392,17 @@ namespace AssemblyCSharp
                 // Flush ties compare the high card, then the middle card, then the total.
                 double v6 = getMaxValue(WinType4);
                 List<CardWinner> WinType6s = new List<CardWinner>();
-                // totalcard copies every flush, not just those holding the top high card.
-                List<CardWinner> totalcard = new List<CardWinner>();
+                List<CardWinner> totalcard = WinType6s;
                  for (int i = 0; i < WinType4.Count; i++)
                     {
                         if (WinType4[i].HighCardNumber == v6)
                         {
                             WinType6s.Add(WinType4[i]);
                         }
-					totalcard.Add(WinType4[i]);
                 }
                 if (WinType6s.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType4);
-                    // The middle-card maximum and the filter below run over all flushes, including
-                    // ones with a lower high card.
-                    double Getmaxcard = FindMaxCard(WinType4);
+                    double Getmaxcard = FindMaxCard(WinType6s);
                     List<CardWinner> totals = new List<CardWinner>();
                     for (int i = 0; i < totalcard.Count; i++)
                     {
@@ -421,7 +416,7 @@ namespace AssemblyCSharp
                     {
                         for (int i = 0; i < totals.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (totals[i].TotalIndex == getMaxTotalValue(totals))
                             {
                                 sharewinners.Add(totals[i]);
                             }
@@ -457,7 +452,7 @@ namespace AssemblyCSharp
                 }
                 if (WinType6s.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType5);
+                    double totalvalue = getMaxTotalValue(WinType6s);
                     for (int i = 0; i < WinType6s.Count; i++)
                     {
                         if (WinType6s[i].TotalIndex == totalvalue)
@@ -483,19 +478,17 @@ namespace AssemblyCSharp
                 // High-card ties use the same high, middle, then total order as flushes.
                 double v6 = getMaxValue(WinType6);
                 List<CardWinner> WinType6s = new List<CardWinner>();
-                List<CardWinner> totalcard = new List<CardWinner>();
+                List<CardWinner> totalcard = WinType6s;
                  for (int i = 0; i < WinType6.Count; i++)
                     {
                         if (WinType6[i].HighCardNumber == v6)
                         {
                             WinType6s.Add(WinType6[i]);
                         }
-					totalcard.Add(WinType6[i]);
                 }
                 if (WinType6s.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6);
-                    double Getmaxcard = FindMaxCard(WinType6);
+                    double Getmaxcard = FindMaxCard(WinType6s);
                     List<CardWinner> totals = new List<CardWinner>();
                     for (int i = 0; i < totalcard.Count; i++)
                     {
@@ -509,7 +502,7 @@ namespace AssemblyCSharp
                     {
                         for (int i = 0; i < totals.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (totals[i].TotalIndex == getMaxTotalValue(totals))
                             {
                                 sharewinners.Add(totals[i]);
                             }

@@ -155,7 +155,7 @@ namespace AssemblyCSharp
 				IsVisible = true, 
 				EmptyRoomTtl = 0,
 				CleanupCacheOnLeave = false, 
-				MaxPlayers = 7, 
+				MaxPlayers = 6, 
 				CustomRoomPropertiesForLobby = new string[] 
 				{ 
 					"C0"
@@ -368,7 +368,6 @@ namespace AssemblyCSharp
             VLog.d("PhotonManager", "OnPhotonJoinRoomFailed");
             if (PhotonCallbacks != null)
 			{
-                var turn = PhotonNetwork.room.GetTurn();
                 PhotonCallbacks.RoomJoinFailed();
 			}
 		}

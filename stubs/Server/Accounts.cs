@@ -11,7 +11,7 @@ namespace Server
 	public class Account
 	{
 		public string UserId, Login, Password, FacebookId, IsGuest, Name, Email, Pic, DeviceId, DeviceType, DeviceToken;
-		public string SessionKey, RefferCode, CreateDate, Level, TableCoin, CoinLength, PlayerTime, DealerId, PrivateTable;
+		public string SessionKey, RefferCode, CreateDate, Level, TableCoin, CoinLength, PlayerTime, DealerId, PrivateTable, PendingOffer;
 		public decimal Chips, Hammers, WonCoin;
 		public int GamePlayed, GameWon, GameLost;
 		public bool IsActive = true, ForcefullyLogout;

@@ -30,7 +30,7 @@ namespace Server
 		{
 			Accounts.Load(accountsPath);
 			PhotonServer.WebRpcHandler = Handle;
-			// The table plugin "LatestTeenPatti" (a later issue) is plugged in here: PhotonServer.PluginFactory = ...
+			PhotonServer.PluginFactory = (name, room) => name == "LatestTeenPatti" ? new TeenPattiPlugin() : null;
 		}
 
 		/// <summary>parameters: the Dictionary&lt;string,string&gt; or Dictionary&lt;string,byte[]&gt; the client sent.</summary>
@@ -125,13 +125,19 @@ namespace Server
 			{
 				case "getuserdatanew":
 				{
-					var gift = Offer(a, name, false);
+					// A gift handed out here is credited with the next user data: the client adds it when the player takes
+					// it. No gift goes out while the daily bonus waits, as claiming the bonus would overtake its totals.
+					var pending = Data<GiftPojo[]>("offers").FirstOrDefault(x => x.OfferId == a.PendingOffer);
+					if (pending != null) { Credit(a, pending.OfferCoins, pending.OfferHammer); a.PendingOffer = null; Accounts.Save(); }
+					var score = Score(a, name, p);
+					var bonus = Bonus(a, name, false, false);
+					var gift = string.CompareOrdinal(bonus.CurrentDate, bonus.UpComingRedeemOn) < 0 ? Offer(a, name, false, true) : null;
 					return Json(new CommonUserData
 					{
 						AvatarImage = new[] { new AvtarPojo { Image = a.Pic, ImgType = "user", Method = name } },
-						Score = new[] { Score(a, name, p) },
+						Score = new[] { score },
 						invitedate = new[] { Invite(a, name) },
-						bonustime = new[] { Bonus(a, name, false, false) },
+						bonustime = new[] { bonus },
 						redeemoffer = gift == null ? new GiftPojo[0] : new[] { gift },
 						ExistsPlayingGameInfo = new ExistsPlayingGameInfo[0],
 						OnlinePlayer = new[] { new OnlinePlayer { OpenCasino = Accounts.All.Count(x => x.SessionKey != null).ToString(),
@@ -157,9 +163,17 @@ namespace Server
 					return One(Score(a, name, p));
 				}
 				case "planpurchase":
-					// A purchase is credited only for a store receipt verified with the store. No store can be reached
-					// here (its stand-in gives no receipt), so no Receipt is valid: the chips stay as they are.
+				{
+					// A plan is credited only for a receipt the store confirms as a paid purchase of the plan's product,
+					// once. The store stand-in pays nothing unless a test asks it to: the chips stay as they are.
+					var plan = Data<PlanPurchagePojo>("plans").NormalPlan.FirstOrDefault(x => x.PlanId == Get(p, "PlanId"));
+					if (plan != null && UnityEngine.Purchasing.Store.Consume(Get(p, "Receipt"), plan.StoreKey))
+					{
+						Credit(a, plan.TotalCoins, plan.TotalHammer);
+						Accounts.Save();
+					}
 					return One(Score(a, name, p));
+				}
 				case "createtable":
 				{
 					string code;
@@ -178,7 +192,12 @@ namespace Server
 				{
 					var l = Data<Dictionary<string, OpencasinoTable[]>>("casino")["private"].ToList();
 					if (a.PrivateTable != null)
-						l.Add(new OpencasinoTable { Id = a.PrivateTable, Subcordinatorid = a.UserId, TableName = a.PrivateTable, PrivateTableId = a.PrivateTable });
+					{
+						// The player's own private table, with the private table rules; the client names the room after GameType.
+						var r = Common().tablerules.First(x => x.TableType == "Private");
+						l.Add(new OpencasinoTable { Id = a.PrivateTable, Subcordinatorid = a.UserId, GameType = a.PrivateTable, TableName = a.PrivateTable, MaxPlayer = "7",
+							OccupentPlayer = "0", InitialBet = r.BootAmount, MaxBet = r.MaxChaal, MaxPot = r.MaxPot, PrivateTableId = a.PrivateTable });
+					}
 					foreach (var x in l) x.Method = name;
 					return Json(l);
 				}
@@ -266,9 +285,10 @@ namespace Server
 					return Json(new DealerChangeResponsePojo { UserId = a.UserId, Points = S(a.Chips), Method = name });
 				case "changepassword":
 				{
-					string pw = Get(p, "Password");
-					if (pw != "") { a.Password = pw; Accounts.Save(); }
-					return Json(new UserProfile { Msg = pw != "" ? "Password changed" : "Password not changed", Method = name });
+					// Any password the client sends is taken, as the client shows it as changed and keeps it for its remembered login.
+					a.Password = Get(p, "Password");
+					Accounts.Save();
+					return Json(new UserProfile { Msg = "Password changed", Method = name });
 				}
 				case "updateplayername":
 				{
@@ -315,10 +335,10 @@ namespace Server
 				if (Get(p, "Pic") != "") a.Pic = Get(p, "Pic");
 				Credit(a, fb ? benefit.FacebookPoint : benefit.GuestPoint, fb ? benefit.FacebookHammer : benefit.GuestHammer);
 				a.CreateDate = T(DateTime.Now);
+				a.BonusTime = DateTime.Now; // the first daily bonus is due a day after signing up
 				Accounts.All.Add(a);
 			}
 			else if (!fb && a.Password != Get(p, "Password")) return Fail(name, "Invalid username or password");
-			if (!a.IsActive) return Fail(name, "Your account has been deactivated. Kindly contact Support");
 			a.SessionKey = Guid.NewGuid().ToString("N");
 			a.DeviceId = Get(p, "DeviceId");
 			a.DeviceType = Get(p, "DeviceType");
@@ -376,20 +396,25 @@ namespace Server
 				LastRedeemed = last == null ? "" : T(last.Value), CurrentDate = T(now), UpComingRedeemOn = T(last == null ? now : last.Value.AddMinutes(minutes)) };
 		}
 
-		/// <summary>Credits the first gift offer this account has not had yet; none left gives null, or an empty gift.</summary>
-		static GiftPojo Offer(Account a, string method, bool always)
+		/// <summary>
+		/// The first gift offer this account has not had yet, credited now, or later (with the next user data) as the
+		/// account's pending offer; its totals include it. None left gives null, or an empty gift.
+		/// </summary>
+		static GiftPojo Offer(Account a, string method, bool always, bool later = false)
 		{
 			var o = Data<GiftPojo[]>("offers").FirstOrDefault(x => !a.RedeemedOffers.Contains(x.OfferId));
 			if (o == null && !always) return null;
+			decimal c = 0, h = 0;
 			if (o != null)
 			{
-				Credit(a, o.OfferCoins, o.OfferHammer);
+				if (later) { a.PendingOffer = o.OfferId; c = D(o.OfferCoins); h = D(o.OfferHammer); }
+				else Credit(a, o.OfferCoins, o.OfferHammer);
 				a.RedeemedOffers.Add(o.OfferId);
 				Accounts.Save();
 			}
 			else o = new GiftPojo { OfferCoins = "0", OfferHammer = "0", OfferMessage = "No new offer right now" };
-			o.TotalCoins = S(a.Chips);
-			o.TotalHammer = S(a.Hammers);
+			o.TotalCoins = S(a.Chips + c);
+			o.TotalHammer = S(a.Hammers + h);
 			o.Method = method;
 			return o;
 		}

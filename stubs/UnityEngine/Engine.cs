@@ -152,7 +152,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in roots.ToArray()) Kill(g, false);
+			// Like quitting: every object gets OnDisable and OnDestroy, so nothing keeps observing.
+			foreach (GameObject g in roots.ToArray()) DestroyNow(g);
 			foreach (Component c in components) c.destroyed = true;
 			roots.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); animators.Clear();
 			destroyQueue.Clear(); loads.Clear(); keys.Clear(); pressed.Clear(); Resources.cache.Clear();

@@ -121,12 +121,13 @@ namespace UnityEngine
 	}
 
 	// Assets are blank placeholders named after their path. A GameObject prefab gets what Engine.Prefabs registers
-	// for the path; it is an asset, outside the scene: it never wakes, its copies do.
+	// for the path; it is an asset, outside the scene: it never wakes, its copies do. Loaded without a type, a path
+	// is such a prefab when one is registered for it, and an image (Texture2D) otherwise.
 	public static class Resources
 	{
 		internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+		public static Object Load(string path) { return Load(path, Engine.Prefabs.ContainsKey(path) ? typeof(GameObject) : typeof(Texture2D)); }
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 

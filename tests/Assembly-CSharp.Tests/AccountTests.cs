@@ -127,21 +127,24 @@ public class AccountTests
 	[Fact]
 	public void InactiveOrForcedOutAccountIsLoggedOutWithItsMessage()
 	{
-		Play.Start();
-		LogIn("ann", "pw");
+		string data = Play.Start();
+		LogIn("ann", "pw", true);
 		Server.Account account = Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID);
 		account.IsActive = false;
 		Server.Accounts.Save();
-		Play.Run(8);
+		Engine.SendToAll("OnApplicationQuit");
+		Play.Start(data);
+		Play.Run(6);
 		LoginSceneScript login = Play.Find<LoginSceneScript>();
 		Assert.Equal("Your account has been deactivated. Kindly contact Support", login.TextDialogUserDeactivated.text);
 		Assert.Equal("", PlayerPrefs.GetString("LOGIN_STATUS"));
 
+		account = Server.Accounts.Find(account.UserId);
 		account.IsActive = true;
-		LogIn("ann", "pw");
 		account.ForcefullyLogout = true;
 		Server.Accounts.Save();
-		Play.Run(8);
+		LogIn("ann", "pw");
+		Play.Run(3);
 		Assert.Equal("Your have been logged out. Kindly contact Support", Play.Find<LoginSceneScript>().TextDialogUserDeactivated.text);
 	}
 }

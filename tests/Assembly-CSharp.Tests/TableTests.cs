@@ -1,0 +1,207 @@
+using System;
+using System.Linq;
+using AssemblyCSharp;
+using Server;
+using UnityEngine;
+using Xunit;
+
+public class TableTests
+{
+	// Cards as "9c 9s 2h": ranks 2-10, J, Q, K, A; suits c, s, h, d (types 0-3).
+	static Card[] Hand(string cards)
+	{
+		return cards.Split(' ').Select(c => new Card("cshd".IndexOf(c[c.Length - 1]),
+			"JQKA".IndexOf(c[0]) >= 0 ? 11 + "JQKA".IndexOf(c[0]) : int.Parse(c.Substring(0, c.Length - 1)))).ToArray();
+	}
+
+	static int Winner(params string[] hands)
+	{
+		return CardGenerator.GetWinnerFinal(hands.Select((h, i) => new CardContainer { Position = i, Cards = Hand(h) }).ToArray()).Position;
+	}
+
+	static void Until(Func<bool> done, float seconds = 40)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.05f) {
+			Engine.Frame(0.05f);
+		}
+		Assert.True(done());
+	}
+
+	static TeenPattiPlugin Plugin()
+	{
+		return PhotonServer.Rooms.Select(r => r.PluginInstance).OfType<TeenPattiPlugin>().FirstOrDefault();
+	}
+
+	/// <summary>
+	/// Logs in, asks for a random table from the lobby and waits for the first deal; the plugin's
+	/// hands are then set (the player sits at seat 0, the bots at 1-5, who play in that order).
+	/// </summary>
+	static TeenPattiController Sit(params string[] hands)
+	{
+		Play.Start();
+		Play.Run(3);
+		LoginSceneScript login = Play.Find<LoginSceneScript>();
+		login.UsernameInputField.text = "ann";
+		login.PasswordInputField.text = "pw";
+		login.UserLoginButton.onClick.Invoke();
+		Play.Run(4);
+		GameController.Instance.JoinGame(GameType.NORMAL_TABLE);
+		Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
+		for (int i = 0; i < hands.Length; i++) {
+			Plugin().Seats[i].Cards = Hand(hands[i]);
+		}
+		return Play.Find<TeenPattiController>();
+	}
+
+	static void Leave(TeenPattiController table)
+	{
+		table.ExitLobby(null, null);
+		Play.Run(0.2f);
+	}
+
+	static decimal Chips()
+	{
+		return Accounts.Find(PlayerConfig.GetPlayerData().UserID).Chips;
+	}
+
+	[Fact]
+	public void RandomTableSeatsPlayerAndBotsAndDealsAfterTheBoot()
+	{
+		TeenPattiController table = Sit();
+		Play.Run(2);
+		Assert.Equal("ann", table.AvailablePlayers[0].PlayerName.text);
+		Assert.All(table.AvailablePlayers, seat => Assert.True(seat.gameObject.activeSelf));
+		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
+		Assert.Equal(Plugin().Seats[1].Stack, table.AvailablePlayers[5].GetScore());
+		Assert.Equal("600", table.TableController.TableChips.text);
+		Assert.Equal("playcard", table.AvailablePlayers[0].Card1.sprite.name);
+		Leave(table);
+	}
+
+	[Fact]
+	public void MyTurnBoundsFollowTheLastBetAndSeeingDoublesThem()
+	{
+		TeenPattiController table = Sit();
+		TableController view = table.TableController;
+		Until(() => table.CurrentState is MyTurn);
+		Assert.Equal("Blind", view.ChaalButtonText.text);
+		Assert.Equal("100", view.ChaalAmountText.text);
+		view.PlusAmountButton.onClick.Invoke();
+		Assert.Equal("200", view.ChaalAmountText.text);
+		view.MinusAmountButton.onClick.Invoke();
+		Assert.Equal("100", view.ChaalAmountText.text);
+		table.AvailablePlayers[0].SeeCardButton.onClick.Invoke();
+		Assert.Equal("Chaal", view.ChaalButtonText.text);
+		Assert.Equal("200", view.ChaalAmountText.text);
+		decimal chips = Chips();
+		view.ChaalButton.onClick.Invoke();
+		Play.Run(1);
+		Assert.Equal(chips - 200, Chips());
+		Assert.True(Plugin().Seats[0].Seen);
+		Until(() => table.CurrentState is Player5TurnState);
+		Leave(table);
+	}
+
+	[Fact]
+	public void LastPlayerLeftAfterThePacksWinsThePotAndTheNextHandFollows()
+	{
+		TeenPattiController table = Sit("2c 5s 9h", "2d 5c 9s", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
+		Until(() => table.CurrentState is MyTurn);
+		table.TableController.ChaalButton.onClick.Invoke();
+		Until(() => table.CurrentState is WinnerState);
+		Assert.Equal(0, table.Game.WinnerPosition);
+		decimal pot = Plugin().Seats.Sum(seat => seat.InPot);
+		Until(() => table.CurrentState is NextGameWaitState);
+		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
+		Assert.Equal(1, Accounts.Find(PlayerConfig.GetPlayerData().UserID).GameWon);
+		Assert.Equal(1200, pot);
+		Until(() => table.CurrentState is SetDealerCardsState);
+		Leave(table);
+	}
+
+	[Fact]
+	public void ShowWhenTwoRemainPaysTheBetterHand()
+	{
+		// Seat 1 keeps a pair and chaals; the rest pack once they see.
+		TeenPattiController table = Sit("Ac As Ad", "9c 9s 2h", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
+		Until(() => table.CurrentState is MyTurn);
+		table.TableController.ChaalButton.onClick.Invoke();
+		Until(() => !(table.CurrentState is MyTurn));
+		Until(() => table.CurrentState is MyTurn);
+		Assert.Equal("Show", table.TableController.ShowButtonText.text);
+		table.TableController.ShowButton.onClick.Invoke();
+		Until(() => table.CurrentState is CardCompareState);
+		Assert.Equal(0, table.Game.WinnerPosition);
+		Until(() => table.CurrentState is NextGameWaitState);
+		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
+		Assert.Equal(Plugin().Seats[0].Stack, Chips());
+		Leave(table);
+	}
+
+	[Fact]
+	public void SideShowAskedOfThePlayerIsAcceptedAndTheLowerHandPacks()
+	{
+		// Seat 1 keeps a pair and asks the seen player before it, who holds a trio.
+		TeenPattiController table = Sit("Ac As Ad", "9c 9s 2h", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
+		Until(() => table.CurrentState is MyTurn);
+		table.AvailablePlayers[0].SeeCardButton.onClick.Invoke();
+		table.TableController.ChaalButton.onClick.Invoke();
+		Until(() => table.CurrentState is SideShowState);
+		Assert.Equal(1, table.Game.SideShowFrom);
+		Assert.True(table.TableController.SideShowToView.activeSelf);
+		table.TableController.SideAccept.onClick.Invoke();
+		Until(() => table.AvailablePlayers[5].CardPackObject.activeSelf);
+		Until(() => table.CurrentState is WinnerState);
+		Assert.Equal(0, table.Game.WinnerPosition);
+		Leave(table);
+	}
+
+	[Fact]
+	public void LeavingTheTableKeepsTheChipsInTheLobby()
+	{
+		TeenPattiController table = Sit();
+		Until(() => table.CurrentState is MyTurn);
+		table.TableController.PackButton.onClick.Invoke();
+		Play.Run(1);
+		decimal chips = Chips();
+		Assert.Equal(chips, table.AvailablePlayers[0].GetScore());
+		table.PostNotification(MenuPopup.EXIT_LOBBY);
+		Play.Run(3);
+		Assert.Null(PhotonNetwork.room);
+		// Back in the lobby the account's chips show, the welcome gift that the lobby claims included.
+		Assert.True(Chips() >= chips);
+		Assert.Equal(CommonUtils.getCoinsInWord(Chips()), Play.Find<ChooseGameSceneScript>().UserCoin.text);
+	}
+
+	[Fact]
+	public void HandsRankFromTrioDownToHighCardWithA23BelowAKQ()
+	{
+		string[] types = { "7c 7s 7h", "4h 5h 6h", "4h 5c 6h", "2d 9d Kd", "Jc Js 3h", "2c 9s Kh" };
+		for (int i = 0; i < types.Length; i++) {
+			Assert.Equal(i + 1, CardGenerator.GetWinner(Hand(types[i]), 0).WinType);
+		}
+		Assert.Equal(1, Winner("Kc Qs Jh", "Ac 2s 3h"));
+		Assert.Equal(1, Winner("Ac 2s 3h", "Ad Ks Qh"));
+	}
+
+	[Theory]
+	[InlineData("9c 9s 2h|9h 9d 3c|8c 8s Kh", 1)]
+	[InlineData("Kc Qs Jh|Ac 2s 3h|Ad 2c 3s", 1)]
+	[InlineData("Ac 9c 2c|Ad 9d 3d|Qh 8h 7h", 1)]
+	[InlineData("Ac 9s 2h|Ad 9c 3s|Qh 8c 7d", 1)]
+	[InlineData("Ac 5c 2c|Ad 4d 3d|Kh Qh 9h", 0)]
+	[InlineData("Ac 5s 2h|Ad 4c 3s|Kh Qc 9d", 0)]
+	public void TiesAreBrokenInsideTheBestHandsOnly(string hands, int winner)
+	{
+		Assert.Equal(winner, Winner(hands.Split('|')));
+	}
+
+	[Fact]
+	public void JokerDealsNoCardTwice()
+	{
+		for (int deal = 0; deal < 300; deal++) {
+			Card[] cards = CardGenerator.ShuffleJoker(6).SelectMany(hand => hand).ToArray();
+			Assert.Equal(18, cards.Select(c => c.cardType * 100 + c.cardNumber).Distinct().Count());
+		}
+	}
+}
