@@ -75,6 +75,12 @@ static class Program
 			case "key":
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 				break;
+			case "pause":
+				Engine.SendToAll("OnApplicationPause", words[1] == "on");
+				break;
+			case "net":
+				PhotonServer.Reachable = words[1] == "on";
+				break;
 			case "tap":
 				Button button = (Button)Member(words[1]);
 				if (button.gameObject.activeInHierarchy && button.interactable) {

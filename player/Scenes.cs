@@ -95,7 +95,8 @@ public static class Scenes
 			GameObject root = new GameObject("TeenPattiGamePlay");
 			TeenPattiController controller = root.AddComponent<TeenPattiController>();
 			TableController table = controller.TableController = root.AddComponent<TableController>();
-			root.AddComponent<TeenPattiSceneScript>();
+			PopupHandler popups = root.AddComponent<PopupHandler>();
+			root.AddComponent<TeenPattiSceneScript>().PopHandlerInstance = popups;
 			controller.AvailablePlayers = new System.Collections.Generic.List<PlayerController>();
 			for (int i = 0; i < 6; i++) {
 				GameObject go = new GameObject("Seat" + i);
@@ -111,6 +112,7 @@ public static class Scenes
 				Under(seat.ChaalView, seat.ChaalViewValue);
 				Under(seat.SeeCardButton.gameObject, Label("See"));
 				seat.DealerImage.sprite = Resources.Load<Sprite>("dealer");
+				seat.DealerWallet.transform.position = new Vector3(0, 400, 0);
 				seat.StarSprites = new System.Collections.Generic.List<Sprite> { Resources.Load<Sprite>("star") };
 				seat.DropChipsSprite = new System.Collections.Generic.List<Sprite> { Resources.Load<Sprite>("chips") };
 				controller.AvailablePlayers.Add(seat);
@@ -132,6 +134,35 @@ public static class Scenes
 			Under(table.SideShowReject.gameObject, Label("Reject"));
 			Under(table.SideShowFromView, table.SideShowFromProgress, Label("Waiting for the side show answer"));
 			Under(table.InvitePanel, table.InviteNumberText, table.InviteButton);
+			// The popups and side panels with their controls, and the lists with the cells their prefabs make.
+			Engine.Fill(popups);
+			Engine.Fill(controller);
+			Part<BuyListScript>(popups.BuyPopup, "ChipsList").CellPrefab = Cell<VipBuyItemScript>();
+			Part<ChatListScript>(popups.ChatPopup, "ChatList").CellPrefab = Cell<ChatItemScript>();
+			Under(popups.MenuPopup.gameObject, Label("Menu"));
+			Under(popups.AboutUsPopup.gameObject, Label("About Us"));
+			Under(popups.SupportPopup.gameObject, Label("Support"));
+			Under(controller.ReConnectPopup.gameObject, Label("Connection lost. Reconnecting..."));
+			Under(table.DealerOptionsPopup, table.OpenDealerPopupButton);
+			Under(table.DealerPopup, table.TipAmountText, table.AddButton, table.MinusButton, table.PayTipButton, table.CloseDealerPopupButton);
+			Under(table.AvatarPopup, table.ButtonCloseAvatarPopup);
+			Part<DealerListScript>(table.AvatarPopup.transform, "DealerList").CellPrefab = Cell<DealerItemScript>();
+			ChatView[] bubbles = { table.ChatView0, table.ChatView1, table.ChatView2, table.ChatView3, table.ChatView4, table.ChatView5 };
+			for (int i = 0; i < 6; i++) {
+				Under(controller.AvailablePlayers[i].gameObject, bubbles[i]);
+			}
+			Under(table.PopUpDealerChangeResponse, table.CloseButton, Label("Dealer changed"));
+			table.DialogUserStatics.AddComponent<UserStaticsScript>();
+			Under(table.ChangePasswordPopup, table.InputFieldPassword, table.InputFieldConfirmPassword, table.ButtonChangePassOk,
+				table.ButtonChangePassCancel, table.ErrorText);
+			Under(table.RulesPopup, table.EnglishText, table.HindiText, table.EmailText, table.ContactText, table.CloseRulesPopupButton);
+			Under(table.ParentPanel, table.SimpleScrollView.transform, table.MuflisScrollView.transform, table.HukumScrollView.transform,
+				table.JokerScrollView.transform, table.ButtonCloseGameRules);
+			Under(table.MasterPanel, table.ParentPanel.transform);
+			table.GameHistoryPanel.SetActive(true);
+			table.GameHistoryPanelDest.transform.position = new Vector3(0, -300, 0);
+			Under(table.GameHistoryPanel, table.TextGameHistory, table.ButtonSlideUpGameHistory, table.ButtonSlideDownGameHistory);
+			Under(table.ButtonSlideDownGameHistory.gameObject, Label("Game history"));
 		};
 	}
 }

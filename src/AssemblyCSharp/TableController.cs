@@ -361,6 +361,27 @@ namespace AssemblyCSharp
                 PopUpDealerChangeResponse.SetActive(false);
             });
 
+            // Wired as the lobby's change password popup.
+            ButtonChangePassword.onClick.AddListener(ActivateChangePassword);
+            ButtonChangePassCancel.onClick.AddListener(DeactivateChangePassword);
+            ButtonChangePassOk.onClick.AddListener(() =>
+            {
+                var firstInput = InputFieldPassword.text;
+                var secondInput = InputFieldConfirmPassword.text;
+                if (firstInput.Equals(secondInput))
+                {
+                    GameController.Instance.ChangePassword(firstInput);
+                    PlayerPrefs.SetString("FE_PASSWORD", firstInput);
+                    ErrorText.text = string.Empty;
+                    InputFieldPassword.text = string.Empty;
+                    InputFieldConfirmPassword.text = string.Empty;
+                }
+                else
+                {
+                    ErrorText.text = "Password did not match !";
+                }
+            });
+
             PayTipButton.onClick.AddListener(() =>
             {
                 // The chosen tip is saved in PlayerPrefs "TIP" as well as sent in the event.

@@ -24,6 +24,10 @@ namespace AssemblyCSharp
 	///   58 SIDE_SHOW_CANCEL  {UserId}
 	///   61 HAMMER_RESULT     SideShowData {from, to}
 	///   53 GAME_COMPLETE     {UserId}
+	///   80 TIP_LIMIT_SEND    {UserId}
+	///   34 TIP_EVENT         {UserId, DealerUrl "", DealerCoins}: the tip
+	///   64 DEALER_CHANGED_EVENT {UserId, DealerUrl, DealerCoins}: the dealer one chose
+	///   62 USER_BACKGROUND   PlayerStatusModel {PlayerStatus}: true going to the background, false back
 	/// Server to the players of the hand (sender 0):
 	///   51 GAME_START        "" (the next hand is about to start)
 	///   11 TABLE_RULES       TableRules
@@ -42,6 +46,12 @@ namespace AssemblyCSharp
 	///   61 HAMMER_RESULT     BotTurnData {Position}: the winner
 	///   56 SHOW_EVENT, 14 MAX_POT_WINNER_EVENT, 16 PACK_WINNER_EVENT
 	///                        BotTurnData {Position, Points}: the winner and his chips after the pot
+	///   81 TIP_LIMIT_RECEIVE PhotonUserData {DealerTip}: the most one may tip (to the asker only)
+	///   66 TIP_EVENT_RECEIVED BotTurnData {Position, Points}: the tipper and the tip
+	///   70 DEALER_CHANGED_EVENT_RECEIVED DealerPojo {dealeriamge, dealercoins}: the new dealer
+	///   19 PLAYER_STATUS_CHANGE ActorDetail {Position, IsBackground}
+	///   21 FOREGROUND_PLAYER GuestGameRecord, as 9 with each seat's state, to one who came back during a hand
+	/// There is no chat event: a chat message shows in one's own seat only.
 	/// </summary>
 	public class TeenPattiController : StateMachine, IBaseScene
 	{
@@ -55,6 +65,7 @@ namespace AssemblyCSharp
 		public Dictionary<int, PlayerDataModel> Bots;
 		public GameObject ImageGameAboutToStart;
 		public bool IsClickOnExitToLobby;
+		public ReconnectPopup ReConnectPopup;
 
 		public event Action<string> eventTipLimit;
 
@@ -69,6 +80,8 @@ namespace AssemblyCSharp
 			// Added before MyTurn ever adds its own, so the seat is seen before MyTurn relabels.
 			this.AddObserver (CardSee, PlayerController.CARD_SEE);
 			this.AddObserver (ExitLobby, MenuPopup.EXIT_LOBBY);
+			this.AddObserver (SwitchTable, MenuPopup.SWITCH_TABLE);
+			this.AddObserver (Chat, ChatPopup.SEND_MESSAGE);
 			GameController.Instance.AttachScene (this);
 		}
 
@@ -90,6 +103,8 @@ namespace AssemblyCSharp
 			PhotonNetwork.OnEventCall -= OnEvent;
 			this.RemoveObserver (CardSee, PlayerController.CARD_SEE);
 			this.RemoveObserver (ExitLobby, MenuPopup.EXIT_LOBBY);
+			this.RemoveObserver (SwitchTable, MenuPopup.SWITCH_TABLE);
+			this.RemoveObserver (Chat, ChatPopup.SEND_MESSAGE);
 		}
 
 		/// <summary>
@@ -113,13 +128,26 @@ namespace AssemblyCSharp
 
 		public void ServerConnected ()
 		{
+			ReConnectPopup.Hide ();
 			if (PhotonNetwork.room == null && !IsClickOnExitToLobby) {
 				JoinTable ();
 			}
 		}
 
+		/// <summary>
+		/// The connection is lost (or a retry failed): the popup shows and another try follows.
+		/// </summary>
 		public void ServerDisconnected ()
 		{
+			if (!IsClickOnExitToLobby) {
+				ReConnectPopup.Show ();
+				Invoke ("Reconnect", 3);
+			}
+		}
+
+		void Reconnect ()
+		{
+			GameController.Instance.ConnectToServer ();
 		}
 
 		public void LoginSuccessfully ()
@@ -155,6 +183,36 @@ namespace AssemblyCSharp
 			TableController.LoadGameMenuScene ();
 		}
 
+		/// <summary>
+		/// Leaves the room and opens the table scene again, which joins another table of the type.
+		/// </summary>
+		public void SwitchTable (object sender, object args)
+		{
+			PhotonNetwork.LeaveRoom ();
+			UnityEngine.SceneManagement.SceneManager.LoadScene ("TeenPattiGamePlay");
+		}
+
+		void Chat (object sender, object args)
+		{
+			TableController.ShowMessage (0, (string)args);
+		}
+
+		void OnApplicationPause (bool paused)
+		{
+			Send (PhotonEventCodes.USER_BACKGROUND, new PlayerStatusModel (paused));
+		}
+
+		/// <summary>
+		/// One line of the game history, written once: by the seat's own client, or a bot's by the master client.
+		/// </summary>
+		void History (int position, string line)
+		{
+			PlayerController seat = PlayerContainer.Get (position);
+			if (seat is MyPlayerController || BotPhotonID.IsBot (seat.PhotonID) && PhotonNetwork.isMasterClient) {
+				TableController.WriteInStates (seat.PlayerName.text + ": " + line);
+			}
+		}
+
 		void OnEvent (byte code, object content, int senderId)
 		{
 			if (senderId != 0) {
@@ -180,7 +238,9 @@ namespace AssemblyCSharp
 				break;
 			case PhotonEventCodes.CHAAL_EVENT:
 			case PhotonEventCodes.BOT_CHAAL:
-				Bet (JsonReader.Deserialize<BotTurnData> (json));
+				BotTurnData bet = JsonReader.Deserialize<BotTurnData> (json);
+				History (bet.Position, bet.ChalStatus + " " + bet.Points);
+				Bet (bet);
 				break;
 			case PhotonEventCodes.CARD_SEEN_EVENT:
 			case PhotonEventCodes.BOT_CARD_SEEN:
@@ -195,6 +255,7 @@ namespace AssemblyCSharp
 				break;
 			case PhotonEventCodes.PACK_EVENT:
 				Game.PackedPlayerPosition = JsonReader.Deserialize<BotTurnData> (json).Position;
+				History (Game.PackedPlayerPosition, "pack");
 				CurrentState = null;
 				ChangeState<PackState> ();
 				break;
@@ -232,11 +293,34 @@ namespace AssemblyCSharp
 				BotTurnData winner = JsonReader.Deserialize<BotTurnData> (json);
 				Game.WinnerPosition = winner.Position;
 				Game.WinAmount = winner.Points;
+				History (winner.Position, "won");
 				if (code == PhotonEventCodes.PACK_WINNER_EVENT) {
 					ChangeState<WinnerState> ();
 				} else {
 					ChangeState<CardCompareState> ();
 				}
+				break;
+			case PhotonEventCodes.TIP_LIMIT_RECEIVE:
+				if (eventTipLimit != null) {
+					eventTipLimit (JsonReader.Deserialize<PhotonUserData> (json).DealerTip);
+				}
+				break;
+			case PhotonEventCodes.TIP_EVENT_RECEIVED:
+				BotTurnData tip = JsonReader.Deserialize<BotTurnData> (json);
+				PlayerController tipper = PlayerContainer.Get (tip.Position);
+				tipper.SetScore (tipper.GetScore () - tip.Points);
+				StartCoroutine (tipper.GiveTip (tip.Points));
+				break;
+			case PhotonEventCodes.DEALER_CHANGED_EVENT_RECEIVED:
+				TableController.DealerChange (JsonReader.Deserialize<JsonUtils.DealerPojo> (json).dealeriamge);
+				break;
+			case PhotonEventCodes.PLAYER_STATUS_CHANGE:
+				ActorDetail status = JsonReader.Deserialize<ActorDetail> (json);
+				PlayerContainer.Get (status.Position).InBackground = status.IsBackground;
+				break;
+			case PhotonEventCodes.FOREGROUND_PLAYER:
+				ChangeState<GuestPlayerJoinState> ();
+				GetState<GuestPlayerJoinState> ().SyncGameForegroundPlayer (JsonReader.Deserialize<GuestGameRecord> (json));
 				break;
 			}
 		}

@@ -177,16 +177,17 @@ namespace Server
 				case "createtable":
 				{
 					string code;
-					do code = Rng.Next(100000, 1000000).ToString(); while (Accounts.All.Exists(x => x.PrivateTable == code));
-					a.PrivateTable = code;
+					do code = Rng.Next(100000, 1000000).ToString(); while (Accounts.All.Exists(x => x.PrivateTable?.EndsWith(code) == true));
+					// The table's name is "owner_code": the table shows the part after '_' as its invite code.
+					a.PrivateTable = a.UserId + "_" + code;
 					Accounts.Save();
-					return One(new CreatePrivateTable { Exists = "true", TableNo = code, TableName = code, UserId = a.UserId, Method = name });
+					return One(new CreatePrivateTable { Exists = "true", TableNo = code, TableName = a.PrivateTable, UserId = a.UserId, Method = name });
 				}
 				case "jointable":
 				{
 					string no = Get(p, "TableNo").Trim();
-					bool ok = no != "" && Accounts.All.Exists(x => x.PrivateTable == no);
-					return One(new CreatePrivateTable { Exists = ok ? "true" : "false", TableNo = ok ? no : null, TableName = ok ? no : null, UserId = a.UserId, Method = name });
+					Account t = no == "" ? null : Accounts.All.Find(x => x.PrivateTable == no || x.PrivateTable?.EndsWith("_" + no) == true);
+					return One(new CreatePrivateTable { Exists = t != null ? "true" : "false", TableNo = t != null ? no : null, TableName = t?.PrivateTable, UserId = a.UserId, Method = name });
 				}
 				case "getprivatecasinolist":
 				{

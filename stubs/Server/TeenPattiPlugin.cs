@@ -24,9 +24,9 @@ namespace Server
 		public class Seat
 		{
 			public int Actor;
-			public string UserId;
+			public string UserId, Name;
 			public decimal Stack, LastChaal, InPot;
-			public bool Active, Seen, AskedSideShow;
+			public bool Active, Seen, AskedSideShow, Background;
 			public int Turns;
 			public Card[] Cards;
 			public bool Bot { get { return Actor < 0; } }
@@ -112,7 +112,35 @@ namespace Server
 		{
 			int s = Array.FindIndex(Seats, x => x != null && x.Actor == actorNr);
 			string json = content as string;
-			if (s < 0 || !playing && code != PhotonEventCodes.GAME_COMPLETE)
+			if (s < 0)
+				return;
+			switch (code)
+			{
+				case PhotonEventCodes.TIP_LIMIT_SEND:
+					Send(PhotonEventCodes.TIP_LIMIT_RECEIVE, new PhotonUserData { DealerTip = S(TipLimit(s)) }, actorNr);
+					return;
+				case PhotonEventCodes.TIP_EVENT:
+					decimal tip = D(JsonConvert.DeserializeObject<Dictionary<string, string>>(json)["DealerCoins"]);
+					if (tip > 0 && tip <= TipLimit(s))
+					{
+						Seats[s].Stack -= tip;
+						Credit(Seats[s], -tip);
+						Send(PhotonEventCodes.TIP_EVENT_RECEIVED, new BotTurnData { Position = s, Points = tip });
+					}
+					return;
+				case PhotonEventCodes.DEALER_CHANGED_EVENT:
+					Dictionary<string, string> d = JsonConvert.DeserializeObject<Dictionary<string, string>>(json);
+					Send(PhotonEventCodes.DEALER_CHANGED_EVENT_RECEIVED, new DealerPojo { dealeriamge = d["DealerUrl"], dealercoins = d["DealerCoins"] });
+					return;
+				case PhotonEventCodes.USER_BACKGROUND:
+					// The seat is kept; one who comes back during a hand gets the hand's state.
+					Seats[s].Background = JsonConvert.DeserializeObject<PlayerStatusModel>(json).PlayerStatus;
+					Send(PhotonEventCodes.PLAYER_STATUS_CHANGE, new ActorDetail { Position = s, IsBackground = Seats[s].Background });
+					if (playing && !Seats[s].Background)
+						Send(PhotonEventCodes.FOREGROUND_PLAYER, Record(), actorNr);
+					return;
+			}
+			if (!playing && code != PhotonEventCodes.GAME_COMPLETE)
 				return;
 			switch (code)
 			{
@@ -195,12 +223,13 @@ namespace Server
 			Accounts.Refresh();
 			for (int s = 0; s < 6; s++)
 			{
-				Seat x = Seats[s] ?? (Seats[s] = new Seat { Actor = -(s + 1), UserId = bot.UserID, Stack = D(bot.Score) });
+				Seat x = Seats[s] ?? (Seats[s] = new Seat { Actor = -(s + 1), UserId = bot.UserID, Name = bot.UserName, Stack = D(bot.Score) });
 				if (!x.Bot)
 				{
 					PlayerDataModel p = JsonConvert.DeserializeObject<PlayerDataModel>((string)room.Actors[x.Actor]["profile"] ?? "{}");
 					Account a = Accounts.Find(p.UserID);
 					x.UserId = p.UserID;
+					x.Name = p.UserName;
 					x.Stack = (a != null ? a.Chips : D(p.Score)) - D(p.Difference);
 				}
 				x.Active = true;
@@ -216,15 +245,24 @@ namespace Server
 			playing = true;
 			completed = false;
 			Send(PhotonEventCodes.TABLE_RULES, rules);
-			Send(PhotonEventCodes.NORMAL_PLAYER_START, new GuestGameRecord { UserData = Seats.Select((x, s) => new UserData { ActorNr = x.Actor, Position = s,
-				Score = x.Stack, Hammer = "0", ActorDetail = new ActorDetail { ActorNr = x.Actor, UserId = x.UserId, PlayerState = "Active",
-				PlayerType = s == dealer ? "D" : "", IsBot = x.Bot, Position = s } }).ToList() });
+			Send(PhotonEventCodes.NORMAL_PLAYER_START, Record());
 			for (int s = 0; s < 6; s++)
 				Take(s, boot);
 			room.SetProperties(new Hashtable { { "PotValue", S(Pot) } });
 			Send(PhotonEventCodes.GAME_CARDS, Seats.Select((x, s) => new GameCards { ActorNr = x.Actor, Possition = s, Cards = x.Cards, FinalCards = x.Cards }).ToList());
 			Schedule(DealTime, NextTurn);
 		}
+
+		/// <summary>The seats of the hand as they are now, the pot with them.</summary>
+		GuestGameRecord Record()
+		{
+			return new GuestGameRecord { CurrentPotValue = Pot, UserData = Seats.Select((x, s) => new UserData { ActorNr = x.Actor, Position = s, Score = x.Stack,
+				Hammer = "0", ActorDetail = new ActorDetail { ActorNr = x.Actor, UserId = x.UserId, UserName = x.Name, PlayerState = x.Active ? "Active" : "Pack",
+				PlayerType = s == dealer ? "D" : "", IsBot = x.Bot, Position = s, IsCardSeen = x.Seen, IsBackground = x.Background } }).ToList() };
+		}
+
+		/// <summary>A tip is at most one boot, and no more than one's chips.</summary>
+		decimal TipLimit(int s) { return Math.Min(boot, Seats[s].Stack); }
 
 		void NextTurn()
 		{
@@ -425,10 +463,10 @@ namespace Server
 		int Next(int s) { do s = (s + 1) % 6; while (!Seats[s].Active); return s; }
 		int Prev(int s) { do s = (s + 5) % 6; while (!Seats[s].Active); return s; }
 
-		/// <summary>To the players seated in this hand who are still in the room.</summary>
-		void Send(byte code, object content)
+		/// <summary>To the players seated in this hand who are still in the room, or to one of them.</summary>
+		void Send(byte code, object content, int actor = 0)
 		{
-			room.RaiseEvent(code, JsonConvert.SerializeObject(content, new Plain()), 0, Seats.Where(x => x != null && !x.Bot).Select(x => x.Actor).ToArray());
+			room.RaiseEvent(code, JsonConvert.SerializeObject(content, new Plain()), 0, actor != 0 ? new[] { actor } : Seats.Where(x => x != null && !x.Bot).Select(x => x.Actor).ToArray());
 		}
 
 		/// <summary>Chips as the client shows them: 15000, not 15000.0.</summary>
