@@ -6,18 +6,6 @@ using Xunit;
 
 public class AccountTests
 {
-	static LoginSceneScript LogIn(string user, string password, bool remember = false)
-	{
-		Play.Run(3);
-		LoginSceneScript login = Play.Find<LoginSceneScript>();
-		login.UsernameInputField.text = user;
-		login.PasswordInputField.text = password;
-		login.ToggleRemember.isOn = remember;
-		login.UserLoginButton.onClick.Invoke();
-		Play.Run(3);
-		return login;
-	}
-
 	[Fact]
 	public void FirstStartConnectsAndOpensLogin()
 	{
@@ -32,7 +20,7 @@ public class AccountTests
 	public void NewNameMakesAnAccountAndOpensLobbyWithItsChips()
 	{
 		Play.Start();
-		LogIn("ann", "pw");
+		Play.LogIn("ann", "pw");
 		ChooseGameSceneScript lobby = Play.Find<ChooseGameSceneScript>();
 		Assert.NotNull(lobby);
 		Assert.Equal("ann", lobby.UserName.text);
@@ -43,13 +31,13 @@ public class AccountTests
 	public void EmptyFieldsAndWrongPasswordShowTheirMessages()
 	{
 		string data = Play.Start();
-		LoginSceneScript login = LogIn("", "pw");
+		LoginSceneScript login = Play.LogIn("", "pw");
 		Assert.Equal("Please enter username", login.textValidation.text);
-		login = LogIn("ann", "");
+		login = Play.LogIn("ann", "");
 		Assert.Equal("Please enter password", login.textValidation.text);
-		LogIn("ann", "pw");
+		Play.LogIn("ann", "pw");
 		Play.Start(data);
-		login = LogIn("ann", "other");
+		login = Play.LogIn("ann", "other");
 		Assert.Equal("Invalid username or password", Play.Find<LoginSceneScript>().textValidation.text);
 		Assert.Null(Play.Find<ChooseGameSceneScript>());
 	}
@@ -58,14 +46,14 @@ public class AccountTests
 	public void RememberMeGoesFromSplashToLobbyOnTheNextStart()
 	{
 		string data = Play.Start();
-		LogIn("ann", "pw", true);
+		Play.LogIn("ann", "pw", true);
 		Engine.SendToAll("OnApplicationQuit");
 		Play.Start(data);
 		Play.Run(4);
 		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
 
 		data = Play.Start();
-		LogIn("bob", "pw");
+		Play.LogIn("bob", "pw");
 		Engine.SendToAll("OnApplicationQuit");
 		Play.Start(data);
 		Play.Run(4);
@@ -76,10 +64,10 @@ public class AccountTests
 	public void CaptchaAfterFourFailedLoginsClosesOnlyOnTheRightEntry()
 	{
 		string data = Play.Start();
-		LogIn("ann", "pw");
+		Play.LogIn("ann", "pw");
 		Play.Start(data);
 		LoginSceneScript.failedLoginAttempt = 0;
-		LoginSceneScript login = LogIn("ann", "bad");
+		LoginSceneScript login = Play.LogIn("ann", "bad");
 		for (int i = 0; i < 3; i++) {
 			login = Play.Find<LoginSceneScript>();
 			login.UserLoginButton.onClick.Invoke();
@@ -118,7 +106,7 @@ public class AccountTests
 	public void FacebookLoginEndsWithNotLoggedInAndStaysInLobby()
 	{
 		Play.Start();
-		LogIn("ann", "pw");
+		Play.LogIn("ann", "pw");
 		Play.Find<ChooseGameSceneScript>().FacebookLogin();
 		Play.Run(2);
 		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
@@ -128,7 +116,7 @@ public class AccountTests
 	public void InactiveOrForcedOutAccountIsLoggedOutWithItsMessage()
 	{
 		string data = Play.Start();
-		LogIn("ann", "pw", true);
+		Play.LogIn("ann", "pw", true);
 		Server.Account account = Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID);
 		account.IsActive = false;
 		Server.Accounts.Save();
@@ -143,7 +131,7 @@ public class AccountTests
 		account.IsActive = true;
 		account.ForcefullyLogout = true;
 		Server.Accounts.Save();
-		LogIn("ann", "pw");
+		Play.LogIn("ann", "pw");
 		Play.Run(3);
 		Assert.Equal("Your have been logged out. Kindly contact Support", Play.Find<LoginSceneScript>().TextDialogUserDeactivated.text);
 	}

@@ -300,15 +300,8 @@ public class LobbyTests
 		InvitePopup invite = Popups.InvitePopup;
 		Assert.Equal(new[] { "2500", "2", "5000", "REF100001" },
 			new[] { invite.OfferCoinText.text, invite.OfferHammerText.text, invite.InviteCoinText.text, invite.ReffralCodeText.text });
-		TextWriter console = Console.Out;
-		var shared = new StringWriter();
-		Console.SetOut(shared);
-		try {
-			Tap(invite.ShareRefferalCodeButton);
-		} finally {
-			Console.SetOut(console);
-		}
-		Assert.Contains("NativeShare: " + Urls.PLAY_STORE_URL + "&referrer=REF100001", shared.ToString());
+		string shared = Play.Printed(() => Tap(invite.ShareRefferalCodeButton));
+		Assert.Contains("NativeShare: " + Urls.PLAY_STORE_URL + "&referrer=REF100001", shared);
 		Assert.False(invite.gameObject.activeSelf);
 	}
 

@@ -11,42 +11,24 @@ using Xunit;
 /// <summary>The table's popups and side jobs, each from a table the player sits at.</summary>
 public class TableSideTests
 {
-	static void Until(Func<bool> done, float seconds = 40)
-	{
-		for (float t = 0; t < seconds && !done(); t += 0.05f) {
-			Engine.Frame(0.05f);
-		}
-		Assert.True(done());
-	}
-
 	static void Tap(Button button, float seconds = 0.5f)
 	{
 		button.onClick.Invoke();
 		Play.Run(seconds);
 	}
 
-	static void LogIn()
-	{
-		Play.Start();
-		Play.Run(3);
-		LoginSceneScript login = Play.Find<LoginSceneScript>();
-		login.UsernameInputField.text = "ann";
-		login.PasswordInputField.text = "pw";
-		login.UserLoginButton.onClick.Invoke();
-		Play.Run(4);
-	}
-
 	/// <summary>Logs in and sits at a random table (seat 0, bots at 1-5) until the first deal.</summary>
 	static TeenPattiController Sit()
 	{
-		LogIn();
+		Play.Start();
+		Play.LogIn();
 		GameController.Instance.JoinGame(GameType.NORMAL_TABLE);
 		return Dealt();
 	}
 
 	static TeenPattiController Dealt()
 	{
-		Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
+		Play.Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
 		return Play.Find<TeenPattiController>();
 	}
 
@@ -210,7 +192,8 @@ public class TableSideTests
 	[Fact]
 	public void PrivateTableShowsItsCodeSharesItAndCannotBeSwitched()
 	{
-		LogIn();
+		Play.Start();
+		Play.LogIn();
 		Play.Find<ChooseGameSceneScript>().ShowPrivateTablePopup();
 		Play.Run(1);
 		Tap(ChoosePopScript.Instance.PrivateTablePopup.CreateButton);
@@ -218,16 +201,9 @@ public class TableSideTests
 		string code = Me.PrivateTable.Split('_')[1];
 		Assert.True(view.InvitePanel.activeSelf);
 		Assert.Equal(code, view.InviteNumberText.text);
-		TextWriter console = Console.Out;
-		var shared = new StringWriter();
-		Console.SetOut(shared);
-		try {
-			Tap(view.InviteButton);
-		} finally {
-			Console.SetOut(console);
-		}
-		Assert.Contains("NativeShare: ", shared.ToString());
-		Assert.Contains("Use my Code " + code, shared.ToString());
+		string shared = Play.Printed(() => Tap(view.InviteButton));
+		Assert.Contains("NativeShare: ", shared);
+		Assert.Contains("Use my Code " + code, shared);
 		Tap(Scene.MenuButton);
 		Assert.False(Popups.MenuPopup.SwitchTableButton.interactable);
 	}
@@ -237,7 +213,7 @@ public class TableSideTests
 	{
 		TeenPattiController table = Sit();
 		TableController view = table.TableController;
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		Tap(view.PackButton, 1);
 		Assert.Contains(": blind 100\n", view.TextGameHistory.text);
 		Assert.EndsWith("ann: pack", view.TextGameHistory.text);
@@ -265,7 +241,7 @@ public class TableSideTests
 		Assert.Equal(actor, Plugin().Seats[0].Actor);
 		Assert.Equal("ann", table.AvailablePlayers[0].PlayerName.text);
 		Assert.Equal(Me.Chips, table.AvailablePlayers[0].GetScore());
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 	}
 
 	[Fact]
@@ -277,7 +253,7 @@ public class TableSideTests
 		Assert.Null(PhotonNetwork.room);
 		Assert.True(table.ReConnectPopup.gameObject.activeSelf);
 		PhotonServer.Reachable = true;
-		Until(() => PhotonNetwork.room != null && Plugin().Pot > 0);
+		Play.Until(() => PhotonNetwork.room != null && Plugin().Pot > 0);
 		Play.Run(0.5f);
 		Assert.False(table.ReConnectPopup.gameObject.activeSelf);
 		Assert.Equal(Me.Chips, table.AvailablePlayers[0].GetScore());

@@ -19,14 +19,6 @@ public class TableTests
 		return CardGenerator.GetWinnerFinal(hands.Select((h, i) => new CardContainer { Position = i, Cards = Hand(h) }).ToArray()).Position;
 	}
 
-	static void Until(Func<bool> done, float seconds = 40)
-	{
-		for (float t = 0; t < seconds && !done(); t += 0.05f) {
-			Engine.Frame(0.05f);
-		}
-		Assert.True(done());
-	}
-
 	static TeenPattiPlugin Plugin()
 	{
 		return PhotonServer.Rooms.Select(r => r.PluginInstance).OfType<TeenPattiPlugin>().FirstOrDefault();
@@ -39,14 +31,9 @@ public class TableTests
 	static TeenPattiController Sit(params string[] hands)
 	{
 		Play.Start();
-		Play.Run(3);
-		LoginSceneScript login = Play.Find<LoginSceneScript>();
-		login.UsernameInputField.text = "ann";
-		login.PasswordInputField.text = "pw";
-		login.UserLoginButton.onClick.Invoke();
-		Play.Run(4);
+		Play.LogIn();
 		GameController.Instance.JoinGame(GameType.NORMAL_TABLE);
-		Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
+		Play.Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
 		for (int i = 0; i < hands.Length; i++) {
 			Plugin().Seats[i].Cards = Hand(hands[i]);
 		}
@@ -83,7 +70,7 @@ public class TableTests
 	{
 		TeenPattiController table = Sit();
 		TableController view = table.TableController;
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		Assert.Equal("Blind", view.ChaalButtonText.text);
 		Assert.Equal("100", view.ChaalAmountText.text);
 		view.PlusAmountButton.onClick.Invoke();
@@ -98,7 +85,7 @@ public class TableTests
 		Play.Run(1);
 		Assert.Equal(chips - 200, Chips());
 		Assert.True(Plugin().Seats[0].Seen);
-		Until(() => table.CurrentState is Player5TurnState);
+		Play.Until(() => table.CurrentState is Player5TurnState);
 		Leave(table);
 	}
 
@@ -106,16 +93,16 @@ public class TableTests
 	public void LastPlayerLeftAfterThePacksWinsThePotAndTheNextHandFollows()
 	{
 		TeenPattiController table = Sit("2c 5s 9h", "2d 5c 9s", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		table.TableController.ChaalButton.onClick.Invoke();
-		Until(() => table.CurrentState is WinnerState);
+		Play.Until(() => table.CurrentState is WinnerState);
 		Assert.Equal(0, table.Game.WinnerPosition);
 		decimal pot = Plugin().Seats.Sum(seat => seat.InPot);
-		Until(() => table.CurrentState is NextGameWaitState);
+		Play.Until(() => table.CurrentState is NextGameWaitState);
 		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
 		Assert.Equal(1, Accounts.Find(PlayerConfig.GetPlayerData().UserID).GameWon);
 		Assert.Equal(1200, pot);
-		Until(() => table.CurrentState is SetDealerCardsState);
+		Play.Until(() => table.CurrentState is SetDealerCardsState);
 		Leave(table);
 	}
 
@@ -124,15 +111,15 @@ public class TableTests
 	{
 		// Seat 1 keeps a pair and chaals; the rest pack once they see.
 		TeenPattiController table = Sit("Ac As Ad", "9c 9s 2h", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		table.TableController.ChaalButton.onClick.Invoke();
-		Until(() => !(table.CurrentState is MyTurn));
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => !(table.CurrentState is MyTurn));
+		Play.Until(() => table.CurrentState is MyTurn);
 		Assert.Equal("Show", table.TableController.ShowButtonText.text);
 		table.TableController.ShowButton.onClick.Invoke();
-		Until(() => table.CurrentState is CardCompareState);
+		Play.Until(() => table.CurrentState is CardCompareState);
 		Assert.Equal(0, table.Game.WinnerPosition);
-		Until(() => table.CurrentState is NextGameWaitState);
+		Play.Until(() => table.CurrentState is NextGameWaitState);
 		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
 		Assert.Equal(Plugin().Seats[0].Stack, Chips());
 		Leave(table);
@@ -143,15 +130,15 @@ public class TableTests
 	{
 		// Seat 1 keeps a pair and asks the seen player before it, who holds a trio.
 		TeenPattiController table = Sit("Ac As Ad", "9c 9s 2h", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		table.AvailablePlayers[0].SeeCardButton.onClick.Invoke();
 		table.TableController.ChaalButton.onClick.Invoke();
-		Until(() => table.CurrentState is SideShowState);
+		Play.Until(() => table.CurrentState is SideShowState);
 		Assert.Equal(1, table.Game.SideShowFrom);
 		Assert.True(table.TableController.SideShowToView.activeSelf);
 		table.TableController.SideAccept.onClick.Invoke();
-		Until(() => table.AvailablePlayers[5].CardPackObject.activeSelf);
-		Until(() => table.CurrentState is WinnerState);
+		Play.Until(() => table.AvailablePlayers[5].CardPackObject.activeSelf);
+		Play.Until(() => table.CurrentState is WinnerState);
 		Assert.Equal(0, table.Game.WinnerPosition);
 		Leave(table);
 	}
@@ -160,7 +147,7 @@ public class TableTests
 	public void LeavingTheTableKeepsTheChipsInTheLobby()
 	{
 		TeenPattiController table = Sit();
-		Until(() => table.CurrentState is MyTurn);
+		Play.Until(() => table.CurrentState is MyTurn);
 		table.TableController.PackButton.onClick.Invoke();
 		Play.Run(1);
 		decimal chips = Chips();
