@@ -828,13 +828,15 @@ namespace AssemblyCSharp
 				else if(jsondata.Contains("changepassword"))
 					{
 					// Any exception skips the remaining lines. The ChooseGameSceneScript popups
-					// are changed first, so a failure there leaves the TableController popups
-					// unchanged.
+					// are changed only while the lobby is loaded, so at the table the
+					// TableController popups are reached.
 					try
 					{
+						if (ChooseGameSceneScript.Instance != null) {
 						ChooseGameSceneScript.Instance.ChangePasswordPopupFullBg.SetActive(false);
 						ChooseGameSceneScript.Instance.ChangePasswordPopup.SetActive(false);
 						ChooseGameSceneScript.Instance.PasswordChangeResponsePopup.SetActive(true);
+						}
 						TableController.Instance.ChangePasswordPopupFullBg.SetActive(false);
 						TableController.Instance.ChangePasswordPopup.SetActive(false);
 						TableController.Instance.PasswordChangeResponsePopup.SetActive(true);

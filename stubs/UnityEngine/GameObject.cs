@@ -38,6 +38,7 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			if (self == value) return;
 			bool was = activeInHierarchy;
 			self = value;
@@ -70,5 +71,10 @@ namespace UnityEngine
 		}
 
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 }
