@@ -1117,7 +1117,7 @@ public class ChooseGameSceneScript : BaseScene {
     }
 
     /// <summary>
-    /// Polls user data every 5 s while connected, until a bonus-time reply sets isBonusGet. Each
+    /// Polls user data every 5 s while connected, until the bonus time arrives and sets isBonusGet. Each
     /// call starts a separate loop.
     /// </summary>
     public IEnumerator GetBonus() {

@@ -414,9 +414,10 @@ namespace AssemblyCSharp
 
                     if (totals.Count > 1)
                     {
+                        double totalvalue = getMaxTotalValue(totals);
                         for (int i = 0; i < totals.Count; i++)
                         {
-                            if (totals[i].TotalIndex == getMaxTotalValue(totals))
+                            if (totals[i].TotalIndex == totalvalue)
                             {
                                 sharewinners.Add(totals[i]);
                             }
@@ -500,9 +501,10 @@ namespace AssemblyCSharp
 
                     if (totals.Count > 1)
                     {
+                        double totalvalue = getMaxTotalValue(totals);
                         for (int i = 0; i < totals.Count; i++)
                         {
-                            if (totals[i].TotalIndex == getMaxTotalValue(totals))
+                            if (totals[i].TotalIndex == totalvalue)
                             {
                                 sharewinners.Add(totals[i]);
                             }
