@@ -4,10 +4,9 @@ using System.Collections.Generic;
 namespace Facebook.Unity
 {
 	public delegate void InitDelegate();
-	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST }
+	public enum HttpMethod { GET }
 
 	public interface IResult
 	{
@@ -27,8 +26,6 @@ namespace Facebook.Unity
 
 	public class AccessToken
 	{
-		public string UserId { get; private set; }
-		public string TokenString { get; private set; }
 	}
 
 	public static class FB
@@ -45,7 +42,7 @@ namespace Facebook.Unity
 
 		public static bool IsLoggedIn { get { return false; } }
 
-		public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
+		public static void Init(InitDelegate onInitComplete = null)
 		{
 			IsInitialized = true;
 			if (onInitComplete != null)

@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal Unity SDK 2.x (push service not available here): init completes and keeps the handlers, no notification ever arrives, the device is never subscribed.
+// Stand-in for the OneSignal Unity SDK 2.x (push service not available here): init completes, no notification ever arrives, the device is never subscribed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,29 +15,22 @@ public class OneSignal
 	public class UnityBuilder
 	{
 		internal string appID;
-		internal NotificationReceived notificationReceived;
-		internal NotificationOpened notificationOpened;
 
 		public UnityBuilder HandleNotificationReceived(NotificationReceived inNotificationReceivedDelegate)
 		{
-			notificationReceived = inNotificationReceivedDelegate;
 			return this;
 		}
 
 		public UnityBuilder HandleNotificationOpened(NotificationOpened inNotificationOpenedDelegate)
 		{
-			notificationOpened = inNotificationOpenedDelegate;
 			return this;
 		}
 
 		public void EndInit()
 		{
-			builder = this;
 			Debug.Log("OneSignal init " + appID);
 		}
 	}
-
-	static UnityBuilder builder;
 
 	public static event PermissionObservable permissionObserver;
 	public static event SubscriptionObservable subscriptionObserver;

@@ -16,7 +16,7 @@ public static class PhotonNetwork
 	static PhotonHandler handler;
 
 	public static bool autoJoinLobby { get; set; } = true;
-	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(true, -1, new Hashtable());
+	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1, new Hashtable());
 	public static Room room { get; private set; }
 	public static bool connected { get { return state != State.Disconnected && state != State.Connecting && state != State.Disconnecting; } }
 	public static bool connectedAndReady { get { return state == State.Master || state == State.Joined; } }
@@ -178,7 +178,7 @@ public static class PhotonNetwork
 			ServerRoom s = r.server;
 			if (s.PluginInstance != null)
 				s.PluginInstance.OnRaiseEvent(s, sender, eventCode, eventContent);
-			if (to == ReceiverGroup.All || to == ReceiverGroup.MasterClient && s.MasterActor == sender)
+			if (to == ReceiverGroup.All)
 				Deliver(eventCode, eventContent, sender);
 		});
 		return true;
@@ -261,7 +261,7 @@ public static class PhotonNetwork
 		state = State.Disconnected;
 		queue.Clear();
 		room = null;
-		player = new PhotonPlayer(true, -1, new Hashtable());
+		player = new PhotonPlayer(-1, new Hashtable());
 		autoJoinLobby = true;
 	}
 

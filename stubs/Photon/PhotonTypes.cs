@@ -1,17 +1,15 @@
-// Stand-in for PUN classic's player, room and option types (PhotonPlayer, RoomInfo, Room, RoomOptions, TypedLobby, RaiseEventOptions, codes, TurnExtensions).
+// Stand-in for PUN classic's player, room and option types (PhotonPlayer, RoomInfo, Room, RoomOptions, TypedLobby, RaiseEventOptions, codes).
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
 public class PhotonPlayer
 {
 	public int ID { get; internal set; }
-	public bool isLocal { get; private set; }
 	public bool isInactive { get; set; }
 	public Hashtable customProperties { get; internal set; }
 
-	internal PhotonPlayer(bool isLocal, int id, Hashtable props)
+	internal PhotonPlayer(int id, Hashtable props)
 	{
-		this.isLocal = isLocal;
 		ID = id;
 		customProperties = props;
 	}
@@ -65,11 +63,6 @@ public class Room : RoomInfo
 		customProperties = PhotonNetwork.Merge(new Hashtable(), server.Properties);
 	}
 
-	public int PlayerCount { get { return server.Actors.Count; } }
-	public byte MaxPlayers { get { return server.MaxPlayers; } }
-	public bool IsOpen { get { return server.IsOpen; } }
-	public bool IsVisible { get { return server.IsVisible; } }
-
 	internal PhotonPlayer Player(int id)
 	{
 		if (id == PhotonNetwork.player.ID)
@@ -79,7 +72,7 @@ public class Room : RoomInfo
 			return null;
 		PhotonPlayer p;
 		if (!players.TryGetValue(id, out p))
-			players[id] = p = new PhotonPlayer(false, id, props);
+			players[id] = p = new PhotonPlayer(id, props);
 		p.customProperties = props;
 		return p;
 	}
@@ -116,9 +109,9 @@ public class RoomOptions
 	public bool CleanupCacheOnLeave { get; set; } = true;
 }
 
-public enum LobbyType { Default, SqlLobby, AsyncRandomLobby }
+public enum LobbyType { SqlLobby }
 
-public enum MatchmakingMode { FillRoom, SerialMatching, RandomMatching }
+public enum MatchmakingMode { FillRoom }
 
 public class TypedLobby
 {
@@ -132,7 +125,7 @@ public class TypedLobby
 	}
 }
 
-public enum ReceiverGroup { Others, All, MasterClient }
+public enum ReceiverGroup { Others, All }
 
 public class RaiseEventOptions
 {
@@ -148,13 +141,4 @@ public enum DisconnectCause { ExceptionOnConnect, DisconnectByServerTimeout }
 
 public struct PhotonMessageInfo
 {
-}
-
-public static class TurnExtensions
-{
-	public static int GetTurn(this RoomInfo room)
-	{
-		object turn = room == null ? null : room.customProperties["Turn"];
-		return turn == null ? 0 : (int)turn;
-	}
 }

@@ -64,22 +64,12 @@ namespace UnityEngine
 			if (routine != null) routine.Stop();
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Engine.coroutines.ToArray())
-				if (c.owner == this) c.Stop();
-		}
-
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, time, -1)); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.invokes.Add(new Engine.Invocation(this, methodName, time, repeatRate));
 		}
-
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

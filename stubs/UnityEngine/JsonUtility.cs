@@ -32,12 +32,6 @@ namespace UnityEngine
 			catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
 		}
 
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			try { serializer.Populate(new JsonTextReader(new StringReader(json)), objectToOverwrite); }
-			catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
-		}
-
 		// Public and [SerializeField] instance fields only, of supported types: primitives, string, enums (as numbers),
 		// [Serializable] classes and structs of user code, and one-level arrays and List<T> of those. No properties,
 		// dictionaries, decimal or engine object references. Null strings, arrays, lists and objects are written as

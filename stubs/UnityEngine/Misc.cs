@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
-		public static event LogCallback logMessageReceived;
 		static LogCallback legacy;
 		static bool raising;
 
@@ -26,8 +25,6 @@ namespace UnityEngine
 		public static string version { get { return "1.0"; } }
 
 		public static string temporaryCachePath { get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "unity-standin", "cache")).FullName; } }
-
-		public static string persistentDataPath { get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "unity-standin", "data")).FullName; } }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
@@ -42,20 +39,17 @@ namespace UnityEngine
 			try
 			{
 				if (legacy != null) legacy(condition, stackTrace, type);
-				if (logMessageReceived != null) logMessageReceived(condition, stackTrace, type);
 			}
 			catch (Exception e) { Console.Error.WriteLine(e); }
 			finally { raising = false; }
 		}
 
-		internal static void ClearCallbacks() { legacy = null; logMessageReceived = null; }
+		internal static void ClearCallbacks() { legacy = null; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message, LogType.Log); }
-
-		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 
 		public static void LogError(object message) { Write(message, LogType.Error); }
 
@@ -89,13 +83,12 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+		public static int sleepTimeout { get; set; }
 	}
 
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Handheld
@@ -193,8 +186,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return new byte[0]; } }
 
 		public string error { get { return null; } }
-
-		public string text { get { return ""; } }
 	}
 
 	public class AsyncOperation : YieldInstruction { }

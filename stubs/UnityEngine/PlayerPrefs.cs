@@ -18,7 +18,7 @@ namespace UnityEngine
 			data.Clear();
 			if (file == null || !File.Exists(file)) return;
 			foreach (KeyValuePair<string, JToken> p in JObject.Parse(File.ReadAllText(file)))
-				data[p.Key] = p.Value.Type == JTokenType.Integer ? (int)p.Value : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+				data[p.Key] = p.Value.Type == JTokenType.Integer ? (int)p.Value : (object)(string)p.Value;
 		}
 
 		public static void Save()
@@ -39,23 +39,13 @@ namespace UnityEngine
 
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 
-		public static int GetInt(string key) { return Get(key, 0); }
-
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-
-		public static float GetFloat(string key) { return Get(key, 0f); }
-
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 
 		public static void SetString(string key, string value) { data[key] = value; }
 
 		public static void SetInt(string key, int value) { data[key] = value; }
 
-		public static void SetFloat(string key, float value) { data[key] = value; }
-
 		public static bool HasKey(string key) { return data.ContainsKey(key); }
-
-		public static void DeleteKey(string key) { data.Remove(key); }
 
 		// The device id is the engine's, not the game's: it outlives DeleteAll as on a device.
 		public static void DeleteAll()
