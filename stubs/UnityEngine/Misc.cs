@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
@@ -18,7 +18,8 @@ namespace UnityEngine
 		static LogCallback legacy;
 		static bool raising;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		// The player stands in for the device the game is made for.
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
 		public static bool isEditor { get { return false; } }
 
