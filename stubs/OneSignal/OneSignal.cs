@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal Unity SDK 2.x (push service not available here): init completes, no notification ever arrives, the device is never subscribed.
+// Stand-in for the OneSignal Unity SDK 2.x (push service not available here): init completes, no notification ever arrives; the device is subscribed with a user id made once for this install.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -60,7 +60,7 @@ public class OneSignal
 
 	public static OSPermissionSubscriptionState GetPermissionSubscriptionState()
 	{
-		return new OSPermissionSubscriptionState { subscriptionStatus = new OSSubscriptionState() };
+		return new OSPermissionSubscriptionState { subscriptionStatus = new OSSubscriptionState { subscribed = true, userId = PlayerPrefs.InstallId(PlayerPrefs.PushKey) } };
 	}
 }
 

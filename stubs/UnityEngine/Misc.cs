@@ -99,19 +99,7 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		// Made once and kept with the PlayerPrefs.
-		public static string deviceUniqueIdentifier
-		{
-			get
-			{
-				string id = PlayerPrefs.GetString(PlayerPrefs.DeviceKey);
-				if (id != "") return id;
-				id = Guid.NewGuid().ToString("N");
-				PlayerPrefs.SetString(PlayerPrefs.DeviceKey, id);
-				PlayerPrefs.Save();
-				return id;
-			}
-		}
+		public static string deviceUniqueIdentifier { get { return PlayerPrefs.InstallId(PlayerPrefs.DeviceKey); } }
 	}
 
 	// Assets are blank placeholders named after their path. A GameObject prefab gets what Engine.Prefabs registers

@@ -1,4 +1,5 @@
 // Stand-in for Unity's UnityEngine.PlayerPrefs (engine not available here): one JSON file whose path the host sets (Engine.PrefsPath), memory only without one.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
@@ -9,6 +10,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal const string DeviceKey = "UnityEngine.Engine.deviceUniqueIdentifier";
+		internal const string PushKey = "OneSignal.userId";
 		internal static readonly Dictionary<string, object> data = new Dictionary<string, object>();
 		internal static string path;
 
@@ -47,13 +49,23 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return data.ContainsKey(key); }
 
-		// The device id is the engine's, not the game's: it outlives DeleteAll as on a device.
+		// The install's ids (the device id, the push service's user id) are the device's, not the game's: they outlive
+		// DeleteAll as on a device.
 		public static void DeleteAll()
 		{
-			object id;
-			bool had = data.TryGetValue(DeviceKey, out id);
-			data.Clear();
-			if (had) data[DeviceKey] = id;
+			foreach (string key in new List<string>(data.Keys))
+				if (key != DeviceKey && key != PushKey) data.Remove(key);
+		}
+
+		// An id made once for this install and kept with the PlayerPrefs.
+		internal static string InstallId(string key)
+		{
+			string id = GetString(key);
+			if (id != "") return id;
+			id = Guid.NewGuid().ToString("N");
+			SetString(key, id);
+			Save();
+			return id;
 		}
 	}
 }
