@@ -14,6 +14,7 @@ public static class PhotonNetwork
 	// Operations the server takes up and messages it sends back, run by the pump on the next frame in order.
 	internal static readonly Queue<Action> queue = new Queue<Action>();
 	static PhotonHandler handler;
+	static bool quitting;
 
 	public static bool autoJoinLobby { get; set; } = true;
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1, new Hashtable());
@@ -186,7 +187,7 @@ public static class PhotonNetwork
 
 	internal static void Deliver(byte eventCode, object content, int senderId)
 	{
-		if (OnEventCall != null)
+		if (OnEventCall != null && !quitting)
 			OnEventCall(eventCode, content, senderId);
 	}
 
@@ -222,12 +223,17 @@ public static class PhotonNetwork
 			UnityEngine.Object.DontDestroyOnLoad(go);
 			handler = go.AddComponent<PhotonHandler>();
 		}
-		queue.Enqueue(message);
+		if (quitting)
+			message();
+		else
+			queue.Enqueue(message);
 	}
 
 	// A callback goes to every PunBehaviour on an active object, like PUN's SendMonoMessage.
 	internal static void Send(Action<Photon.PunBehaviour> callback)
 	{
+		if (quitting)
+			return;
 		foreach (Photon.PunBehaviour b in UnityEngine.Object.FindObjectsOfType<Photon.PunBehaviour>())
 			callback(b);
 	}
@@ -256,8 +262,17 @@ public static class PhotonNetwork
 		}
 	}
 
+	// The player quits: what was sent, before or while quitting, reaches the server; no reply comes back.
+	internal static void Quit()
+	{
+		quitting = true;
+		while (queue.Count > 0)
+			queue.Dequeue()();
+	}
+
 	internal static void ResetClient()
 	{
+		quitting = false;
 		state = State.Disconnected;
 		queue.Clear();
 		room = null;
@@ -293,5 +308,10 @@ public class PhotonHandler : MonoBehaviour
 	void Update()
 	{
 		PhotonNetwork.Pump();
+	}
+
+	void OnApplicationQuit()
+	{
+		PhotonNetwork.Quit();
 	}
 }
