@@ -15,6 +15,8 @@ public static class PhotonNetwork
 	internal static readonly Queue<Action> queue = new Queue<Action>();
 	static PhotonHandler handler;
 	static bool quitting;
+	// PhotonPeer's DisconnectTimeout (10 s by default): an unanswered connect fails after it.
+	const float ConnectTimeout = 10f;
 
 	public static bool autoJoinLobby { get; set; } = true;
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1, new Hashtable());
@@ -34,14 +36,26 @@ public static class PhotonNetwork
 		if (state != State.Disconnected)
 			return false;
 		state = State.Connecting;
+		Attempt(Time.time + ConnectTimeout);
+		return true;
+	}
+
+	// A connect attempt goes through on the first frame the server can be reached; one that gets no answer fails
+	// after ConnectTimeout. The player ends without waiting for it.
+	static void Attempt(float until)
+	{
 		Post(() =>
 		{
-			if (state != State.Connecting)
+			if (state != State.Connecting || quitting)
 				return;
 			if (!PhotonServer.Reachable)
 			{
+				if (Time.time < until)
+				{
+					Attempt(until);
+					return;
+				}
 				state = State.Disconnected;
-				Send(b => b.OnFailedToConnectToPhoton(DisconnectCause.ExceptionOnConnect));
 				Send(b => b.OnDisconnectedFromPhoton());
 				return;
 			}
@@ -49,7 +63,6 @@ public static class PhotonNetwork
 			Send(b => b.OnConnectedToPhoton());
 			AtMaster();
 		});
-		return true;
 	}
 
 	static void AtMaster()
