@@ -1096,7 +1096,7 @@ public class ChooseGameSceneScript : BaseScene {
                     ReConnectPopup.Hide();
                     break;
                 } else if (!PhotonNetwork.connected) {
-                    if (TeenPattiController.Instance.IsClickOnExitToLobby) 
+                    if (TeenPattiController.Instance != null && TeenPattiController.Instance.IsClickOnExitToLobby) 
 				    {
 					    LoginOverlay.ShowProgress("Please Wait...");
 				    } 
