@@ -293,8 +293,9 @@ namespace Server
 				}
 				case "updateplayername":
 				{
-					string n = Get(p, "UserName").Trim();
-					if (n != "") { a.Name = n; Accounts.Save(); }
+					// The name the client sends is taken as it is, as the lobby shows it.
+					a.Name = Get(p, "UserName");
+					Accounts.Save();
 					return Json(new UserProfile { Msg = "success", Method = name });
 				}
 				case "playingOnExistsTable": return One(new GetScorePojo { UserId = a.UserId, IsPlaying = "false", Method = name });
