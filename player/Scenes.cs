@@ -48,7 +48,13 @@ public static class Scenes
 			new GameObject("SplashScene").AddComponent<SplashSceneScript>();
 		};
 		Engine.Scenes["login_scene"] = () => {
-			new GameObject("login_scene").AddComponent<LoginSceneScript>();
+			LoginSceneScript login = new GameObject("login_scene").AddComponent<LoginSceneScript>();
+			Engine.Fill(login);
+			// The dialogs hold their controls and texts, as the scene has them.
+			Under(login.DialogUserDeactivated, login.TextDialogUserDeactivated, login.ButtonOkDialogUserDeactivated);
+			Under(login.DialogGameExit, login.ButtonNo, login.ButtonYes);
+			Under(login.captchaDialog, login.btnSubmitCaptcha, login.textCaptcha, login.ifCaptcha, login.btnRefreshCaptcha, login.textErrorMsg);
+			Under(login.validationDialog, login.textValidation, login.buttonCloseValidationDialog);
 		};
 		Engine.Scenes["choose_scene"] = () => {
 			new GameObject("NetworkManager").AddComponent<NetworkManager>();
