@@ -1,8 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
+using AssemblyCSharp;
 
 /// <summary>
 /// Moves a chip panel from startPosition to targetPosition, then plays a hide animation and resets.
+/// A seat's ChalView also labels its last bet: "Blind" or "Chaal" and the amount.
 /// </summary>
 public class ChalView : MonoBehaviour {
 
@@ -46,6 +48,18 @@ public class ChalView : MonoBehaviour {
 				Invoke("stopChipCollectAnimation",0.1f);
 			}
 		}
+	}
+
+	public void Show (decimal Value, int Type)
+	{
+		gameObject.SetActive (true);
+		textChalMode.text = Type == PlayerController.BLIND ? "Blind" : "Chaal";
+		textChalAmount.text = Value.ToString ();
+	}
+
+	public void Hide ()
+	{
+		gameObject.SetActive (false);
 	}
 
 	public void startChipCollectAnimation()

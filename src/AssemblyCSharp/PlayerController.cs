@@ -121,7 +121,7 @@ namespace AssemblyCSharp
 		public GameObject RingSource;
 		public GameObject HammerObject;
 		public ShowCardNoAnimation ShowAnimation;
-		public ChaalAmountView ChaalAmountView;
+		public ChalView ChaalAmountView;
 		public GameObject BackgroundImage;
 		private Vector3 BackgroundImageTransform;
 		public GameObject NamePlateImage;
