@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using static JsonData.JsonUtils;
 
 namespace Server
@@ -89,15 +88,6 @@ namespace Server
 					return One(new GiftPojo { OfferCoins = "0", OfferHammer = "0", OfferMessage = text, TotalCoins = a == null ? null : S(a.Chips), TotalHammer = a == null ? null : S(a.Hammers), Method = name });
 				}
 				case "GetBot": { var bots = Data<BotPojo[]>("bots"); var b = bots[Rng.Next(bots.Length)]; b.Method = name; return One(b); }
-				case "StartGame":
-				case "gamecardsnew":
-				{
-					// gamecardsnew has no reply branch in the client; its reply is an acknowledgement.
-					var s = JObject.FromObject(p).ToObject<StartGamePojo>();
-					if (name == "StartGame") s.GameId = Guid.NewGuid().ToString("N");
-					s.Method = name;
-					return One(s);
-				}
 				case "getplayerstatic":
 				{
 					// Also asked about players that have no account here (bots): they get empty statistics.
@@ -107,18 +97,6 @@ namespace Server
 					return Json(new UserStats { UserId = Get(p, "UserId"), Name = x.Name, Pic = x.Pic, BalanceCoin = S(x.Chips), WonCoin = S(x.WonCoin),
 						GamePlayed = x.GamePlayed.ToString(), GameWon = x.GameWon.ToString(), GameLost = x.GameLost.ToString(), Method = name, GameStatics = g.ToArray() });
 				}
-				case "kick":
-					if (a != null) { a.SessionKey = null; Accounts.Save(); }
-					return One(new UserProfile { Msg = "Kicked", Method = name });
-				case "getLeaderBoardDataWeekly":
-				case "getLeaderBoardDataMonthly":
-				{
-					// No per-period record is kept: both rank every account by its chips.
-					int n = 0;
-					return Json(Accounts.All.OrderByDescending(x => x.Chips).Take(50).ToList().Select(x => Tag(new LeaderBoard { serialNo = (++n).ToString(), UserId = x.UserId,
-						LoginId = x.UserId, playerName = x.Name, playerScore = S(x.Chips), imageUrl = x.Pic, HandsWon = x.GameWon.ToString(), Wins = S(x.WonCoin) }, name)));
-				}
-				case "rankingRules": return Json(Data<Ranking[]>("ranking").Select(x => Tag(x, name)));
 			}
 			if (a == null) return Fail(name, "Unknown user. Please log in again.");
 			switch (name)
@@ -147,21 +125,7 @@ namespace Server
 				case "getscorewithsessionkeyappversion":
 				case "UpdatePoints":  // client amounts are not trusted: both report the account's values
 				case "UpdateHammer":
-				case "gamewinnernew":
 					return One(Score(a, name, p));
-				case "GameChalnew":
-				{
-					// Method in lower case: the client's branch tests "gamechalnew" case-sensitively.
-					var s = Score(a, "gamechalnew", p);
-					s.ValidChal = D(Get(p, "Points")) <= a.Chips ? "valid" : "invalid";
-					return One(s);
-				}
-				case "GameHammer":
-				{
-					decimal h = D(Get(p, "HammerValue"));
-					if (h > 0 && h <= a.Hammers) { a.Hammers -= h; Accounts.Save(); }
-					return One(Score(a, name, p));
-				}
 				case "planpurchase":
 				{
 					// A plan is credited only for a receipt the store confirms as a paid purchase of the plan's product,
@@ -298,20 +262,6 @@ namespace Server
 					Accounts.Save();
 					return Json(new UserProfile { Msg = "success", Method = name });
 				}
-				case "playingOnExistsTable": return One(new GetScorePojo { UserId = a.UserId, IsPlaying = "false", Method = name });
-				case "getFriendList":
-					// Friends are the accounts linked by a redeemed referral code. An empty list cannot carry the name.
-					return Json(Accounts.All.Where(x => x != a && (a.RedeemedCodes.Contains(x.RefferCode) || x.RedeemedCodes.Contains(a.RefferCode)))
-						.Select(x => Tag(new Friends { imageUrl = x.Pic, playerName = x.Name, playerUserId = x.UserId }, name)));
-				case "inviteFriend":
-				{
-					var j = JObject.FromObject(p).ToObject<JoinOnRequestdata>();
-					j.fromUserId = a.UserId;
-					j.fromUserName = a.Name;
-					j.fromCurrentScore = S(a.Chips);
-					j.Method = name;
-					return Json(j);
-				}
 			}
 			return "[]";
 		}
@@ -439,14 +389,6 @@ namespace Server
 		{
 			string dir = Path.Combine(Path.GetDirectoryName(typeof(Backend).Assembly.Location), "data");
 			return JsonConvert.DeserializeObject<T>(File.ReadAllText(Path.Combine(dir, file + ".json")));
-		}
-
-		/// <summary>A model without a Method field, with the routing name added as one.</summary>
-		static JObject Tag(object model, string method)
-		{
-			var j = JObject.FromObject(model, JsonSerializer.Create(Options));
-			j["Method"] = method;
-			return j;
 		}
 
 		static string Json(object o) { return JsonConvert.SerializeObject(o, Formatting.None, Options); }
