@@ -6,7 +6,7 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
 	public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
 

@@ -137,7 +137,7 @@ public class ParameterCode
 	public const byte WebRpcReturnData = 187;
 }
 
-public enum DisconnectCause { ExceptionOnConnect, DisconnectByServerTimeout }
+public enum DisconnectCause { DisconnectByServerTimeout }
 
 public struct PhotonMessageInfo
 {

@@ -12,7 +12,6 @@ namespace Photon
 	{
 		public virtual void OnConnectedToPhoton() { }
 		public virtual void OnConnectedToMaster() { }
-		public virtual void OnFailedToConnectToPhoton(DisconnectCause cause) { }
 		public virtual void OnConnectionFail(DisconnectCause cause) { }
 		public virtual void OnDisconnectedFromPhoton() { }
 		public virtual void OnCustomAuthenticationFailed(string debugMessage) { }

@@ -64,12 +64,7 @@ namespace UnityEngine
 			if (routine != null) routine.Stop();
 		}
 
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, time, -1)); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.invokes.Add(new Engine.Invocation(this, methodName, time, repeatRate));
-		}
+		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, time)); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

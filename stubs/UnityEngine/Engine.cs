@@ -17,12 +17,11 @@ namespace UnityEngine
 		{
 			internal readonly MonoBehaviour owner;
 			internal readonly string name;
-			internal readonly float repeat;
 			internal double at;
 
-			internal Invocation(MonoBehaviour owner, string name, float time, float repeat)
+			internal Invocation(MonoBehaviour owner, string name, float time)
 			{
-				this.owner = owner; this.name = name; this.repeat = repeat; at = Engine.time + time;
+				this.owner = owner; this.name = name; at = Engine.time + time;
 			}
 		}
 
@@ -48,8 +47,6 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
 		public static void PressKey(KeyCode key) { pressed.Add(key); }
-
-		public static string AnimatorState(Animator a) { return a.state; }
 
 		public static void AddAnimationEvent(Animator a, string state, Action method)
 		{
@@ -82,8 +79,8 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (!invokes.Contains(i) || time + 1e-6 < i.at) continue;
-				if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-				if (i.owner.destroyed) { invokes.Remove(i); continue; }
+				invokes.Remove(i);
+				if (i.owner.destroyed) continue;
 				if (Find(i.owner.GetType(), i.name, 0) == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.name + " couldn't be called.");
 				else Call(i.owner, i.name);
 			}
