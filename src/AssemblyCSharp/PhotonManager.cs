@@ -833,9 +833,9 @@ namespace AssemblyCSharp
 					try
 					{
 						if (ChooseGameSceneScript.Instance != null) {
-						ChooseGameSceneScript.Instance.ChangePasswordPopupFullBg.SetActive(false);
-						ChooseGameSceneScript.Instance.ChangePasswordPopup.SetActive(false);
-						ChooseGameSceneScript.Instance.PasswordChangeResponsePopup.SetActive(true);
+							ChooseGameSceneScript.Instance.ChangePasswordPopupFullBg.SetActive(false);
+							ChooseGameSceneScript.Instance.ChangePasswordPopup.SetActive(false);
+							ChooseGameSceneScript.Instance.PasswordChangeResponsePopup.SetActive(true);
 						}
 						TableController.Instance.ChangePasswordPopupFullBg.SetActive(false);
 						TableController.Instance.ChangePasswordPopup.SetActive(false);

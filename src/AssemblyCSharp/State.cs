@@ -1,7 +1,7 @@
+using UnityEngine;
+
 namespace AssemblyCSharp
 {
-	using UnityEngine;
-
 	/// <summary>
 	/// Base of the table states. Listeners are added on Enter and removed on Exit and when the
 	/// component is destroyed.
