@@ -28,6 +28,16 @@ public class AccountTests
 	}
 
 	[Fact]
+	public void DeviceTokenIsRegisteredWithTheAccount()
+	{
+		Play.Start();
+		Play.LogIn("ann", "pw");
+		string token = PlayerConfig.GetDeviceToken();
+		Assert.False(string.IsNullOrEmpty(token));
+		Assert.Equal(token, Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID).DeviceToken);
+	}
+
+	[Fact]
 	public void EmptyFieldsAndWrongPasswordShowTheirMessages()
 	{
 		string data = Play.Start();

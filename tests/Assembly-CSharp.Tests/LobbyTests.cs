@@ -154,6 +154,15 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void RateUsOpensTheStorePage()
+	{
+		ChooseGameSceneScript lobby = Lobby();
+		Tap(lobby.SettingButton);
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", Play.Printed(() => Tap(Popups.SettingPopup.btnRateus)));
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", Play.Printed(lobby.RateUs));
+	}
+
+	[Fact]
 	public void CreatedPrivateTableIsJoinedWithTheSliderBoot()
 	{
 		ChooseGameSceneScript lobby = Lobby();
@@ -356,6 +365,17 @@ public class LobbyTests
 		Engine.PressKey(KeyCode.Escape);
 		Play.Run(0.1f);
 		Assert.True(lobby.DialogGameExit.activeSelf);
+	}
+
+	[Fact]
+	public void ExitWithoutRememberLogsOutBeforeThePlayerEnds()
+	{
+		ChooseGameSceneScript lobby = Lobby();
+		Assert.NotNull(Account.SessionKey);
+		lobby.ButtonYes.onClick.Invoke();
+		Assert.True(Engine.QuitRequested);
+		Engine.SendToAll("OnApplicationQuit");
+		Assert.Null(Account.SessionKey);
 	}
 
 	[Fact]
