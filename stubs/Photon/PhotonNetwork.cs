@@ -14,6 +14,9 @@ public static class PhotonNetwork
 	// Operations the server takes up and messages it sends back, run by the pump on the next frame in order.
 	internal static readonly Queue<Action> queue = new Queue<Action>();
 	static PhotonHandler handler;
+	static bool quitting;
+	// PhotonPeer's DisconnectTimeout (10 s by default): an unanswered connect fails after it.
+	const float ConnectTimeout = 10f;
 
 	public static bool autoJoinLobby { get; set; } = true;
 	public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1, new Hashtable());
@@ -33,14 +36,26 @@ public static class PhotonNetwork
 		if (state != State.Disconnected)
 			return false;
 		state = State.Connecting;
+		Attempt(Time.time + ConnectTimeout);
+		return true;
+	}
+
+	// A connect attempt goes through on the first frame the server can be reached; one that gets no answer fails
+	// after ConnectTimeout. The player ends without waiting for it.
+	static void Attempt(float until)
+	{
 		Post(() =>
 		{
-			if (state != State.Connecting)
+			if (state != State.Connecting || quitting)
 				return;
 			if (!PhotonServer.Reachable)
 			{
+				if (Time.time < until)
+				{
+					Attempt(until);
+					return;
+				}
 				state = State.Disconnected;
-				Send(b => b.OnFailedToConnectToPhoton(DisconnectCause.ExceptionOnConnect));
 				Send(b => b.OnDisconnectedFromPhoton());
 				return;
 			}
@@ -48,7 +63,6 @@ public static class PhotonNetwork
 			Send(b => b.OnConnectedToPhoton());
 			AtMaster();
 		});
-		return true;
 	}
 
 	static void AtMaster()
@@ -186,7 +200,7 @@ public static class PhotonNetwork
 
 	internal static void Deliver(byte eventCode, object content, int senderId)
 	{
-		if (OnEventCall != null)
+		if (OnEventCall != null && !quitting)
 			OnEventCall(eventCode, content, senderId);
 	}
 
@@ -222,12 +236,17 @@ public static class PhotonNetwork
 			UnityEngine.Object.DontDestroyOnLoad(go);
 			handler = go.AddComponent<PhotonHandler>();
 		}
-		queue.Enqueue(message);
+		if (quitting)
+			message();
+		else
+			queue.Enqueue(message);
 	}
 
 	// A callback goes to every PunBehaviour on an active object, like PUN's SendMonoMessage.
 	internal static void Send(Action<Photon.PunBehaviour> callback)
 	{
+		if (quitting)
+			return;
 		foreach (Photon.PunBehaviour b in UnityEngine.Object.FindObjectsOfType<Photon.PunBehaviour>())
 			callback(b);
 	}
@@ -256,8 +275,17 @@ public static class PhotonNetwork
 		}
 	}
 
+	// The player quits: what was sent, before or while quitting, reaches the server; no reply comes back.
+	internal static void Quit()
+	{
+		quitting = true;
+		while (queue.Count > 0)
+			queue.Dequeue()();
+	}
+
 	internal static void ResetClient()
 	{
+		quitting = false;
 		state = State.Disconnected;
 		queue.Clear();
 		room = null;
@@ -293,5 +321,10 @@ public class PhotonHandler : MonoBehaviour
 	void Update()
 	{
 		PhotonNetwork.Pump();
+	}
+
+	void OnApplicationQuit()
+	{
+		PhotonNetwork.Quit();
 	}
 }

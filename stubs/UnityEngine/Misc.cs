@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
@@ -18,7 +18,8 @@ namespace UnityEngine
 		static LogCallback legacy;
 		static bool raising;
 
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		// The player stands in for the device the game is made for.
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
 		public static bool isEditor { get { return false; } }
 
@@ -98,19 +99,7 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		// Made once and kept with the PlayerPrefs.
-		public static string deviceUniqueIdentifier
-		{
-			get
-			{
-				string id = PlayerPrefs.GetString(PlayerPrefs.DeviceKey);
-				if (id != "") return id;
-				id = Guid.NewGuid().ToString("N");
-				PlayerPrefs.SetString(PlayerPrefs.DeviceKey, id);
-				PlayerPrefs.Save();
-				return id;
-			}
-		}
+		public static string deviceUniqueIdentifier { get { return PlayerPrefs.InstallId(PlayerPrefs.DeviceKey); } }
 	}
 
 	// Assets are blank placeholders named after their path. A GameObject prefab gets what Engine.Prefabs registers
