@@ -108,13 +108,17 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// The table the lobby chose when it did not join it itself: a casino table by the settings
-		/// its list item recorded, a private table by its name, else a random table of the game type.
+		/// The table the lobby chose when it did not join it itself: a game in progress by its
+		/// recorded room (made afresh when it is gone), a casino table by the settings its list item
+		/// recorded, a private table by its name, else a random table of the game type.
 		/// </summary>
 		void JoinTable ()
 		{
 			GameController game = GameController.Instance;
-			if (OpenCasinoItemHandler.IsPlayerComingFromLobby) {
+			if (GameController.IsPlayingExists) {
+				JsonUtils.ExistsPlayingGameInfo playing = PlayerConfig.GetExistsPlayingGameInfo ();
+				PhotonManager.Instance.CreateAndJoinGame (playing.LobbyName, playing.RoomName, playing.GameType, playing.TableId);
+			} else if (OpenCasinoItemHandler.IsPlayerComingFromLobby) {
 				JsonUtils.TableModel t = PlayerConfig.GetFullEntertainmentCommonData ().TableInfo [0];
 				PhotonManager.Instance.CreateAndJoinGame (t.LobbyName, game.RoomName, PlayerPrefs.GetString ("GAME_VARIATION"), game.Id, game.BetValue,
 					t.AdminShare, t.MaxBlind, game.MexBet, game.MaxPotValue, t.DealerImage, t.PackTime, t.PackTimeExtended, t.WaitingCharges,
@@ -188,6 +192,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		public void SwitchTable (object sender, object args)
 		{
+			GameController.IsPlayingExists = false;
 			PhotonNetwork.LeaveRoom ();
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("TeenPattiGamePlay");
 		}

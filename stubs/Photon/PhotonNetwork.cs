@@ -73,15 +73,15 @@ public static class PhotonNetwork
 	// The connection is gone: the server drops the actor from its room.
 	static void Drop()
 	{
-		LeaveServerRoom();
+		LeaveServerRoom(true);
 		state = State.Disconnected;
 	}
 
-	static void LeaveServerRoom()
+	static void LeaveServerRoom(bool disconnected)
 	{
 		if (room == null)
 			return;
-		room.server.Leave(player.ID);
+		room.server.Leave(player.ID, disconnected);
 		room = null;
 		player.ID = -1;
 	}
@@ -155,7 +155,7 @@ public static class PhotonNetwork
 		{
 			if (state != State.Leaving)
 				return;
-			LeaveServerRoom();
+			LeaveServerRoom(false);
 			state = State.Master;
 			Send(b => b.OnLeftRoom());
 			AtMaster();

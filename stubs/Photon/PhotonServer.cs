@@ -100,7 +100,8 @@ public interface IRoomPlugin
 {
 	void OnCreate(ServerRoom room);
 	void OnJoin(ServerRoom room, int actorNr);
-	void OnLeave(ServerRoom room, int actorNr);
+	// disconnected: the connection ended without a leave.
+	void OnLeave(ServerRoom room, int actorNr, bool disconnected);
 	void OnRaiseEvent(ServerRoom room, int actorNr, byte code, object content);
 	// targetActor 0: room properties changed, else that actor's properties.
 	void OnSetProperties(ServerRoom room, int actorNr, Hashtable changed, int targetActor);
@@ -133,13 +134,13 @@ public class ServerRoom
 	}
 
 	// The room goes when its last actor has left.
-	internal void Leave(int actorNr)
+	internal void Leave(int actorNr, bool disconnected)
 	{
 		Actors.Remove(actorNr);
 		if (MasterActor == actorNr)
 			MasterActor = Actors.Count > 0 ? Actors.Keys.Min() : 0;
 		if (PluginInstance != null)
-			PluginInstance.OnLeave(this, actorNr);
+			PluginInstance.OnLeave(this, actorNr, disconnected);
 		if (Actors.Count == 0)
 			PhotonServer.Remove(this);
 	}

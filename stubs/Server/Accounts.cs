@@ -18,6 +18,8 @@ namespace Server
 		public DateTime? BonusTime, VideoBonusTime;
 		public List<string> ReadMessages = new List<string>(), RedeemedCodes = new List<string>(), RedeemedOffers = new List<string>();
 		public List<JsonUtils.GameStatics> GameStatics = new List<JsonUtils.GameStatics>();
+		// The table the plugin seats the player at, until the player leaves its room.
+		public JsonUtils.ExistsPlayingGameInfo ExistsPlayingGameInfo;
 	}
 
 	/// <summary>The accounts file: read when it changes on disk, written after each change.</summary>

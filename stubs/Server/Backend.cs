@@ -139,7 +139,7 @@ namespace Server
 						invitedate = new[] { Invite(a, name) },
 						bonustime = new[] { bonus },
 						redeemoffer = gift == null ? new GiftPojo[0] : new[] { gift },
-						ExistsPlayingGameInfo = new ExistsPlayingGameInfo[0],
+						ExistsPlayingGameInfo = a.ExistsPlayingGameInfo == null ? new ExistsPlayingGameInfo[0] : new[] { a.ExistsPlayingGameInfo },
 						OnlinePlayer = new[] { new OnlinePlayer { OpenCasino = Accounts.All.Count(x => x.SessionKey != null).ToString(),
 							PrivateCasino = Accounts.All.Count(x => x.SessionKey != null && x.PrivateTable != null).ToString() } }
 					});
@@ -297,7 +297,7 @@ namespace Server
 					if (n != "") { a.Name = n; Accounts.Save(); }
 					return Json(new UserProfile { Msg = "success", Method = name });
 				}
-				case "playingOnExistsTable": return One(new GetScorePojo { UserId = a.UserId, IsPlaying = "false", Method = name });
+				case "playingOnExistsTable": return One(new GetScorePojo { UserId = a.UserId, IsPlaying = Playing(a), Method = name });
 				case "getFriendList":
 					// Friends are the accounts linked by a redeemed referral code. An empty list cannot carry the name.
 					return Json(Accounts.All.Where(x => x != a && (a.RedeemedCodes.Contains(x.RefferCode) || x.RedeemedCodes.Contains(a.RefferCode)))
@@ -353,7 +353,8 @@ namespace Server
 				UserProfile = new[] { new UserModel { UserId = a.UserId, UserName = a.Name, Points = S(a.Chips), Pic = a.Pic, Method = name, Hammer = S(a.Hammers),
 					TableCoin = a.TableCoin, CoinLength = a.CoinLength, PlayerId = a.UserId, DeviceId = a.DeviceId, IsGuest = a.IsGuest, FacebookId = fb ? a.FacebookId : a.Login,
 					Email = a.Email, DeviceType = a.DeviceType, CreateDate = a.CreateDate, Level = a.Level, DeviceToken = a.DeviceToken, RefferCode = a.RefferCode,
-					RefferalUrl = AssemblyCSharp.Urls.PLAY_STORE_URL + "&referrer=" + a.RefferCode, SessionKey = a.SessionKey, Status = "1", Msg = "Login successful", IsPlaying = "false" } },
+					RefferalUrl = AssemblyCSharp.Urls.PLAY_STORE_URL + "&referrer=" + a.RefferCode, SessionKey = a.SessionKey, Status = "1", Msg = "Login successful", IsPlaying = Playing(a),
+					LogoutMsg = "You are already playing at a table. Please try again once you have left it." } },
 				TableInfo = tables
 			});
 		}
@@ -365,7 +366,15 @@ namespace Server
 				IsActive = a.IsActive ? "1" : "0", StatusMessage = a.IsActive ? null : "Your account has been deactivated. Kindly contact Support",
 				IsSessionKey = p.ContainsKey("SessionKey") ? (a.SessionKey != null && p["SessionKey"] == a.SessionKey ? "1" : "0") : null,
 				SessionError = "You are logged in on another device", TableCoin = a.TableCoin, CoinLength = a.CoinLength, IsOpenCasino = table.IsOpenCasino,
-				IsPrivateCasino = table.IsPrivateCasino, UserName = a.Name, ForcefullyLogout = a.ForcefullyLogout ? "1" : "0", PlayerTime = a.PlayerTime, IsPlaying = "false" };
+				IsPrivateCasino = table.IsPrivateCasino, UserName = a.Name, ForcefullyLogout = a.ForcefullyLogout ? "1" : "0", PlayerTime = a.PlayerTime, IsPlaying = Playing(a) };
+		}
+
+		/// <summary>"true" while the account's recorded table is a live room whose plugin still seats the player.</summary>
+		static string Playing(Account a)
+		{
+			bool held = a.ExistsPlayingGameInfo != null && PhotonServer.Rooms.Any(r => r.Name == a.ExistsPlayingGameInfo.RoomName
+				&& r.PluginInstance is TeenPattiPlugin t && t.Seats.Any(x => x != null && x.UserId == a.UserId));
+			return held ? "true" : "false";
 		}
 
 		static InviteData Invite(Account a, string method)

@@ -77,11 +77,19 @@ namespace Server
 				Schedule(DealTime, StartHand);
 		}
 
-		public void OnLeave(ServerRoom room, int actorNr)
+		/// <summary>A player who leaves the room gives up the table; one whose connection ends keeps it in the account.</summary>
+		public void OnLeave(ServerRoom room, int actorNr, bool disconnected)
 		{
 			int s = Array.FindIndex(Seats, x => x != null && x.Actor == actorNr);
 			if (s < 0)
 				return;
+			Accounts.Refresh();
+			Account account = disconnected ? null : Accounts.Find(Seats[s].UserId);
+			if (account != null)
+			{
+				account.ExistsPlayingGameInfo = null;
+				Accounts.Save();
+			}
 			bool active = playing && Seats[s].Active;
 			if (active)
 				Fold(s, PhotonEventCodes.PLAYER_LEAVE);
@@ -231,6 +239,12 @@ namespace Server
 					x.UserId = p.UserID;
 					x.Name = p.UserName;
 					x.Stack = (a != null ? a.Chips : D(p.Score)) - D(p.Difference);
+					if (a != null)
+					{
+						a.ExistsPlayingGameInfo = new ExistsPlayingGameInfo { GameType = Convert.ToString(room.Properties["GameVariation"]),
+							LobbyName = Convert.ToString(room.Properties["LobbyName"]), RoomName = room.Name, TableId = Convert.ToString(room.Properties["TableId"]) };
+						Accounts.Save();
+					}
 				}
 				x.Active = true;
 				x.Seen = x.AskedSideShow = false;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Server;
@@ -158,6 +159,25 @@ public class TableTests
 		// Back in the lobby the account's chips show, the welcome gift that the lobby claims included.
 		Assert.True(Chips() >= chips);
 		Assert.Equal(CommonUtils.getCoinsInWord(Chips()), Play.Find<ChooseGameSceneScript>().UserCoin.text);
+	}
+
+	[Fact]
+	public void QuitDuringAHandOpensThatTableOnTheNextStartUntilItIsLeft()
+	{
+		Sit();
+		string data = Path.GetDirectoryName(Engine.PrefsPath), room = PhotonNetwork.room.name;
+		// Not remembered: the quit logs out, and the connection ends without leaving the room.
+		Engine.SendToAll("OnApplicationQuit");
+		Play.Run(1);
+		Play.Start(data);
+		Play.LogIn();
+		Play.Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
+		Assert.Equal(room, PhotonNetwork.room.name);
+		Leave(Play.Find<TeenPattiController>());
+		Play.Start(data);
+		Play.LogIn();
+		Play.Run(3);
+		Assert.Null(Play.Find<TeenPattiController>());
 	}
 
 	[Fact]
