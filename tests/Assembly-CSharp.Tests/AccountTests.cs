@@ -24,7 +24,10 @@ public class AccountTests
 		ChooseGameSceneScript lobby = Play.Find<ChooseGameSceneScript>();
 		Assert.NotNull(lobby);
 		Assert.Equal("ann", lobby.UserName.text);
-		Assert.Equal(CommonUtils.getCoinsInWord(Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID).Chips), lobby.UserCoin.text);
+		Server.Account account = Server.Accounts.Find(PlayerConfig.GetPlayerData().UserID);
+		Assert.Equal(CommonUtils.getCoinsInWord(account.Chips), lobby.UserCoin.text);
+		Assert.Equal(account.Hammers.ToString(), lobby.UserHamer.text);
+		Assert.False(lobby.LoginOverlay.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -107,8 +110,13 @@ public class AccountTests
 	{
 		Play.Start();
 		Play.LogIn("ann", "pw");
-		Play.Find<ChooseGameSceneScript>().FacebookLogin();
-		Play.Run(2);
+		ChooseGameSceneScript lobby = Play.Find<ChooseGameSceneScript>();
+		string printed = Play.Printed(() => {
+			lobby.FacebookLogin();
+			Play.Run(2);
+		});
+		// The sign-in answers not logged in: the game logs the failure and the lobby stays as it was.
+		Assert.Contains("Facebook login failed: Not logged in: sign-in is not available here", printed);
 		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
 	}
 

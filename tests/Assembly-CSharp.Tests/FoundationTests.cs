@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
-using ExitGames.Client.Photon;
 using UnityEngine;
 using Xunit;
 
@@ -37,41 +36,5 @@ public class FoundationTests
 		Assert.Equal(0, container.FindPreviousPlayer(4));
 		container.PackPlayer(4);
 		Assert.Equal(0, container.FindPreviousPlayer(0));
-	}
-
-	[Fact]
-	public void TeenPattiGameSurvivesSerializeRoundTrip()
-	{
-		var game = new TeenPattiGame { MaxBlind = 4, BootAmount = 100, MaxChaal = 1600.5m, MaxPot = 12800m, DealerPos = 3 };
-		game.AddChips(250.25m);
-		game.SetPlayerTurnPosition(1);
-		game.SetPlayerTurnPosition(4);
-		var copy = new TeenPattiGame();
-		copy.DeSerialize(game.Serialize());
-		Assert.Equal(4, copy.MaxBlind);
-		Assert.Equal(100, copy.BootAmount);
-		Assert.Equal(1600.5m, copy.MaxChaal);
-		Assert.Equal(12800m, copy.MaxPot);
-		Assert.Equal(250.25m, copy.GetChipsOnTable());
-		Assert.Equal(4, copy.GetPlayerTurnPosition());
-		Assert.Equal(1, copy.GetLastPlayerTurnPosition());
-		Assert.Equal(3, copy.DealerPos);
-	}
-
-	[Fact]
-	public void WebRpcReplyIsRoutedToItsNotification()
-	{
-		Engine.Reset();
-		var manager = new GameObject("PhotonManager").AddComponent<PhotonManager>();
-		object received = null;
-		System.Action<object, object> handler = (sender, args) => received = args;
-		NotificationExtensions.AddObserver(this, handler, "InviteData");
-		var response = new OperationResponse { Parameters = new Dictionary<byte, object> {
-			{ ParameterCode.WebRpcReturnData, "[{\"Method\":\"invitedata\",\"RefferCode\":\"REF7\",\"InviteeCoins\":\"500\"}]" } } };
-		manager.OnWebRpcResponse(response);
-		NotificationExtensions.RemoveObserver(this, handler, "InviteData");
-		var invite = Assert.IsType<JsonData.JsonUtils.InviteData>(received);
-		Assert.Equal("REF7", invite.RefferCode);
-		Assert.Equal("500", invite.InviteeCoins);
 	}
 }

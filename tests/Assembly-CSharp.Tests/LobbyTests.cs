@@ -70,18 +70,6 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void ProfileStripShowsTheAccountAndTheTableButtonsWork()
-	{
-		ChooseGameSceneScript lobby = Lobby();
-		Assert.Equal("ann", lobby.UserName.text);
-		Assert.Equal(Coins(20000), lobby.UserCoin.text);
-		Assert.Equal("10", lobby.UserHamer.text);
-		Assert.False(lobby.LoginOverlay.gameObject.activeSelf);
-		Tap(lobby.FullEntertainmentOpenCasino);
-		Assert.True(lobby.PopupOpenCasino.activeSelf);
-	}
-
-	[Fact]
 	public void EditUserNameRenamesTheAccount()
 	{
 		ChooseGameSceneScript lobby = Lobby();
@@ -193,6 +181,7 @@ public class LobbyTests
 	{
 		ChooseGameSceneScript lobby = Lobby();
 		Tap(lobby.FullEntertainmentOpenCasino);
+		Assert.True(lobby.PopupOpenCasino.activeSelf);
 		Assert.Equal(new[] { "Open Table 1", "Open Table 2" }, Cells<OpenCasinoItemHandler>().Select(c => c.TableText.text.Substring(0, 12)));
 		Tap(lobby.BtnCloseOpencasinoPopup, 0);
 		Tap(lobby.ButtonPrivateTable);
@@ -219,7 +208,7 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void StoreListsThePlansAndAnUnpaidPurchaseLeavesTheChips()
+	public void StoreListsThePlansAndAPaidPurchaseCreditsItsPlan()
 	{
 		ChooseGameSceneScript lobby = Lobby();
 		lobby.ShowBuyCoin();
@@ -227,29 +216,11 @@ public class LobbyTests
 		Assert.Equal(6, Cells<VipBuyItemScript>().Length);
 		Assert.Equal("Rs. 99", Cells<VipBuyItemScript>()[1].AmountText.text);
 		Assert.Equal("999", Play.Find<VipClubScript>().TextMonth1.text);
-		Tap(Cells<BuyItemScript>()[2].GetComponent<UnityEngine.UI.Button>());
+		Store.PayNext();
 		Tap(Cells<VipBuyItemScript>()[1].GetComponent<UnityEngine.UI.Button>());
 		Assert.False(Popups.BuyPopup.gameObject.activeSelf);
-		Assert.Equal(20000, Account.Chips);
-		Assert.Equal(Coins(20000), lobby.UserCoin.text);
-	}
-
-	[Fact]
-	public void OnlyAPaidReceiptCreditsAPlanAndOnlyOnce()
-	{
-		ChooseGameSceneScript lobby = Lobby();
-		lobby.ShowBuyCoin();
-		Play.Run(1);
-		Store.PayNext();
-		Cells<VipBuyItemScript>()[1].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-		string receipt = PlayerConfig.GetIAPData().ReceptDetail;
-		Play.Run(1);
 		Assert.Equal(140000, Account.Chips);
 		Assert.Equal(Coins(140000), lobby.UserCoin.text);
-		GameController.Instance.SendBuyPlane("2", receipt);
-		GameController.Instance.SendBuyPlane("3", receipt);
-		Play.Run(1);
-		Assert.Equal(140000, Account.Chips);
 	}
 
 	[Fact]

@@ -4,6 +4,7 @@ using System.Linq;
 using AssemblyCSharp;
 using Server;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -64,7 +65,8 @@ public class TableSideTests
 		Tap(Popups.MenuPopup.ExitLobbyButton, 3);
 		Assert.Null(PhotonNetwork.room);
 		Assert.Equal("choose_scene", SceneManager.GetActiveScene().name);
-		Assert.True(Me.Chips >= chips);
+		// The boot stays in the pot; back in the lobby, the user data credits the welcome gift (3000) handed out on the first visit.
+		Assert.Equal(chips + 3000, Me.Chips);
 	}
 
 	[Fact]
@@ -103,16 +105,18 @@ public class TableSideTests
 	}
 
 	[Fact]
-	public void BuyListsThePlansAndAnUnpaidPurchaseCreditsNothing()
+	public void BuyListsThePlansAndAPaidPurchaseCreditsItsPlan()
 	{
 		Sit();
 		Tap(Scene.BuyButton, 1);
 		VipBuyItemScript[] plans = UnityEngine.Object.FindObjectsOfType<VipBuyItemScript>();
 		Assert.Equal(6, plans.Length);
 		decimal chips = Me.Chips;
+		Store.PayNext();
 		Tap(plans[1].GetComponent<Button>(), 1);
 		Assert.False(Popups.BuyPopup.gameObject.activeSelf);
-		Assert.Equal(chips, Me.Chips);
+		Assert.Equal(chips + 120000, Me.Chips);
+		Assert.Equal((chips + 120000).ToString(), PlayerConfig.GetPlayerData().Score);
 	}
 
 	[Fact]

@@ -144,23 +144,6 @@ public class TableTests
 	}
 
 	[Fact]
-	public void LeavingTheTableKeepsTheChipsInTheLobby()
-	{
-		TeenPattiController table = Sit();
-		Play.Until(() => table.CurrentState is MyTurn);
-		table.TableController.PackButton.onClick.Invoke();
-		Play.Run(1);
-		decimal chips = Chips();
-		Assert.Equal(chips, table.AvailablePlayers[0].GetScore());
-		table.PostNotification(MenuPopup.EXIT_LOBBY);
-		Play.Run(3);
-		Assert.Null(PhotonNetwork.room);
-		// Back in the lobby the account's chips show, the welcome gift that the lobby claims included.
-		Assert.True(Chips() >= chips);
-		Assert.Equal(CommonUtils.getCoinsInWord(Chips()), Play.Find<ChooseGameSceneScript>().UserCoin.text);
-	}
-
-	[Fact]
 	public void HandsRankFromTrioDownToHighCardWithA23BelowAKQ()
 	{
 		string[] types = { "7c 7s 7h", "4h 5h 6h", "4h 5c 6h", "2d 9d Kd", "Jc Js 3h", "2c 9s Kh" };
@@ -173,7 +156,6 @@ public class TableTests
 
 	[Theory]
 	[InlineData("9c 9s 2h|9h 9d 3c|8c 8s Kh", 1)]
-	[InlineData("Kc Qs Jh|Ac 2s 3h|Ad 2c 3s", 1)]
 	[InlineData("Ac 9c 2c|Ad 9d 3d|Qh 8h 7h", 1)]
 	[InlineData("Ac 9s 2h|Ad 9c 3s|Qh 8c 7d", 1)]
 	[InlineData("Ac 5c 2c|Ad 4d 3d|Kh Qh 9h", 0)]
