@@ -36,12 +36,15 @@ namespace Server
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 		public readonly Seat[] Seats = new Seat[6];
 		public decimal Pot;
+		/// <summary>The number of this hand's hukum card on a Hukum table (0 elsewhere): a card of it in a hand is wild.</summary>
+		public int Hukum;
 		ServerRoom room;
 		TableRules rules;
 		PlayerDataModel bot;
 		decimal boot, maxChaal, maxPot, stake;
 		float playerTime, interval, wait;
 		bool joker, playing, completed;
+		bool hukumTable, muflis;
 		int dealer = -1, turn = -1, sideFrom = -1, sideTo = -1;
 		string status;
 		Action next;
@@ -58,6 +61,8 @@ namespace Server
 			playerTime = (float)Prop("PlayerTime", "20");
 			interval = (float)Prop("GameInterval", t.GameInterval);
 			joker = Convert.ToString(room.Properties["GameVariation"]) == "Joker";
+			hukumTable = Convert.ToString(room.Properties["GameVariation"]) == "Hukum";
+			muflis = Convert.ToString(room.Properties["GameVariation"]) == "Muflis";
 			rules = new TableRules { BootAmt = S(boot), MaxBlind = S(Prop("max_blind", t.MaxBlind)), MaxChaal = S(maxChaal), MaxPot = (int)maxPot,
 				UserBlind = "0", MaxSideShow = S(Prop("Forceslideshow", t.Forceslideshow)) };
 			bot = new PlayerDataModel();
@@ -204,22 +209,25 @@ namespace Server
 			}
 		}
 
-		/// <summary>Seats the room's players (new ones in free seats), bots in the rest, takes the boot and deals.</summary>
+		/// <summary>Seats the room's players (new ones in free or bots' seats), bots in the rest, takes the boot and deals.</summary>
 		void StartHand()
 		{
 			List<int> players = room.Actors.Keys.OrderBy(a => a).ToList();
 			if (players.Count == 0)
 				return;
+			// A bot keeps its seat and chips; the seat a player left (a bot with no profile) is freed.
 			for (int s = 0; s < 6; s++)
-				if (Seats[s] != null && (Seats[s].Bot || !players.Contains(Seats[s].Actor)))
+				if (Seats[s] != null && (Seats[s].Bot ? Seats[s].UserId == null : !players.Contains(Seats[s].Actor)))
 					Seats[s] = null;
 			foreach (int a in players.Where(a => !Seats.Any(x => x != null && x.Actor == a)))
 			{
-				int free = Array.IndexOf(Seats, null);
+				int free = Array.FindIndex(Seats, x => x == null || x.Bot);
 				if (free >= 0)
 					Seats[free] = new Seat { Actor = a };
 			}
-			Card[][] cards = joker ? CardGenerator.ShuffleJoker(6) : CardGenerator.Shuffle(6);
+			// The hukum card is the first of a seventh hand, so no seat holds it.
+			Card[][] cards = joker ? CardGenerator.ShuffleJoker(6) : CardGenerator.Shuffle(hukumTable ? 7 : 6);
+			Hukum = hukumTable ? cards[6][0].cardNumber : 0;
 			Accounts.Refresh();
 			for (int s = 0; s < 6; s++)
 			{
@@ -249,7 +257,7 @@ namespace Server
 			for (int s = 0; s < 6; s++)
 				Take(s, boot);
 			room.SetProperties(new Hashtable { { "PotValue", S(Pot) } });
-			Send(PhotonEventCodes.GAME_CARDS, Seats.Select((x, s) => new GameCards { ActorNr = x.Actor, Possition = s, Cards = x.Cards, FinalCards = x.Cards }).ToList());
+			Send(PhotonEventCodes.GAME_CARDS, Seats.Select((x, s) => new GameCards { ActorNr = x.Actor, Possition = s, Cards = x.Cards, FinalCards = Final(x.Cards), HukumCard = Hukum }).ToList());
 			Schedule(DealTime, NextTurn);
 		}
 
@@ -257,7 +265,7 @@ namespace Server
 		GuestGameRecord Record()
 		{
 			return new GuestGameRecord { CurrentPotValue = Pot, UserData = Seats.Select((x, s) => new UserData { ActorNr = x.Actor, Position = s, Score = x.Stack,
-				Hammer = "0", ActorDetail = new ActorDetail { ActorNr = x.Actor, UserId = x.UserId, UserName = x.Name, PlayerState = x.Active ? "Active" : "Pack",
+				Hammer = "0", HukumCard = Hukum, ActorDetail = new ActorDetail { ActorNr = x.Actor, UserId = x.UserId, UserName = x.Name, PlayerState = x.Active ? "Active" : "Pack",
 				PlayerType = s == dealer ? "D" : "", IsBot = x.Bot, Position = s, IsCardSeen = x.Seen, IsBackground = x.Background } }).ToList() };
 		}
 
@@ -288,7 +296,7 @@ namespace Server
 			if (b.Turns > 0)
 				See(s);
 			decimal v = MinChaal(b);
-			CardWinner hand = CardGenerator.GetWinner(b.Cards, s);
+			CardWinner hand = CardGenerator.GetWinner(Final(b.Cards), s);
 			if (maxPot > 0 && Pot + v >= maxPot || b.Seen && hand.WinType == 6 && hand.HighCardNumber < 14)
 			{
 				Fold(s, PhotonEventCodes.PACK_EVENT);
@@ -436,7 +444,7 @@ namespace Server
 					continue;
 				a.GamePlayed++;
 				if (x == w) { a.GameWon++; a.WonCoin += pot - x.InPot; } else a.GameLost++;
-				a.GameStatics.Add(new GameStatics { GameStatue = x == w ? "Won" : "Lost", Coin = S(x == w ? pot - x.InPot : x.InPot) });
+				a.GameStatics.Add(new GameStatics { GameStatue = x == w ? "Won" : "Lost", Coin = S(x == w ? pot - x.InPot : -x.InPot) });
 			}
 			Accounts.Save();
 			Schedule(interval + 15, StartHand);
@@ -454,9 +462,27 @@ namespace Server
 			Accounts.Save();
 		}
 
+		/// <summary>The winner of the seats' final hands; on a Muflis table the lowest hand, the one left once the best are taken away.</summary>
 		int Best(params int[] seats)
 		{
-			return CardGenerator.GetWinnerFinal(seats.Select(s => new CardContainer { Position = s, Cards = Seats[s].Cards }).ToArray()).Position;
+			List<int> left = seats.ToList();
+			while (true)
+			{
+				int best = CardGenerator.GetWinnerFinal(left.Select(s => new CardContainer { Position = s, Cards = Final(Seats[s].Cards) }).ToArray()).Position;
+				if (!muflis || left.Count == 1)
+					return best;
+				left.Remove(best);
+			}
+		}
+
+		/// <summary>The hand as it plays: each card of the hukum's number is replaced by what JokarChange makes of the other two.</summary>
+		Card[] Final(Card[] cards)
+		{
+			Card[] final = (Card[])cards.Clone();
+			for (int i = 0; i < 3; i++)
+				if (final[i].cardNumber == Hukum)
+					final[i] = CardGenerator.JokarChange(final.Where((c, j) => j != i).ToArray());
+			return final;
 		}
 
 		List<int> Active() { return Enumerable.Range(0, 6).Where(s => Seats[s].Active).ToList(); }
