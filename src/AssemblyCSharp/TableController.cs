@@ -274,13 +274,14 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// This only clears the local builder and the label. The room's "G_H" entry stays, so the
-        /// next WriteInStates appends to the earlier history.
+        /// Clears the local builder, the label and the room's "G_H" entry, so the next
+        /// WriteInStates starts a new history.
         /// </summary>
         public void ClearStates()
         {
             StatesString.Remove(0, StatesString.Length);
             TextGameHistory.text = StatesString.ToString();
+            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", string.Empty } });
         }
 
         /// <summary>
@@ -540,10 +541,7 @@ namespace AssemblyCSharp
                 {
                     Tip = 10;
                 }
-                else
-                {
-                    TipAmountText.text = string.Empty + Tip;
-                }
+                TipAmountText.text = string.Empty + Tip;
 
             }
             );

@@ -177,6 +177,7 @@ namespace AssemblyCSharp
 			PlayerDataModel me = PlayerConfig.GetPlayerData ();
 			PlayerController seat = AvailablePlayers [0];
 			me.Score = (seat.GetScore () + Convert.ToDecimal (seat.PlayerData.Difference)).ToString ();
+			me.Difference = "0";
 			PlayerConfig.SavePlayerData (me);
 			PhotonNetwork.LeaveRoom ();
 			GameController.Instance.DetachScene ();
@@ -230,6 +231,7 @@ namespace AssemblyCSharp
 				StartHand (JsonReader.Deserialize<GuestGameRecord> (json));
 				break;
 			case PhotonEventCodes.GAME_CARDS:
+				TableController.ClearStates ();
 				ChangeState<SetDealerCardsState> ();
 				GetState<SetDealerCardsState> ().Set (JsonReader.Deserialize<List<GameCards>> (json));
 				break;

@@ -100,8 +100,9 @@ namespace Server
 				}
 				case "getplayerstatic":
 				{
-					// Also asked about players that have no account here (bots): they get empty statistics.
-					var x = a ?? new Account { Name = "", Pic = "" };
+					// Also asked about players that have no account here: a bot is answered from its profile.
+					var bot = Data<BotPojo[]>("bots").FirstOrDefault(y => y.UserId == Get(p, "UserId"));
+					var x = a ?? new Account { Name = bot?.Name ?? "", Pic = bot?.Pic ?? "", Chips = D(bot?.Points) };
 					var g = Enumerable.Reverse(x.GameStatics).Take(3).ToList();
 					while (g.Count < 3) g.Add(new GameStatics { GameStatue = "-", Coin = "0" });
 					return Json(new UserStats { UserId = Get(p, "UserId"), Name = x.Name, Pic = x.Pic, BalanceCoin = S(x.Chips), WonCoin = S(x.WonCoin),
