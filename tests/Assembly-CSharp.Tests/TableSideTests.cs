@@ -147,6 +147,10 @@ public class TableSideTests
 		Tap(view.PayTipButton, 1);
 		Assert.Equal(chips - 50, Me.Chips);
 		Assert.Equal(Me.Chips, table.AvailablePlayers[0].GetScore());
+		for (int i = 0; i < 3; i++) {
+			Tap(view.MinusButton, 0);
+		}
+		Assert.Equal("10", view.TipAmountText.text);
 	}
 
 	[Fact]
@@ -174,6 +178,8 @@ public class TableSideTests
 		Assert.True(stats.gameObject.activeSelf);
 		Assert.Equal("ann", stats.TextUserName.text);
 		Assert.Equal(Me.Chips.ToString("0.##"), stats.TextCoinBalance.text);
+		Tap(table.AvailablePlayers[5].buttonOpenStats, 1);
+		Assert.Equal(Plugin().Seats[1].Name, stats.TextUserName.text);
 	}
 
 	[Fact]
@@ -224,6 +230,9 @@ public class TableSideTests
 		Tap(view.ButtonSlideUpGameHistory, 1.5f);
 		Assert.Equal(view.GameHistoryPanelSource.transform.position, view.GameHistoryPanel.transform.position);
 		Assert.True(view.ButtonSlideDownGameHistory.gameObject.activeSelf);
+		Play.Until(() => table.CurrentState is SetDealerCardsState);
+		Play.Until(() => view.TextGameHistory.text != "");
+		Assert.DoesNotContain("ann: pack", view.TextGameHistory.text);
 	}
 
 	[Fact]

@@ -98,11 +98,13 @@ public class TableTests
 		Play.Until(() => table.CurrentState is WinnerState);
 		Assert.Equal(0, table.Game.WinnerPosition);
 		decimal pot = Plugin().Seats.Sum(seat => seat.InPot);
+		decimal bot = Plugin().Seats[1].Stack;
 		Play.Until(() => table.CurrentState is NextGameWaitState);
 		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
 		Assert.Equal(1, Accounts.Find(PlayerConfig.GetPlayerData().UserID).GameWon);
 		Assert.Equal(1200, pot);
 		Play.Until(() => table.CurrentState is SetDealerCardsState);
+		Assert.Equal(bot - 100, Plugin().Seats[1].Stack);
 		Leave(table);
 	}
 
@@ -122,6 +124,61 @@ public class TableTests
 		Play.Until(() => table.CurrentState is NextGameWaitState);
 		Assert.Equal(Chips(), table.AvailablePlayers[0].GetScore());
 		Assert.Equal(Plugin().Seats[0].Stack, Chips());
+		Leave(table);
+	}
+
+	/// <summary>Sits at a table of a variation as the lobby's resume does it: the variation saved, then the game type joined.</summary>
+	static TeenPattiController SitAt(string variation, GameType type)
+	{
+		Play.Start();
+		Play.LogIn();
+		PlayerPrefs.SetString("GAME_VARIATION", variation);
+		GameController.Instance.JoinGame(type);
+		Play.Until(() => Play.Find<TeenPattiController>() != null && Play.Find<TeenPattiController>().CurrentState is SetDealerCardsState);
+		return Play.Find<TeenPattiController>();
+	}
+
+	static void ShowAgainstSeat1(TeenPattiController table, params string[] hands)
+	{
+		for (int i = 0; i < hands.Length; i++) {
+			Plugin().Seats[i].Cards = Hand(hands[i]);
+		}
+		Play.Until(() => table.CurrentState is MyTurn);
+		table.TableController.ChaalButton.onClick.Invoke();
+		Play.Until(() => !(table.CurrentState is MyTurn));
+		Play.Until(() => table.CurrentState is MyTurn);
+		table.TableController.ShowButton.onClick.Invoke();
+		Play.Until(() => table.CurrentState is CardCompareState);
+	}
+
+	[Fact]
+	public void HukumCardIsSentAndItsNumberIsWildInTheFinalCards()
+	{
+		TeenPattiController table = SitAt("Hukum", GameType.HUKUM);
+		int hukum = Plugin().Hukum;
+		Assert.Equal("cards/" + hukum, table.TableController.HukumCard.sprite.name);
+		foreach (PlayerController seat in table.AvailablePlayers) {
+			Card[] final = seat.Cards.ToArray();
+			for (int i = 0; i < 3; i++) {
+				if (final[i].cardNumber == hukum) {
+					final[i] = CardGenerator.JokarChange(final.Where((c, j) => j != i).ToArray());
+				}
+			}
+			Assert.Equal(final.Select(c => c.cardType * 100 + c.cardNumber), seat.FinalCards.Select(c => c.cardType * 100 + c.cardNumber));
+		}
+		// The wild 5 makes the player's kings a trio, over seat 1's queens.
+		Plugin().Hukum = 5;
+		ShowAgainstSeat1(table, "5d Kc Ks", "Qc Qs Qh", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
+		Assert.Equal(0, table.Game.WinnerPosition);
+		Leave(table);
+	}
+
+	[Fact]
+	public void MuflisShowGoesToTheLowerHand()
+	{
+		TeenPattiController table = SitAt("Muflis", GameType.MUFLIS_TABLE);
+		ShowAgainstSeat1(table, "2c 3s 5h", "9c 9s 2h", "3c 6s 10h", "3d 6c 10s", "4c 7s Jh", "4d 7c Jc");
+		Assert.Equal(0, table.Game.WinnerPosition);
 		Leave(table);
 	}
 
