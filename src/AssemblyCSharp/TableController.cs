@@ -274,14 +274,13 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// Clears the local builder, the label and the room's "G_H" entry, so the next
-        /// WriteInStates starts a new history.
+        /// This only clears the local builder and the label. The room's "G_H" entry stays, so the
+        /// next WriteInStates appends to the earlier history.
         /// </summary>
         public void ClearStates()
         {
             StatesString.Remove(0, StatesString.Length);
             TextGameHistory.text = StatesString.ToString();
-            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", string.Empty } });
         }
 
         /// <summary>

@@ -270,7 +270,8 @@ namespace Server
 			Send(PhotonEventCodes.NORMAL_PLAYER_START, Record());
 			for (int s = 0; s < 6; s++)
 				Take(s, boot);
-			room.SetProperties(new Hashtable { { "PotValue", S(Pot) } });
+			// A new hand starts a new game history ("G_H", which the clients append to).
+			room.SetProperties(new Hashtable { { "PotValue", S(Pot) }, { "G_H", "" } });
 			Send(PhotonEventCodes.GAME_CARDS, Seats.Select((x, s) => new GameCards { ActorNr = x.Actor, Possition = s, Cards = x.Cards, FinalCards = Final(x.Cards), HukumCard = Hukum }).ToList());
 			Schedule(DealTime, NextTurn);
 		}
