@@ -42,7 +42,8 @@ static class Program
 			last = now;
 			string command;
 			if (now >= waitUntil && lines.TryTake(out command)) {
-				waitUntil = now + Run(command.Trim());
+				// A user's next action comes some frames later: what a command opens has run its Start by then.
+				waitUntil = now + Math.Max(0.1, Run(command.Trim()));
 			} else if (now >= waitUntil && lines.IsCompleted) {
 				break;
 			}
