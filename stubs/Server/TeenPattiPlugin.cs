@@ -44,7 +44,7 @@ namespace Server
 		decimal boot, maxChaal, maxPot, stake;
 		float playerTime, interval, wait;
 		bool joker, playing, completed;
-		bool hukumTable, muflis;
+		string variation;
 		int dealer = -1, turn = -1, sideFrom = -1, sideTo = -1;
 		string status;
 		Action next;
@@ -60,9 +60,8 @@ namespace Server
 			maxPot = Prop("max_pot", t.MaxPotValue);
 			playerTime = (float)Prop("PlayerTime", "20");
 			interval = (float)Prop("GameInterval", t.GameInterval);
-			joker = Convert.ToString(room.Properties["GameVariation"]) == "Joker";
-			hukumTable = Convert.ToString(room.Properties["GameVariation"]) == "Hukum";
-			muflis = Convert.ToString(room.Properties["GameVariation"]) == "Muflis";
+			variation = Convert.ToString(room.Properties["GameVariation"]);
+			joker = variation == "Joker";
 			rules = new TableRules { BootAmt = S(boot), MaxBlind = S(Prop("max_blind", t.MaxBlind)), MaxChaal = S(maxChaal), MaxPot = (int)maxPot,
 				UserBlind = "0", MaxSideShow = S(Prop("Forceslideshow", t.Forceslideshow)) };
 			bot = new PlayerDataModel();
@@ -234,8 +233,8 @@ namespace Server
 					Seats[free] = new Seat { Actor = a };
 			}
 			// The hukum card is the first of a seventh hand, so no seat holds it.
-			Card[][] cards = joker ? CardGenerator.ShuffleJoker(6) : CardGenerator.Shuffle(hukumTable ? 7 : 6);
-			Hukum = hukumTable ? cards[6][0].cardNumber : 0;
+			Card[][] cards = joker ? CardGenerator.ShuffleJoker(6) : CardGenerator.Shuffle(variation == "Hukum" ? 7 : 6);
+			Hukum = cards.Length > 6 ? cards[6][0].cardNumber : 0;
 			Accounts.Refresh();
 			for (int s = 0; s < 6; s++)
 			{
@@ -249,7 +248,7 @@ namespace Server
 					x.Stack = (a != null ? a.Chips : D(p.Score)) - D(p.Difference);
 					if (a != null)
 					{
-						a.ExistsPlayingGameInfo = new ExistsPlayingGameInfo { GameType = Convert.ToString(room.Properties["GameVariation"]),
+						a.ExistsPlayingGameInfo = new ExistsPlayingGameInfo { GameType = variation,
 							LobbyName = Convert.ToString(room.Properties["LobbyName"]), RoomName = room.Name, TableId = Convert.ToString(room.Properties["TableId"]) };
 						Accounts.Save();
 					}
@@ -484,7 +483,7 @@ namespace Server
 			while (true)
 			{
 				int best = CardGenerator.GetWinnerFinal(left.Select(s => new CardContainer { Position = s, Cards = Final(Seats[s].Cards) }).ToArray()).Position;
-				if (!muflis || left.Count == 1)
+				if (variation != "Muflis" || left.Count == 1)
 					return best;
 				left.Remove(best);
 			}
