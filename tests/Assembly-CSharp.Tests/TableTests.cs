@@ -233,6 +233,8 @@ public class TableTests
 
 	[Theory]
 	[InlineData("9c 9s 2h|9h 9d 3c|8c 8s Kh", 1)]
+	[InlineData("Kh Qh Jh|Ac 2c 3c|Ad 2d 3d", 1)]
+	[InlineData("Kc Qs Jh|Ac 2s 3h|Ad 2c 3s", 1)]
 	[InlineData("Ac 9c 2c|Ad 9d 3d|Qh 8h 7h", 1)]
 	[InlineData("Ac 9s 2h|Ad 9c 3s|Qh 8c 7d", 1)]
 	[InlineData("Ac 5c 2c|Ad 4d 3d|Kh Qh 9h", 0)]
