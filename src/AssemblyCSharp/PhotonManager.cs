@@ -450,6 +450,12 @@ namespace AssemblyCSharp
 		/// </summary>
 		public override void OnWebRpcResponse(OperationResponse response)
 		{	
+			// A failed call carries its return code and no return data.
+			if (response.ReturnCode != 0)
+			{
+				Debug.Log ("WebRpc failed " + response.ReturnCode + " " + response.DebugMessage);
+				return;
+			}
 			string jsondata = (string) response.Parameters [ParameterCode.WebRpcReturnData];
 			// The error test is an exact text match, with no spaces, on the Status field. Any
 			// reply containing it takes the error path, whichever call it answers.
