@@ -607,7 +607,6 @@ namespace AssemblyCSharp
                     GetScorePojo baseModel =JsonUtility.FromJson<GetScorePojo> (jsondata);
 
                     NotificationExtensions.PostNotification(this, "UpdateUserData", baseModel);
-                    NotificationExtensions.PostNotification(this, "UpdateUserData", baseModel);
                     IAPDataPojo Model = new IAPDataPojo();
                     // A new, empty IAP record is saved after the purchase reply.
                     PlayerConfig.SaveIAPData(Model);
