@@ -80,8 +80,8 @@ public class GameConstants : MonoBehaviour
     public const long FIVE_HUNDRED_CRORE = 5000000000;
     public const long FIFTEEN_HUNDRED_CRORE = 15000000000;
     public const long FIVE_THOUSAND_CRORE = 50000000000;
-    public const long TEN_THOUSAND_CRORE = 10000000000;
-    public const long ONE_LAC_CRORE = 100000000000;
+    public const long TEN_THOUSAND_CRORE = 100000000000;
+    public const long ONE_LAC_CRORE = 1000000000000;
     /// <summary>
     /// Tied to FIVE_THOUSAND_CRORE, so changing that constant also moves the score at which bots
     /// are allowed.
