@@ -196,6 +196,7 @@ namespace JsonData
 		}
 		
 		
+		[System.Serializable]
 		public class UserProfile
 		{
 			public string Msg;
