@@ -129,8 +129,8 @@ public class GameUtils:IBaseGameScript {
 	}
 
     /// <summary>
-    /// Flat objects only. Values containing commas split into broken pairs, and a repeated key
-    /// makes Add throw.
+    /// Flat objects only. A comma splits pairs only when a colon follows it before the next comma,
+    /// so a value containing a comma stays whole; a repeated key makes Add throw.
     /// </summary>
     public static Dictionary<string, string> dictionaryFromJson(string jsonString)
 	{
@@ -138,7 +138,7 @@ public class GameUtils:IBaseGameScript {
 		jsonString = jsonString.Remove (0, 2);
 		jsonString = jsonString.Remove (jsonString.Length - 2, 2);
 
-		String[] texts=jsonString.Split(",".ToCharArray());
+		String[] texts=Regex.Split(jsonString, ",(?=[^,:]*:)");
 		Dictionary<string, string> result=new Dictionary<string, string>();
 		for(int i=0;i<texts.Length;i++)
 		{

@@ -809,16 +809,18 @@ namespace JsonData
 			jsonString = jsonString.Remove(0, 2);
 			jsonString = jsonString.Remove(jsonString.Length - 2, 2);
 			
-			// Splits on every comma, so a value containing a comma becomes extra pairs.
-			string[] tokenStrings = jsonString.Split(",".ToCharArray());
+			// Splits only on a comma whose next part holds a colon before any other comma, so a
+			// value containing a comma, such as a:Hi, there,b:2, stays in its pair.
+			string[] tokenStrings = System.Text.RegularExpressions.Regex.Split(jsonString, ",(?=[^,:]*:)");
 
 
 			Dictionary<string, string> temp = new Dictionary<string, string>();
 			for (int i = 0; i < tokenStrings.Length; ++i)
 			{
 				string pair = tokenStrings[i];
-				// Splits on either character, which is only ':' once the quotes are gone. A pair
-				// without a colon makes tokens[1] throw IndexOutOfRangeException.
+				// Splits on either character, which is only ':' once the quotes are gone. Only an
+				// object without any colon gives a pair without one, and tokens[1] then throws
+				// IndexOutOfRangeException.
 				string[] tokens = pair.Split("\":".ToCharArray());
 				
 				string key = tokens[0].Replace("\"", string.Empty);
