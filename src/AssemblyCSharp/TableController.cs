@@ -1085,7 +1085,7 @@ namespace AssemblyCSharp
                 PreviousChaal = CurrentChaalAmount;
                 ChaalAmountText.text = CommonUtils.getCoinsInWord(CurrentChaalAmount);
 
-                if (CurrentChaalAmount == TotalValue)
+                if (CurrentChaalAmount == maxAmount)
                 {
                     MaxClickDisable = true;
                     PlusAmountButton.GetComponent<Image>().sprite = PlusSpriteGrey;

@@ -71,11 +71,16 @@ public class TableTests
 	{
 		TeenPattiController table = Sit();
 		TableController view = table.TableController;
+		// An open table's rules: no chaal cap, so the chaal may rise up to one's chips.
+		table.Game.MaxChaal = -1;
 		Play.Until(() => table.CurrentState is MyTurn);
 		Assert.Equal("Blind", view.ChaalButtonText.text);
 		Assert.Equal("100", view.ChaalAmountText.text);
 		view.PlusAmountButton.onClick.Invoke();
 		Assert.Equal("200", view.ChaalAmountText.text);
+		view.PlusAmountButton.onClick.Invoke();
+		Assert.Equal("400", view.ChaalAmountText.text);
+		view.MinusAmountButton.onClick.Invoke();
 		view.MinusAmountButton.onClick.Invoke();
 		Assert.Equal("100", view.ChaalAmountText.text);
 		table.AvailablePlayers[0].SeeCardButton.onClick.Invoke();
