@@ -1527,9 +1527,14 @@ namespace AssemblyCSharp
             }
             else
             {
-                // With no pending cap difference, minus halves the amount, for example 40 to 20.
-                // Minus is only greyed out when the result equals MinChaalAmount exactly.
+                // With no pending cap difference, minus halves the amount, for example 40 to 20,
+                // but not below MinChaalAmount. Minus is only greyed out when the result equals
+                // MinChaalAmount exactly.
                 TotalAmount = currentAmount / 2;
+                if (TotalAmount < MinAmount)
+                {
+                    TotalAmount = MinAmount;
+                }
             }
             CurrentChaalAmount = TotalAmount;
             PreviousChaal = CurrentChaalAmount;
