@@ -42,8 +42,8 @@ public class ChalView : MonoBehaviour {
 	void Update () {
 		if (isChipCollect) {
 			transform.position = Vector3.MoveTowards (transform.position, targetPosition, distance_delta);
-			// Invoke fires each frame once within 0.1 units; stopChipCollectAnimation only acts
-			// while isChipCollect is still true.
+			// Invoke fires each frame once within 0.1 units; only the first stopChipCollectAnimation
+			// acts, as it clears isChipCollect.
 			if (Vector3.Distance (this.gameObject.transform.position, targetPosition) < 0.1f) {
 				Invoke("stopChipCollectAnimation",0.1f);
 			}
@@ -71,6 +71,7 @@ public class ChalView : MonoBehaviour {
 	public void stopChipCollectAnimation()
 	{
 		if (isChipCollect) {
+			isChipCollect = false;
 
 			// Notifies listeners that the chips have arrived before the panel fades.
 			EventManager.TriggerEvent ("chipCollectFinish");
