@@ -9,7 +9,7 @@ public class HammerIndex : MonoBehaviour {
 
 		// The index is captured once at Start, so Reset returns the parent to that slot, not to
 		// wherever it was later.
-		SiblingIndex = gameObject.GetComponent<RectTransform> ().GetSiblingIndex();
+		SiblingIndex = gameObject.transform.parent.gameObject.GetComponent<RectTransform> ().GetSiblingIndex();
 	}
 
 	public void SetPositionOnTop()
