@@ -521,7 +521,7 @@ public class GameUtils:IBaseGameScript {
 			if (t < duration)
 			{
 				t += Time.deltaTime;
-				float zRotation = Mathf.Lerp(startRotation, endRotation, t / duration) % 90.0f;
+				float zRotation = Mathf.Lerp(startRotation, endRotation, t / duration) % 360.0f;
 				img.transform.eulerAngles = new Vector3(img.transform.eulerAngles.x, img.transform.eulerAngles.y, zRotation);
 			}
 			yield return null;
