@@ -197,12 +197,11 @@ public IEnumerator ProgressAnim()
 
 		while (wrappedBool) 
 		{
-			// Uses the preFabs field, not the prefab argument.
-			StartCoroutine(moveBorderDiagonal(preFabs, source, target, 1f, 0f));
+			StartCoroutine(moveBorderDiagonal(prefab, source, target, 1f, 0f));
 			yield return new WaitForSeconds (0.0531f);
-			StartCoroutine(moveBorderDiagonal(preFabs, source, target, 0.9f, 10f));
+			StartCoroutine(moveBorderDiagonal(prefab, source, target, 0.9f, 10f));
 			yield return new WaitForSeconds (0.0531f);
-			StartCoroutine(moveBorderDiagonal(preFabs, source, target, 0.5f, 20f));
+			StartCoroutine(moveBorderDiagonal(prefab, source, target, 0.5f, 20f));
 			yield return new WaitForSeconds (0.4f);
 		}
 	}
