@@ -512,10 +512,9 @@ namespace AssemblyCSharp
                 PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
                 long PlayerCoin = System.Convert.ToInt64(PlayerData.Score);
 
-                // TipLimit must hold a number before this runs, since double.Parse throws on the
-                // empty string it starts with. It is filled by ReceivedTipLimit after
-                // checkTipLimit raises its request.
-                if (Tip < double.Parse(TipLimit))
+                // TipLimit holds the empty string it starts with until ReceivedTipLimit fills it
+                // after checkTipLimit raises its request; until then plus does nothing.
+                if (TipLimit != string.Empty && Tip < double.Parse(TipLimit))
                 {
                     // The tip doubles up to TipLimit. For example, with a limit of 50: 10, 20, 40,
                     // then 80 is clamped to 50. A tip of 0 stays 0.
