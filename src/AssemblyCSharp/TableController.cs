@@ -125,8 +125,10 @@ namespace AssemblyCSharp
             WWW www = new WWW(PlayerPrefs.GetString("DEALER_IMAGE"));
             yield return www;
 
-            // A pivot of (0, 0) places the sprite origin at its bottom-left corner.
-            DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            // A pivot of (0, 0) places the sprite origin at its bottom-left corner. Each read of
+            // www.texture makes a new texture, so it is read once.
+            Texture2D texture = www.texture;
+            DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
             PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
             var UserID = PlayerData.UserID;
@@ -427,7 +429,8 @@ namespace AssemblyCSharp
                 WWW www = new WWW(DealerPic);
                 PlayerPrefs.SetString("DEALER_IMAGE", DealerPic);
                 yield return www;
-                DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D texture = www.texture;
+                DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
             }
 
         }
@@ -1279,7 +1282,8 @@ namespace AssemblyCSharp
             {
                 WWW www = new WWW(DealerUrl);
                 yield return www;
-                DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D texture = www.texture;
+                DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
             }
         }
 
