@@ -125,8 +125,10 @@ namespace AssemblyCSharp
             WWW www = new WWW(PlayerPrefs.GetString("DEALER_IMAGE"));
             yield return www;
 
-            // A pivot of (0, 0) places the sprite origin at its bottom-left corner.
-            DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+            // A pivot of (0, 0) places the sprite origin at its bottom-left corner. Each read of
+            // www.texture makes a new texture, so it is read once.
+            Texture2D texture = www.texture;
+            DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
             PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
             var UserID = PlayerData.UserID;
@@ -427,7 +429,8 @@ namespace AssemblyCSharp
                 WWW www = new WWW(DealerPic);
                 PlayerPrefs.SetString("DEALER_IMAGE", DealerPic);
                 yield return www;
-                DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D texture = www.texture;
+                DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
             }
 
         }
@@ -512,10 +515,9 @@ namespace AssemblyCSharp
                 PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
                 long PlayerCoin = System.Convert.ToInt64(PlayerData.Score);
 
-                // TipLimit must hold a number before this runs, since double.Parse throws on the
-                // empty string it starts with. It is filled by ReceivedTipLimit after
-                // checkTipLimit raises its request.
-                if (Tip < double.Parse(TipLimit))
+                // TipLimit holds the empty string it starts with until ReceivedTipLimit fills it
+                // after checkTipLimit raises its request; until then plus does nothing.
+                if (TipLimit != string.Empty && Tip < double.Parse(TipLimit))
                 {
                     // The tip doubles up to TipLimit. For example, with a limit of 50: 10, 20, 40,
                     // then 80 is clamped to 50. A tip of 0 stays 0.
@@ -1085,7 +1087,7 @@ namespace AssemblyCSharp
                 PreviousChaal = CurrentChaalAmount;
                 ChaalAmountText.text = CommonUtils.getCoinsInWord(CurrentChaalAmount);
 
-                if (CurrentChaalAmount == TotalValue)
+                if (CurrentChaalAmount == maxAmount)
                 {
                     MaxClickDisable = true;
                     PlusAmountButton.GetComponent<Image>().sprite = PlusSpriteGrey;
@@ -1280,7 +1282,8 @@ namespace AssemblyCSharp
             {
                 WWW www = new WWW(DealerUrl);
                 yield return www;
-                DealerImage.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                Texture2D texture = www.texture;
+                DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
             }
         }
 
@@ -1527,9 +1530,14 @@ namespace AssemblyCSharp
             }
             else
             {
-                // With no pending cap difference, minus halves the amount, for example 40 to 20.
-                // Minus is only greyed out when the result equals MinChaalAmount exactly.
+                // With no pending cap difference, minus halves the amount, for example 40 to 20,
+                // but not below MinChaalAmount. Minus is only greyed out when the result equals
+                // MinChaalAmount exactly.
                 TotalAmount = currentAmount / 2;
+                if (TotalAmount < MinAmount)
+                {
+                    TotalAmount = MinAmount;
+                }
             }
             CurrentChaalAmount = TotalAmount;
             PreviousChaal = CurrentChaalAmount;
