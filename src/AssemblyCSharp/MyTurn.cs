@@ -286,13 +286,13 @@ namespace AssemblyCSharp
     PreviousStack = Game.PlayerTurnData.ChalValue;
    }
 
-   if (ActualPreviousStack == -1) {
-    if (Game.PlayerTurnData.actualChaalValue != null) {
-     ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
-     PreviousStack = Game.PlayerTurnData.actualChaalValue;
-    }
-   }
    try {
+    if (ActualPreviousStack == -1) {
+     if (Game.PlayerTurnData.actualChaalValue != null) {
+      ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
+      PreviousStack = Game.PlayerTurnData.actualChaalValue;
+     }
+    }
     ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
     PreviousStack = Game.PlayerTurnData.actualChaalValue;
    } catch (Exception ex) {
