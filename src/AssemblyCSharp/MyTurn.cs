@@ -76,6 +76,7 @@ namespace AssemblyCSharp
    // Comes after the side-show branch, so with exactly two funded players the last ShowShowButton
    // call passes false.
    if (ActicePlayersWithCash == 2) {
+    ForcedSideShow = false;
     TableController.ShowShowButton (false);
    }
 
