@@ -565,10 +565,14 @@ namespace AssemblyCSharp
   }
 
   /// <summary>
-  /// The end of the wave animation is the turn timer running out, and it packs the player.
+  /// The end of the wave animation is the turn timer running out, and it packs the player unless an
+  /// action was already sent this turn.
   /// </summary>
   private void WaveAnimEnd (object sender, object args)
   {
+   if (AllowButtonClick == false) {
+    return;
+   }
    AllowButtonClick = false;
    Controller.SendPackEvent ();
   }
