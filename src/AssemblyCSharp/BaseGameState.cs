@@ -545,7 +545,7 @@ namespace AssemblyCSharp
 
         public int GetEmptySlot()
         {
-            for (int i = 0; i <= 6; i++)
+            for (int i = 0; i <= 5; i++)
             {
                 if (!Occupants.ContainsKey(i))
                 {
