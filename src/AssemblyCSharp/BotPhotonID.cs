@@ -10,11 +10,11 @@ namespace AssemblyCSharp
 		public const int BOT_PHOTON_ID_3 = -8883;	//-8883
 
 		/// <summary>
-		/// Only negative ids count as bots, so zero returns false.
+		/// Negative ids and zero, the first bot's id, count as bots.
 		/// </summary>
 		public static bool IsBot(int PhotonPlayerId){
 
-			if(PhotonPlayerId < 0){
+			if(PhotonPlayerId <= 0){
 				return true;
 			}else{
 				return false;
