@@ -55,7 +55,7 @@ namespace AssemblyCSharp
                 // Maps each controller to its global seat. Get is one-to-one for a fixed offset,
                 // so Add never sees a duplicate key here.
                 PlayerPosMap.Add(Get(i), i);
-                Get(i).LocalPosition = i;
+                Get(i).LocalPosition = GetLocalPosition(i);
             }
         }
 

@@ -605,7 +605,7 @@ namespace AssemblyCSharp
 			JsonData.JsonUtils.UserInfo jsonData = PlayerConfig.GetFullEntertainmentCommonData();
 			JsonData.JsonUtils.UserModel[] UserProfile = jsonData.UserProfile;
 			string TablePlayerName = UserProfile[0].UserName;
-			PlayerName.text = PlayerData.UserName;
+			PlayerName.text = Names;
 		}
 
 		public void HideShowView()
@@ -1296,9 +1296,8 @@ namespace AssemblyCSharp
 			SetScore (Convert.ToDecimal (newScore));
 			Debug.Log (GetType ().Name + ">>>>>>>>>>>>>>>>>>>>>>Update Data On REstore");
 			PlayerName.text = User.ActorDetail.UserName;
-			// This overwrites the text SetScore just wrote with the server's raw score. Chips
-			// still holds the net value.
-			PlayerScore.text = User.Score.ToString();
+			// The net value Chips holds, as SetScore just wrote it, not the server's raw score.
+			PlayerScore.text = CommonUtils.getCoinsInWord(Chips);
 			Debug.Log("%%%%%%%%%%%%%%%%%%%%%%    Score    %%%%%%%%%%%%%%%%%%%%%%%%%%%     " + User.Score.ToString());
 			if (!string.IsNullOrEmpty (User.ActorDetail.ProfilePicUrl))
 			{
