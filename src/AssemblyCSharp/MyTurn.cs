@@ -76,6 +76,7 @@ namespace AssemblyCSharp
    // Comes after the side-show branch, so with exactly two funded players the last ShowShowButton
    // call passes false.
    if (ActicePlayersWithCash == 2) {
+    ForcedSideShow = false;
     TableController.ShowShowButton (false);
    }
 
@@ -286,13 +287,13 @@ namespace AssemblyCSharp
     PreviousStack = Game.PlayerTurnData.ChalValue;
    }
 
-   if (ActualPreviousStack == -1) {
-    if (Game.PlayerTurnData.actualChaalValue != null) {
-     ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
-     PreviousStack = Game.PlayerTurnData.actualChaalValue;
-    }
-   }
    try {
+    if (ActualPreviousStack == -1) {
+     if (Game.PlayerTurnData.actualChaalValue != null) {
+      ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
+      PreviousStack = Game.PlayerTurnData.actualChaalValue;
+     }
+    }
     ActualPreviousStack = decimal.Parse (Game.PlayerTurnData.actualChaalValue);
     PreviousStack = Game.PlayerTurnData.actualChaalValue;
    } catch (Exception ex) {
@@ -564,10 +565,14 @@ namespace AssemblyCSharp
   }
 
   /// <summary>
-  /// The end of the wave animation is the turn timer running out, and it packs the player.
+  /// The end of the wave animation is the turn timer running out, and it packs the player unless an
+  /// action was already sent this turn.
   /// </summary>
   private void WaveAnimEnd (object sender, object args)
   {
+   if (AllowButtonClick == false) {
+    return;
+   }
    AllowButtonClick = false;
    Controller.SendPackEvent ();
   }
