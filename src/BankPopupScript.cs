@@ -37,7 +37,7 @@ public class BankPopupScript : MonoBehaviour
         // an int between 0 and 39, or Substring throws; 0 gives an empty string, which
         // Convert.ToDecimal rejects.
         string resultt = aa.Substring(0, int.Parse(PlayerData.TableCoin));
-        FinalCoin = Convert.ToDecimal(resultt);
+        FinalCoin = Math.Min(Convert.ToDecimal(resultt), Convert.ToDecimal(PlayerData.Score));
         // Runs once here so the pocket text matches the preset slider value of 25 before any drag.
         ValueChangeCheck();
     }

@@ -15,13 +15,13 @@ public class LobbyTests
 	static Server.Account Account { get { return Server.Accounts.Find(Id); } }
 
 	/// <summary>
-	/// Starts the game and logs in to the lobby as ann, whose account has 20000 chips and, unless asked, the daily bonus
+	/// Starts the game and logs in to the lobby as ann, whose account has, unless asked, 20000 chips, the daily bonus
 	/// taken just now and the gift had. The table scene is a bare one: reaching it is what a lobby job does.
 	/// </summary>
-	static ChooseGameSceneScript Lobby(string data = null, bool remember = false, string tableCoin = "12", bool bonusDue = false, bool gift = false)
+	static ChooseGameSceneScript Lobby(string data = null, bool remember = false, string tableCoin = "12", bool bonusDue = false, bool gift = false, decimal chips = 20000)
 	{
 		Start(data);
-		Server.Accounts.All.Add(new Server.Account { UserId = Id, Login = "ann", Password = "pw", Name = "ann", Chips = 20000, Hammers = 10,
+		Server.Accounts.All.Add(new Server.Account { UserId = Id, Login = "ann", Password = "pw", Name = "ann", Chips = chips, Hammers = 10,
 			TableCoin = tableCoin, CoinLength = "14", PlayerTime = "20", RefferCode = "REF" + Id, Pic = "https://example.com/avatars/avatar1.png",
 			BonusTime = DateTime.Now.AddDays(bonusDue ? -2 : 0), RedeemedOffers = gift ? new List<string>() : new List<string> { "1" } });
 		Server.Accounts.Save();
@@ -214,6 +214,13 @@ public class LobbyTests
 		Tap(bank.okButton);
 		Assert.Equal("15000", PlayerConfig.GetPlayerData().Difference);
 		Assert.Equal("TeenPattiGamePlay", SceneManager.GetActiveScene().name);
+
+		// A table maximum above the banked coins takes no more than they hold.
+		lobby = Lobby(tableCoin: "6", chips: 20000.5m);
+		Tap(lobby.FullEntertainmentOpenCasino);
+		Popups.BankPopup.mainSlider.value = 50;
+		Tap(Popups.BankPopup.okButton);
+		Assert.Equal("10000", PlayerConfig.GetPlayerData().Difference);
 	}
 
 	[Fact]
