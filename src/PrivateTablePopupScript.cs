@@ -97,8 +97,8 @@ public class PrivateTablePopupScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Compares the player's score with MinBoot from the first boot setting. Convert.ToDecimal
-    /// throws if either value is not numeric.
+    /// Compares the player's score with MinBoot from the first boot setting and with the selected
+    /// boot amount. Convert.ToDecimal throws if either value is not numeric.
     /// </summary>
     public bool Validate () {
         bool mValidated = false;
@@ -109,7 +109,7 @@ public class PrivateTablePopupScript : MonoBehaviour {
         JsonUtils.Bootsetting[] mBootSettingPojo = mGameTableData.bootsetting;
         decimal mMinBoot = Convert.ToDecimal (mBootSettingPojo[0].MinBoot);
 
-        if (mScore < mMinBoot) {
+        if (mScore < mMinBoot || mScore < (decimal) SelectionSlider.value) {
             ChoosePopScript.Instance.ShowMessagePopup ("You don't have enough chips to create private table with the boot amount you selected. Please buy some chips");
             mValidated = false;
         } else {

@@ -164,6 +164,17 @@ public class LobbyTests
 		Assert.Equal("TeenPattiGamePlay", SceneManager.GetActiveScene().name);
 		Assert.Equal(Account.PrivateTable, PhotonNetwork.room.name);
 		Assert.Equal("300", PhotonNetwork.room.customProperties["boot_amount"]);
+
+		// A boot above the chips held makes no table.
+		lobby = Lobby(chips: 500);
+		lobby.ShowPrivateTablePopup();
+		Play.Run(1);
+		popup = Popups.PrivateTablePopup;
+		popup.SelectionSlider.value = 1000;
+		popup.SliderButtonUp();
+		Tap(popup.CreateButton, 2);
+		Assert.StartsWith("You don't have enough chips", Popups.MessagePopup.Message.text);
+		Assert.Equal("choose_scene", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
