@@ -162,6 +162,7 @@ public class ChooseGameSceneScript : BaseScene {
     public Image GetBonusImg;
     public ScrollRect Scroll;
     private Coroutine ReconnectCoroutine;
+    private Coroutine TimeDemoCoroutine;
     public NativeShare nativeShare;
     
     public GameObject VariationPanel,TypeBackgroundPanel, MainPanel, HidePanel1, HidePanel2, HidePanel3, HidePanel4;
@@ -995,7 +996,11 @@ public class ChooseGameSceneScript : BaseScene {
         {
             isBonus = false;
             GetBonusImg.gameObject.SetActive(false);
-            StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
+            if (TimeDemoCoroutine != null)
+            {
+                StopCoroutine(TimeDemoCoroutine);
+            }
+            TimeDemoCoroutine = StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
 
         }
         else
@@ -1291,7 +1296,10 @@ public class ChooseGameSceneScript : BaseScene {
 			isBonus = false;
 			TimeSpan span = dataUpComingRedeemOn.Subtract(dataCurrentDate);
 			GetBonusImg.gameObject.SetActive(false);
-			StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
+			if (TimeDemoCoroutine != null) {
+				StopCoroutine(TimeDemoCoroutine);
+			}
+			TimeDemoCoroutine = StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
 			// This marks the gift popup as already shown, so AddBonusCoin does not repeat it.
 			isGift = false;
 			isGift = true;

@@ -315,6 +315,18 @@ public class LobbyTests
 		Assert.Equal(Coins(25000), lobby.UserCoin.text);
 		Assert.Equal(25000, Account.Chips);
 		Assert.Matches(@"^23:59:\d\d$", lobby.BonusTimerText.text);
+
+		// A countdown that ran out and was taken gives way to the next one: no second redeem follows.
+		lobby = Lobby(bonusDue: true);
+		Account.BonusTime = DateTime.Now.AddDays(-1).AddSeconds(2);
+		Server.Accounts.Save();
+		Tap(Popups.BonusPopup.OkButton, 3);
+		Assert.Equal("Get Bonus", lobby.BonusTimerText.text);
+		System.Threading.Thread.Sleep(2000); // the server's clock, not frame time, must reach the bonus time
+		lobby.BonusClick();
+		Play.Run(1);
+		Tap(Popups.BonusPopup.OkButton, 4);
+		Assert.False(Popups.BonusPopup.gameObject.activeSelf);
 	}
 
 	[Fact]
