@@ -541,10 +541,10 @@ public class ChooseGameSceneScript : BaseScene {
         if (tatalSignUpBenefits != null)
         {
           
-			// Both versions must be plain decimal numbers such as "1.25". They are compared to two
-			// places, so "1.254" and "1.25" count as equal.
+			// Both versions must be plain decimal numbers such as "1.25", or an empty CurrentVersion.
+			// They are compared to two places, so "1.254" and "1.25" count as equal.
 			float currentVersion = (float) Math.Round(double.Parse(Application.version), 2);
-            float updateVersion = float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
+            float updateVersion = string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
 
             // A pending update shows the update popup and skips both bonus polling and purchase
             // re-verification.

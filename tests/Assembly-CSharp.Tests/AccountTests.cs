@@ -65,6 +65,14 @@ public class AccountTests
 		Play.Run(4);
 		Assert.Equal("ann", Play.Find<ChooseGameSceneScript>().UserName.text);
 
+		// A server sending an empty CurrentVersion leaves the lobby's setup to run on: its bonus timer starts.
+		Engine.SendToAll("OnApplicationQuit");
+		Play.Start(data);
+		var backend = PhotonServer.WebRpcHandler;
+		PhotonServer.WebRpcHandler = (name, p) => backend(name, p).Replace("\"CurrentVersion\":\"1.0\"", "\"CurrentVersion\":\"\"");
+		Play.Run(4);
+		Assert.Matches(@"^23:59:\d\d$", Play.Find<ChooseGameSceneScript>().BonusTimerText.text);
+
 		data = Play.Start();
 		Play.LogIn("bob", "pw");
 		Engine.SendToAll("OnApplicationQuit");
