@@ -73,8 +73,8 @@ public class BuyListScript : MonoBehaviour
             ContentHeight = 450 * rowCount + 50;
         }
         // Rounds up for a partial last row: 7 plans give 7/3 = 2 rows, the remainder bumps it to
-        // 3, height 450*3+50 = 1400. With no plans rowCount is 1, so this never divides by zero.
-        if (itemCount % rowCount > 0)
+        // 3, height 450*3+50 = 1400. Fewer plans than columns keep their one row.
+        if (itemCount > columCount && itemCount % columCount > 0)
         {
             rowCount++;
             ContentHeight = 450 * rowCount + 50;

@@ -76,9 +76,9 @@ public class VipListScript : MonoBehaviour {
 			ContentHeight = 450 * rowCount + 50;
 		}
 
-		// Adds a row when the count is not a whole multiple of rowCount; for example, 7 plans give
+		// Adds a row when the count is not a whole multiple of columCount; for example, 7 plans give
 		// 2 rows, then 3, for a height of 1400.
-		if (itemCount % rowCount > 0) {
+		if (itemCount > columCount && itemCount % columCount > 0) {
 			rowCount++;
 			ContentHeight = 450 * rowCount + 50;
 		}

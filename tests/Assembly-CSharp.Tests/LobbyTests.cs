@@ -248,6 +248,22 @@ public class LobbyTests
 		Assert.False(Popups.BuyPopup.gameObject.activeSelf);
 		Assert.Equal(140000, Account.Chips);
 		Assert.Equal(Coins(140000), lobby.UserCoin.text);
+
+		// Four plans fill two rows of three: both lists are two rows high.
+		var backend = PhotonServer.WebRpcHandler;
+		PhotonServer.WebRpcHandler = (name, p) => {
+			if (name != "getplanlist") {
+				return backend(name, p);
+			}
+			var plans = Newtonsoft.Json.Linq.JObject.Parse(backend(name, p));
+			plans["NormalPlan"] = new Newtonsoft.Json.Linq.JArray(plans["NormalPlan"].Take(4));
+			return plans.ToString();
+		};
+		lobby.ShowBuyCoin();
+		Play.Run(1);
+		Assert.Equal(4, Cells<VipBuyItemScript>().Length);
+		Assert.Equal(950, ((RectTransform)Play.Find<BuyListScript>().Content.transform).sizeDelta.y);
+		Assert.Equal(950, ((RectTransform)Play.Find<VipListScript>().Content.transform).sizeDelta.y);
 	}
 
 	[Fact]
