@@ -715,7 +715,7 @@ public class ChooseGameSceneScript : BaseScene {
             elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
-        transform.position = end;
+        objectToMove.transform.position = end;
     }
      public void FacebookLogin()
     {
