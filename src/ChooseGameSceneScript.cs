@@ -259,7 +259,10 @@ public class ChooseGameSceneScript : BaseScene {
         string UserId = playerDataModel.UserID;
         WithdrawAmount = InputFieldAmount.text.ToString();
         PaytmNo = InputFieldPaytmNo.text.ToString();
-        if (Convert.ToDouble(Userscore) < Convert.ToDouble(WithdrawAmount))
+        // An empty or non-numeric amount counts as 0, which is below the minimum.
+        double amount;
+        double.TryParse(WithdrawAmount, out amount);
+        if (Convert.ToDouble(Userscore) < amount)
         {
             InfoPopup.SetActive(true);
             MsgText.text = "Withdrawn Amount must be less than Available Amount";
@@ -268,7 +271,7 @@ public class ChooseGameSceneScript : BaseScene {
         else
         {
             // Requests below 500 chips are refused.
-            if (Convert.ToDouble(WithdrawAmount) < 500)
+            if (amount < 500)
             {
                 InfoPopup.SetActive(true);
                 MsgText.text = "Minimum Withdrawl Amount is 500 Chips";
@@ -278,7 +281,7 @@ public class ChooseGameSceneScript : BaseScene {
             {
                 // The request is sent only when the score is strictly greater than the amount. An
                 // amount equal to the score sends nothing and the popup stays open.
-                if (Convert.ToDouble(Userscore) > Convert.ToDouble(WithdrawAmount))
+                if (Convert.ToDouble(Userscore) > amount)
                 {
                     WithdrawPopup.SetActive(false);
                     Dictionary<string, string> dic = new Dictionary<string, string>();
