@@ -38,8 +38,7 @@ public class BuyListScript : MonoBehaviour
     }
     public void Generatelist(object sender, object args)
     {
-        // Old cells are destroyed, but the list still holds their references, so it keeps growing
-        // across refreshes.
+        // Old cells are destroyed and the list is cleared, so it holds only the new cells.
         if (list.Count > 0)
         {
             PurchageListlist.Clear();
@@ -48,6 +47,7 @@ public class BuyListScript : MonoBehaviour
                 GameObject tempobj = list[i];
                 Destroy(tempobj);
             }
+            list.Clear();
         }
         // The cast throws if the notification carries anything other than a PlanPurchagePojo.
         JsonUtils.PlanPurchagePojo ScriptOBJ = (JsonUtils.PlanPurchagePojo)args;

@@ -30,13 +30,14 @@ public class RangeScript : MonoBehaviour {
 
 	public void Generatelist()
 	{
-		// Rebuild path: old cells are destroyed, but the list itself is not cleared here.
+		// Rebuild path: old cells are destroyed and the list is cleared.
 		if (list.Count>0) {
 			PurchageListlist.Clear ();
 			for (int i = 0; i < list.Count; i++) {
 				var obj = list [i];
 				Destroy (obj);
 			}
+			list.Clear ();
 		}
 
 		itemCount = 5;
