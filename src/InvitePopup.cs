@@ -28,11 +28,12 @@ public class InvitePopup : MonoBehaviour {
 
     /// <summary>
     /// The observer exists only while the popup is enabled, so updates posted while it is hidden
-    /// are missed. Start refills the texts from the cached data.
+    /// are missed. Each enable refills the texts from the cached data.
     /// </summary>
     void OnEnable () {
 
         this.AddObserver (SendInboxReadStatusData, InviteData);
+        SetInviteData ();
 
     }
 
