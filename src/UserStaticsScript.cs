@@ -27,6 +27,7 @@ public class UserStaticsScript : MonoBehaviour
         var www = new WWW(url);
         yield return www;
         Sprite tempSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+        www.Dispose();
 
         // The image may be destroyed during the wait, so it is checked afterwards.
         if (image != null)

@@ -50,6 +50,7 @@ public class WorkshopSceneScript : MonoBehaviour
 				if(sprite != null)
 					imageView.sprite = sprite;
 			}				
+			www.Dispose();
 		}
 	}
 	

@@ -166,7 +166,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WWW
+	public sealed class WWW : IDisposable
 	{
 		public WWW(string url) { texture = new Texture2D { name = url }; }
 
@@ -175,6 +175,8 @@ namespace UnityEngine
 		public byte[] bytes { get { return new byte[0]; } }
 
 		public string error { get { return null; } }
+
+		public void Dispose() { }
 	}
 
 	public class AsyncOperation : YieldInstruction { }
