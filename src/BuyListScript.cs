@@ -38,8 +38,7 @@ public class BuyListScript : MonoBehaviour
     }
     public void Generatelist(object sender, object args)
     {
-        // Old cells are destroyed, but the list still holds their references, so it keeps growing
-        // across refreshes.
+        // Old cells are destroyed and the list is cleared, so it holds only the new cells.
         if (list.Count > 0)
         {
             PurchageListlist.Clear();
@@ -48,6 +47,7 @@ public class BuyListScript : MonoBehaviour
                 GameObject tempobj = list[i];
                 Destroy(tempobj);
             }
+            list.Clear();
         }
         // The cast throws if the notification carries anything other than a PlanPurchagePojo.
         JsonUtils.PlanPurchagePojo ScriptOBJ = (JsonUtils.PlanPurchagePojo)args;
@@ -73,8 +73,8 @@ public class BuyListScript : MonoBehaviour
             ContentHeight = 450 * rowCount + 50;
         }
         // Rounds up for a partial last row: 7 plans give 7/3 = 2 rows, the remainder bumps it to
-        // 3, height 450*3+50 = 1400. With no plans rowCount is 1, so this never divides by zero.
-        if (itemCount % rowCount > 0)
+        // 3, height 450*3+50 = 1400. Fewer plans than columns keep their one row.
+        if (itemCount > columCount && itemCount % columCount > 0)
         {
             rowCount++;
             ContentHeight = 450 * rowCount + 50;

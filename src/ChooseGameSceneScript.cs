@@ -162,6 +162,7 @@ public class ChooseGameSceneScript : BaseScene {
     public Image GetBonusImg;
     public ScrollRect Scroll;
     private Coroutine ReconnectCoroutine;
+    private Coroutine TimeDemoCoroutine;
     public NativeShare nativeShare;
     
     public GameObject VariationPanel,TypeBackgroundPanel, MainPanel, HidePanel1, HidePanel2, HidePanel3, HidePanel4;
@@ -258,7 +259,10 @@ public class ChooseGameSceneScript : BaseScene {
         string UserId = playerDataModel.UserID;
         WithdrawAmount = InputFieldAmount.text.ToString();
         PaytmNo = InputFieldPaytmNo.text.ToString();
-        if (Convert.ToDouble(Userscore) < Convert.ToDouble(WithdrawAmount))
+        // An empty or non-numeric amount counts as 0, which is below the minimum.
+        double amount;
+        double.TryParse(WithdrawAmount, out amount);
+        if (Convert.ToDouble(Userscore) < amount)
         {
             InfoPopup.SetActive(true);
             MsgText.text = "Withdrawn Amount must be less than Available Amount";
@@ -267,7 +271,7 @@ public class ChooseGameSceneScript : BaseScene {
         else
         {
             // Requests below 500 chips are refused.
-            if (Convert.ToDouble(WithdrawAmount) < 500)
+            if (amount < 500)
             {
                 InfoPopup.SetActive(true);
                 MsgText.text = "Minimum Withdrawl Amount is 500 Chips";
@@ -277,7 +281,7 @@ public class ChooseGameSceneScript : BaseScene {
             {
                 // The request is sent only when the score is strictly greater than the amount. An
                 // amount equal to the score sends nothing and the popup stays open.
-                if (Convert.ToDouble(Userscore) > Convert.ToDouble(WithdrawAmount))
+                if (Convert.ToDouble(Userscore) > amount)
                 {
                     WithdrawPopup.SetActive(false);
                     Dictionary<string, string> dic = new Dictionary<string, string>();
@@ -540,10 +544,10 @@ public class ChooseGameSceneScript : BaseScene {
         if (tatalSignUpBenefits != null)
         {
           
-			// Both versions must be plain decimal numbers such as "1.25". They are compared to two
-			// places, so "1.254" and "1.25" count as equal.
+			// Both versions must be plain decimal numbers such as "1.25", or an empty CurrentVersion.
+			// They are compared to two places, so "1.254" and "1.25" count as equal.
 			float currentVersion = (float) Math.Round(double.Parse(Application.version), 2);
-            float updateVersion = float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
+            float updateVersion = string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
 
             // A pending update shows the update popup and skips both bonus polling and purchase
             // re-verification.
@@ -714,7 +718,7 @@ public class ChooseGameSceneScript : BaseScene {
             elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
-        transform.position = end;
+        objectToMove.transform.position = end;
     }
      public void FacebookLogin()
     {
@@ -995,7 +999,11 @@ public class ChooseGameSceneScript : BaseScene {
         {
             isBonus = false;
             GetBonusImg.gameObject.SetActive(false);
-            StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
+            if (TimeDemoCoroutine != null)
+            {
+                StopCoroutine(TimeDemoCoroutine);
+            }
+            TimeDemoCoroutine = StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
 
         }
         else
@@ -1291,7 +1299,10 @@ public class ChooseGameSceneScript : BaseScene {
 			isBonus = false;
 			TimeSpan span = dataUpComingRedeemOn.Subtract(dataCurrentDate);
 			GetBonusImg.gameObject.SetActive(false);
-			StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
+			if (TimeDemoCoroutine != null) {
+				StopCoroutine(TimeDemoCoroutine);
+			}
+			TimeDemoCoroutine = StartCoroutine(TimeDemo(dataCurrentDate, dataUpComingRedeemOn));
 			// This marks the gift popup as already shown, so AddBonusCoin does not repeat it.
 			isGift = false;
 			isGift = true;

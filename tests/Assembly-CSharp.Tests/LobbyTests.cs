@@ -15,13 +15,13 @@ public class LobbyTests
 	static Server.Account Account { get { return Server.Accounts.Find(Id); } }
 
 	/// <summary>
-	/// Starts the game and logs in to the lobby as ann, whose account has 20000 chips and, unless asked, the daily bonus
+	/// Starts the game and logs in to the lobby as ann, whose account has, unless asked, 20000 chips, the daily bonus
 	/// taken just now and the gift had. The table scene is a bare one: reaching it is what a lobby job does.
 	/// </summary>
-	static ChooseGameSceneScript Lobby(string data = null, bool remember = false, string tableCoin = "12", bool bonusDue = false, bool gift = false)
+	static ChooseGameSceneScript Lobby(string data = null, bool remember = false, string tableCoin = "12", bool bonusDue = false, bool gift = false, decimal chips = 20000)
 	{
 		Start(data);
-		Server.Accounts.All.Add(new Server.Account { UserId = Id, Login = "ann", Password = "pw", Name = "ann", Chips = 20000, Hammers = 10,
+		Server.Accounts.All.Add(new Server.Account { UserId = Id, Login = "ann", Password = "pw", Name = "ann", Chips = chips, Hammers = 10,
 			TableCoin = tableCoin, CoinLength = "14", PlayerTime = "20", RefferCode = "REF" + Id, Pic = "https://example.com/avatars/avatar1.png",
 			BonusTime = DateTime.Now.AddDays(bonusDue ? -2 : 0), RedeemedOffers = gift ? new List<string>() : new List<string> { "1" } });
 		Server.Accounts.Save();
@@ -164,6 +164,17 @@ public class LobbyTests
 		Assert.Equal("TeenPattiGamePlay", SceneManager.GetActiveScene().name);
 		Assert.Equal(Account.PrivateTable, PhotonNetwork.room.name);
 		Assert.Equal("300", PhotonNetwork.room.customProperties["boot_amount"]);
+
+		// A boot above the chips held makes no table.
+		lobby = Lobby(chips: 500);
+		lobby.ShowPrivateTablePopup();
+		Play.Run(1);
+		popup = Popups.PrivateTablePopup;
+		popup.SelectionSlider.value = 1000;
+		popup.SliderButtonUp();
+		Tap(popup.CreateButton, 2);
+		Assert.StartsWith("You don't have enough chips", Popups.MessagePopup.Message.text);
+		Assert.Equal("choose_scene", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
@@ -214,6 +225,13 @@ public class LobbyTests
 		Tap(bank.okButton);
 		Assert.Equal("15000", PlayerConfig.GetPlayerData().Difference);
 		Assert.Equal("TeenPattiGamePlay", SceneManager.GetActiveScene().name);
+
+		// A table maximum above the banked coins takes no more than they hold.
+		lobby = Lobby(tableCoin: "6", chips: 20000.5m);
+		Tap(lobby.FullEntertainmentOpenCasino);
+		Popups.BankPopup.mainSlider.value = 50;
+		Tap(Popups.BankPopup.okButton);
+		Assert.Equal("10000", PlayerConfig.GetPlayerData().Difference);
 	}
 
 	[Fact]
@@ -230,6 +248,22 @@ public class LobbyTests
 		Assert.False(Popups.BuyPopup.gameObject.activeSelf);
 		Assert.Equal(140000, Account.Chips);
 		Assert.Equal(Coins(140000), lobby.UserCoin.text);
+
+		// Four plans fill two rows of three: both lists are two rows high.
+		var backend = PhotonServer.WebRpcHandler;
+		PhotonServer.WebRpcHandler = (name, p) => {
+			if (name != "getplanlist") {
+				return backend(name, p);
+			}
+			var plans = Newtonsoft.Json.Linq.JObject.Parse(backend(name, p));
+			plans["NormalPlan"] = new Newtonsoft.Json.Linq.JArray(plans["NormalPlan"].Take(4));
+			return plans.ToString();
+		};
+		lobby.ShowBuyCoin();
+		Play.Run(1);
+		Assert.Equal(4, Cells<VipBuyItemScript>().Length);
+		Assert.Equal(950, ((RectTransform)Play.Find<BuyListScript>().Content.transform).sizeDelta.y);
+		Assert.Equal(950, ((RectTransform)Play.Find<VipListScript>().Content.transform).sizeDelta.y);
 	}
 
 	[Fact]
@@ -297,6 +331,18 @@ public class LobbyTests
 		Assert.Equal(Coins(25000), lobby.UserCoin.text);
 		Assert.Equal(25000, Account.Chips);
 		Assert.Matches(@"^23:59:\d\d$", lobby.BonusTimerText.text);
+
+		// A countdown that ran out and was taken gives way to the next one: no second redeem follows.
+		lobby = Lobby(bonusDue: true);
+		Account.BonusTime = DateTime.Now.AddDays(-1).AddSeconds(2);
+		Server.Accounts.Save();
+		Tap(Popups.BonusPopup.OkButton, 3);
+		Assert.Equal("Get Bonus", lobby.BonusTimerText.text);
+		System.Threading.Thread.Sleep(2000); // the server's clock, not frame time, must reach the bonus time
+		lobby.BonusClick();
+		Play.Run(1);
+		Tap(Popups.BonusPopup.OkButton, 4);
+		Assert.False(Popups.BonusPopup.gameObject.activeSelf);
 	}
 
 	[Fact]
