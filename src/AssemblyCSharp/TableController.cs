@@ -129,6 +129,7 @@ namespace AssemblyCSharp
             // www.texture makes a new texture, so it is read once.
             Texture2D texture = www.texture;
             DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+            www.Dispose();
 
             PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
             var UserID = PlayerData.UserID;
@@ -431,6 +432,7 @@ namespace AssemblyCSharp
                 yield return www;
                 Texture2D texture = www.texture;
                 DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+                www.Dispose();
             }
 
         }
@@ -1284,6 +1286,7 @@ namespace AssemblyCSharp
                 yield return www;
                 Texture2D texture = www.texture;
                 DealerImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+                www.Dispose();
             }
         }
 
