@@ -153,7 +153,7 @@ namespace AssemblyCSharp
                 var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
                 //Raise photon event
-                PhotonNetwork.RaiseEvent(64, sendData, true, raiseEventOption);
+                PhotonNetwork.RaiseEvent(PhotonEventCodes.DEALER_CHANGED_EVENT, sendData, true, raiseEventOption);
                 DealerChanged = false;
 
             }
@@ -409,7 +409,7 @@ namespace AssemblyCSharp
                 var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
                 //Raise photon event 
-                PhotonNetwork.RaiseEvent(34, sendData, true, raiseEventOption);
+                PhotonNetwork.RaiseEvent(PhotonEventCodes.TIP_EVENT, sendData, true, raiseEventOption);
 
                 DealerOptionsPopup.SetActive(false);
                 DealerPopup.SetActive(false);
@@ -453,7 +453,7 @@ namespace AssemblyCSharp
             var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
             //Raise photon event
-            PhotonNetwork.RaiseEvent(80, sendData, true, raiseEventOption);
+            PhotonNetwork.RaiseEvent(PhotonEventCodes.TIP_LIMIT_SEND, sendData, true, raiseEventOption);
         }
 
         /// <summary>
