@@ -1071,19 +1071,19 @@ namespace AssemblyCSharp
                 decimal currentAmount = CurrentChaalAmount;
                 decimal maxAmount = MaxChaalAmount;
                 // Each plus click doubles the chaal. If that passes MaxChaalAmount it is capped,
-                // and the shortfall is kept in ChaalDiffrence so DecreaseChaalAmount can step back
+                // and the shortfall is kept in ChaalDifference so DecreaseChaalAmount can step back
                 // to the value before the cap. For example, current 30 and max 50 give 60, which
                 // is capped to 50 with a difference of 20.
                 decimal TotalValue = currentAmount * 2;
 
                 if (TotalValue > maxAmount)
                 {
-                    ChaalDiffrence = maxAmount - currentAmount;
+                    ChaalDifference = maxAmount - currentAmount;
                     TotalValue = maxAmount;
                 }
                 else
                 {
-                    ChaalDiffrence = 0;
+                    ChaalDifference = 0;
                 }
                 CurrentChaalAmount = TotalValue;
                 PreviousChaal = CurrentChaalAmount;
@@ -1525,11 +1525,11 @@ namespace AssemblyCSharp
             decimal currentAmount = CurrentChaalAmount;
             decimal MinAmount = MinChaalAmount;
 
-            if (ChaalDiffrence > 0)
+            if (ChaalDifference > 0)
             {
-                currentAmount -= ChaalDiffrence;
+                currentAmount -= ChaalDifference;
                 TotalAmount = currentAmount;
-                ChaalDiffrence = 0;
+                ChaalDifference = 0;
             }
             else
             {
@@ -1662,7 +1662,7 @@ namespace AssemblyCSharp
         /// </summary>
         private GameObject[] Rings = new GameObject[3]; // 3 item array
 
-        private decimal ChaalDiffrence = 0;
+        private decimal ChaalDifference = 0;
 
         private bool MinClickDisable = false;
 
