@@ -258,22 +258,22 @@ namespace AssemblyCSharp
         {
             // Game history lives in the room property "G_H" as newline-separated lines. Each call
             // appends one line, so every client in the room reads the same text.
-            string storeInHashtabl = (string)PhotonNetwork.room.customProperties["G_H"];
-            if (!string.IsNullOrEmpty(storeInHashtabl))
+            string gameHistory = (string)PhotonNetwork.room.customProperties["G_H"];
+            if (!string.IsNullOrEmpty(gameHistory))
             {
-                storeInHashtabl = storeInHashtabl + "\n" + content;
+                gameHistory = gameHistory + "\n" + content;
             }
             else
             {
-                storeInHashtabl = content;
+                gameHistory = content;
             }
             // store my Game History in Hashtable
 
-            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", storeInHashtabl } });
+            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", gameHistory } });
 
             // The label is filled from the room property read back, not from the local string.
-            object sbText = PhotonNetwork.room.customProperties["G_H"];
-            TextGameHistory.text = sbText.ToString();
+            object storedHistory = PhotonNetwork.room.customProperties["G_H"];
+            TextGameHistory.text = storedHistory.ToString();
         }
 
         /// <summary>
