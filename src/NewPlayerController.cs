@@ -212,7 +212,7 @@ public IEnumerator ProgressAnim()
 	/// </summary>
 	IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
 	{
-		Transform targetTransfer = target.transform;
+		Transform targetTransform = target.transform;
 		GameObject clone = (GameObject)Instantiate(prefab, source.transform.position, source.transform.rotation);
 		// Parented to the canvas so the UI image is drawn at all.
 		clone.transform.SetParent (this.ParentCanvas.transform);
@@ -227,7 +227,7 @@ public IEnumerator ProgressAnim()
 		while (i < 1.0f)
 		{
 			i += Time.deltaTime * rate;
-			clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+			clone.transform.position = Vector3.Lerp(source.transform.position, targetTransform.position, i);
 			clone.transform.Rotate(0f, 0, -angle);
 			yield return null;
 		}
@@ -499,11 +499,11 @@ public IEnumerator ProgressAnim()
 				GameObject clone = (GameObject)Instantiate(preFabsCardBack, source.transform.position, source.transform.rotation);
 				clone.transform.SetParent (this.ParentCanvas.transform);
 				UnityEngine.UI.Image imgDestination = destinations[j];
-				Vector3 vecSorce = source.transform.position;
+				Vector3 vecSource = source.transform.position;
 				while (i < 1.0f)
 				{
 					i += Time.deltaTime * rate;
-					clone.transform.position = Vector3.Lerp(vecSorce, imgDestination.transform.position, i);
+					clone.transform.position = Vector3.Lerp(vecSource, imgDestination.transform.position, i);
 					yield return null;
 				}
 

@@ -1431,7 +1431,7 @@ namespace AssemblyCSharp
         public IEnumerator HammerAnim(GameObject SourceHammer, GameObject TargetHammer)
         {
             SourceHammer.SetActive(true);
-            Vector3 IntialPosition = SourceHammer.transform.position;
+            Vector3 InitialPosition = SourceHammer.transform.position;
             Vector3 target = TargetHammer.transform.position;
 
             Vector3 Source = SourceHammer.transform.position;
@@ -1451,7 +1451,7 @@ namespace AssemblyCSharp
                 }
                 yield return null;
             }
-            SourceHammer.transform.position = IntialPosition;
+            SourceHammer.transform.position = InitialPosition;
             SourceHammer.SetActive(false);
             TargetHammer.SetActive(true);
         }
@@ -1478,7 +1478,7 @@ namespace AssemblyCSharp
 
         IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
         {
-            Transform targetTransfer = target.transform;
+            Transform targetTransform = target.transform;
 
             prefab.transform.position = source.transform.position;
             prefab.transform.rotation = source.transform.rotation;
@@ -1500,7 +1500,7 @@ namespace AssemblyCSharp
             while (i < 1.0f)
             {
                 i += Time.deltaTime * rate;
-                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransform.position, i);
                 // The rotation is applied once per frame, so the total spin depends on the frame
                 // rate.
                 clone.transform.Rotate(0, 0, -angle);
