@@ -108,17 +108,17 @@ public class PotPanel : MonoBehaviour
         }
     }
 
-    void ResetAlpha(Image Object)
+    void ResetAlpha(Image image)
     {
-        Color col = Object.color;
+        Color col = image.color;
         col.a = 1f;
-        Object.color = col;
+        image.color = col;
     }
 
-    void ResetAlpha(Text Object)
+    void ResetAlpha(Text text)
     {
-        Color col = Object.color;
+        Color col = text.color;
         col.a = 1f;
-        Object.color = col;
+        text.color = col;
     }
 }

@@ -1397,31 +1397,31 @@ namespace AssemblyCSharp
         /// t is the number of seconds since start, so the ring covers the path in about one second.
         /// Vector3.Lerp clamps t at 1.
         /// </summary>
-        private IEnumerator RingAnim(GameObject Object, GameObject SourceRing, GameObject TargetRing)
+        private IEnumerator RingAnim(GameObject ring, GameObject SourceRing, GameObject TargetRing)
         {
             Vector3 Source3 = SourceRing.transform.position;
             Vector3 Target3 = TargetRing.transform.position;
 
-            Object.transform.position = SourceRing.transform.position;
+            ring.transform.position = SourceRing.transform.position;
             // The ring takes the source's parent, scale and rotation so it draws in the same space
             // as the source.
-            Object.transform.parent = SourceRing.transform.parent;
-            Object.transform.localScale = SourceRing.transform.localScale;
-            Object.transform.localRotation = SourceRing.transform.localRotation;
+            ring.transform.parent = SourceRing.transform.parent;
+            ring.transform.localScale = SourceRing.transform.localScale;
+            ring.transform.localRotation = SourceRing.transform.localRotation;
             float startTime = Time.time;
 
             while (true)
             {
                 float t = Time.time - startTime;
-                Object.transform.position = Vector3.Lerp(Source3, Target3, t);
+                ring.transform.position = Vector3.Lerp(Source3, Target3, t);
 
                 // t rounded to one decimal equals 1 from about 0.95 s onward. The ring then snaps
                 // to the target instead of waiting for the exact end.
                 double value = System.Math.Round(t, 1);
 
-                if (Object.transform.position == Target3 || value == 1)
+                if (ring.transform.position == Target3 || value == 1)
                 {
-                    Object.transform.position = Target3;
+                    ring.transform.position = Target3;
                     break;
                 }
                 yield return null;
