@@ -25,8 +25,8 @@ public class ChalView : MonoBehaviour {
 	void Start () {
 		
 		// The Animator starts off so the hide animation cannot run before a collect.
-		Animator	templateAnimator = GetComponent<Animator> ();
-		templateAnimator.enabled = false;
+		Animator	animator = GetComponent<Animator> ();
+		animator.enabled = false;
 	}
 
 	public void initChalView()
@@ -82,9 +82,9 @@ public class ChalView : MonoBehaviour {
 
 	public void startChalViewHideAnimation()
 	{
-		Animator	templateAnimator = GetComponent<Animator> ();
-		templateAnimator.enabled = true;
-		templateAnimator.Play ("ChalViewHide State");
+		Animator	animator = GetComponent<Animator> ();
+		animator.enabled = true;
+		animator.Play ("ChalViewHide State");
 	}
 
 	/// <summary>

@@ -31,16 +31,16 @@ public class PotPanel : MonoBehaviour
 
     public void startShowPotAnimation()
     {
-        Animator State = GetComponent<Animator>();
-        State.enabled = true;
-        State.Play("ShowPot State");
+        Animator animator = GetComponent<Animator>();
+        animator.enabled = true;
+        animator.Play("ShowPot State");
     }
 
     public void startChipsAnimation()
     {
-        Animator State = GetComponent<Animator>();
-        State.enabled = true;
-        State.Play("ChipBounce State");
+        Animator animator = GetComponent<Animator>();
+        animator.enabled = true;
+        animator.Play("ChipBounce State");
     }
 
     public void PlayWinnerAnim(int LocalPosition)
