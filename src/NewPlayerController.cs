@@ -190,7 +190,7 @@ public IEnumerator ProgressAnim()
 	/// Every cycle fires three trail copies at alpha 1, 0.9 and 0.5 with spins of 0, 10 and 20
 	/// degrees per frame, about 0.51 s apart.
 	/// </summary>
-	IEnumerator DiagonalYelloTranslate(GameObject prefab, GameObject source, GameObject target, int seconds)
+	IEnumerator DiagonalYellowTranslate(GameObject prefab, GameObject source, GameObject target, int seconds)
 	{
 		ValueWrapper<bool> wrappedBool = new ValueWrapper<bool>(true);
 		StartCoroutine(timer(seconds, wrappedBool));
@@ -242,7 +242,7 @@ public IEnumerator ProgressAnim()
 	/// Rotates clockwise by 15 degrees up to 90, back to -60, then steps 4 times to 0 with short
 	/// pauses and waits 0.3 s before repeating.
 	/// </summary>
-	IEnumerator DaigonalRotateAnimation(GameObject imgDiagonal, int seconds)
+	IEnumerator DiagonalRotateAnimation(GameObject imgDiagonal, int seconds)
 	{
 		int angle = 15;
 		float incCount = 0;
