@@ -213,7 +213,7 @@ public IEnumerator ProgressAnim()
 	IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
 	{
 		Transform targetTransform = target.transform;
-		GameObject clone = (GameObject)Instantiate(prefab, source.transform.position, source.transform.rotation);
+		GameObject clone = Instantiate(prefab, source.transform.position, source.transform.rotation);
 		// Parented to the canvas so the UI image is drawn at all.
 		clone.transform.SetParent (this.ParentCanvas.transform);
 
@@ -496,7 +496,7 @@ public IEnumerator ProgressAnim()
 					continue;
 				}
 				i = 0.0f;
-				GameObject clone = (GameObject)Instantiate(preFabsCardBack, source.transform.position, source.transform.rotation);
+				GameObject clone = Instantiate(preFabsCardBack, source.transform.position, source.transform.rotation);
 				clone.transform.SetParent (this.ParentCanvas.transform);
 				UnityEngine.UI.Image imgDestination = destinations[j];
 				Vector3 vecSource = source.transform.position;
