@@ -15,9 +15,9 @@ public class PotPanelPlaceholder : MonoBehaviour
         potValue.text = value;
     }
 
-    public void resetPosition(Vector3 postion)
+    public void resetPosition(Vector3 position)
     {
-        gameObject.transform.position = postion;
+        gameObject.transform.position = position;
     }
 
 }
