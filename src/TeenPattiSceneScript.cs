@@ -55,8 +55,8 @@ public class TeenPattiSceneScript : MonoBehaviour {
 				});	
 
 				InformationButton.onClick.AddListener (() => {
-						var mcr = this.GetComponent<TeenPattiController>();
-						PopHandlerInstance.ShowInformationPopup(mcr.GameType);
+						var teenPattiController = this.GetComponent<TeenPattiController>();
+						PopHandlerInstance.ShowInformationPopup(teenPattiController.GameType);
 				});	
 
 				SettingButton.onClick.AddListener (() => {
@@ -85,11 +85,11 @@ public class TeenPattiSceneScript : MonoBehaviour {
 
 		void ShowMenuPopup()
 		{
-				var mcr = this.GetComponent<TeenPattiController>();
+				var teenPattiController = this.GetComponent<TeenPattiController>();
 				
-				if(mcr!=null)
+				if(teenPattiController!=null)
 				{
-						var gtype = mcr.GameType;
+						var gtype = teenPattiController.GameType;
 						
 						if(gtype == GameType.PRIVATE_TABLE)
 						{
@@ -119,11 +119,11 @@ public class TeenPattiSceneScript : MonoBehaviour {
 		public void UpdateUserprofileData( object sender, object args)
 		{
 				PopHandlerInstance.hideBuyPopup();
-				var getScrPojo = (JsonData.JsonUtils.GetScorePojo)args;
+				var scorePojo = (JsonData.JsonUtils.GetScorePojo)args;
 				
 				var playerData = PlayerConfig.GetPlayerData();
-				playerData.Score = getScrPojo.Points;
-				playerData.Hammer = getScrPojo.Hammer;
+				playerData.Score = scorePojo.Points;
+				playerData.Hammer = scorePojo.Hammer;
 			
 				PlayerConfig.SavePlayerData(playerData);
 		}
