@@ -9,18 +9,18 @@ public class TextMovement : MonoBehaviour
 {
     [SerializeField]
     Transform GameObjectLeft, GamePbjectRight, TextMessage;
-    Coroutine cr;
+    Coroutine marqueeCoroutine;
     void OnEnable()
     {
         // Restarts from the current position each time the object is enabled.
-        cr = StartCoroutine(Marquee());
+        marqueeCoroutine = StartCoroutine(Marquee());
     }
 
     void OnDisable()
     {
-        if (cr != null)
+        if (marqueeCoroutine != null)
         {
-            StopCoroutine(cr);
+            StopCoroutine(marqueeCoroutine);
         }
     }
 
