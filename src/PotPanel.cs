@@ -22,10 +22,9 @@ public class PotPanel : MonoBehaviour
         // The original sibling index and position are captured so Reset and WinnerAnimEnd can put
         // the panel back.
         SiblingIndex = gameObject.GetComponent<RectTransform>().GetSiblingIndex();
-        Animator Anim = GetComponent<Animator>();
-        PotAnimator = Anim;
+        PotAnimator = GetComponent<Animator>();
         // The animator stays off until a pot animation is requested.
-        Anim.enabled = false;
+        PotAnimator.enabled = false;
         Position = gameObject.transform.position;
     }
 
