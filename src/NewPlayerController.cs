@@ -190,7 +190,7 @@ public IEnumerator ProgressAnim()
 	/// Every cycle fires three trail copies at alpha 1, 0.9 and 0.5 with spins of 0, 10 and 20
 	/// degrees per frame, about 0.51 s apart.
 	/// </summary>
-	IEnumerator DiagonalYelloTranslate(GameObject prefab, GameObject source, GameObject target, int seconds)
+	IEnumerator DiagonalYellowTranslate(GameObject prefab, GameObject source, GameObject target, int seconds)
 	{
 		ValueWrapper<bool> wrappedBool = new ValueWrapper<bool>(true);
 		StartCoroutine(timer(seconds, wrappedBool));
@@ -212,8 +212,8 @@ public IEnumerator ProgressAnim()
 	/// </summary>
 	IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
 	{
-		Transform targetTransfer = target.transform;
-		GameObject clone = (GameObject)Instantiate(prefab, source.transform.position, source.transform.rotation);
+		Transform targetTransform = target.transform;
+		GameObject clone = Instantiate(prefab, source.transform.position, source.transform.rotation);
 		// Parented to the canvas so the UI image is drawn at all.
 		clone.transform.SetParent (this.ParentCanvas.transform);
 
@@ -227,7 +227,7 @@ public IEnumerator ProgressAnim()
 		while (i < 1.0f)
 		{
 			i += Time.deltaTime * rate;
-			clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+			clone.transform.position = Vector3.Lerp(source.transform.position, targetTransform.position, i);
 			clone.transform.Rotate(0f, 0, -angle);
 			yield return null;
 		}
@@ -242,7 +242,7 @@ public IEnumerator ProgressAnim()
 	/// Rotates clockwise by 15 degrees up to 90, back to -60, then steps 4 times to 0 with short
 	/// pauses and waits 0.3 s before repeating.
 	/// </summary>
-	IEnumerator DaigonalRotateAnimation(GameObject imgDiagonal, int seconds)
+	IEnumerator DiagonalRotateAnimation(GameObject imgDiagonal, int seconds)
 	{
 		int angle = 15;
 		float incCount = 0;
@@ -496,14 +496,14 @@ public IEnumerator ProgressAnim()
 					continue;
 				}
 				i = 0.0f;
-				GameObject clone = (GameObject)Instantiate(preFabsCardBack, source.transform.position, source.transform.rotation);
+				GameObject clone = Instantiate(preFabsCardBack, source.transform.position, source.transform.rotation);
 				clone.transform.SetParent (this.ParentCanvas.transform);
 				UnityEngine.UI.Image imgDestination = destinations[j];
-				Vector3 vecSorce = source.transform.position;
+				Vector3 vecSource = source.transform.position;
 				while (i < 1.0f)
 				{
 					i += Time.deltaTime * rate;
-					clone.transform.position = Vector3.Lerp(vecSorce, imgDestination.transform.position, i);
+					clone.transform.position = Vector3.Lerp(vecSource, imgDestination.transform.position, i);
 					yield return null;
 				}
 

@@ -22,25 +22,24 @@ public class PotPanel : MonoBehaviour
         // The original sibling index and position are captured so Reset and WinnerAnimEnd can put
         // the panel back.
         SiblingIndex = gameObject.GetComponent<RectTransform>().GetSiblingIndex();
-        Animator Anim = GetComponent<Animator>();
-        PotAnimator = Anim;
+        PotAnimator = GetComponent<Animator>();
         // The animator stays off until a pot animation is requested.
-        Anim.enabled = false;
+        PotAnimator.enabled = false;
         Position = gameObject.transform.position;
     }
 
     public void startShowPotAnimation()
     {
-        Animator State = GetComponent<Animator>();
-        State.enabled = true;
-        State.Play("ShowPot State");
+        Animator animator = GetComponent<Animator>();
+        animator.enabled = true;
+        animator.Play("ShowPot State");
     }
 
     public void startChipsAnimation()
     {
-        Animator State = GetComponent<Animator>();
-        State.enabled = true;
-        State.Play("ChipBounce State");
+        Animator animator = GetComponent<Animator>();
+        animator.enabled = true;
+        animator.Play("ChipBounce State");
     }
 
     public void PlayWinnerAnim(int LocalPosition)
@@ -108,17 +107,17 @@ public class PotPanel : MonoBehaviour
         }
     }
 
-    void ResetAlpha(Image Object)
+    void ResetAlpha(Image image)
     {
-        Color col = Object.color;
+        Color col = image.color;
         col.a = 1f;
-        Object.color = col;
+        image.color = col;
     }
 
-    void ResetAlpha(Text Object)
+    void ResetAlpha(Text text)
     {
-        Color col = Object.color;
+        Color col = text.color;
         col.a = 1f;
-        Object.color = col;
+        text.color = col;
     }
 }

@@ -153,7 +153,7 @@ namespace AssemblyCSharp
                 var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
                 //Raise photon event
-                PhotonNetwork.RaiseEvent(64, sendData, true, raiseEventOption);
+                PhotonNetwork.RaiseEvent(PhotonEventCodes.DEALER_CHANGED_EVENT, sendData, true, raiseEventOption);
                 DealerChanged = false;
 
             }
@@ -258,22 +258,22 @@ namespace AssemblyCSharp
         {
             // Game history lives in the room property "G_H" as newline-separated lines. Each call
             // appends one line, so every client in the room reads the same text.
-            string storeInHashtabl = (string)PhotonNetwork.room.customProperties["G_H"];
-            if (!string.IsNullOrEmpty(storeInHashtabl))
+            string gameHistory = (string)PhotonNetwork.room.customProperties["G_H"];
+            if (!string.IsNullOrEmpty(gameHistory))
             {
-                storeInHashtabl = storeInHashtabl + "\n" + content;
+                gameHistory = gameHistory + "\n" + content;
             }
             else
             {
-                storeInHashtabl = content;
+                gameHistory = content;
             }
             // store my Game History in Hashtable
 
-            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", storeInHashtabl } });
+            PhotonNetwork.room.SetCustomProperties(new ExitGames.Client.Photon.Hashtable { { "G_H", gameHistory } });
 
             // The label is filled from the room property read back, not from the local string.
-            object sbText = PhotonNetwork.room.customProperties["G_H"];
-            TextGameHistory.text = sbText.ToString();
+            object storedHistory = PhotonNetwork.room.customProperties["G_H"];
+            TextGameHistory.text = storedHistory.ToString();
         }
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace AssemblyCSharp
                 var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
                 //Raise photon event 
-                PhotonNetwork.RaiseEvent(34, sendData, true, raiseEventOption);
+                PhotonNetwork.RaiseEvent(PhotonEventCodes.TIP_EVENT, sendData, true, raiseEventOption);
 
                 DealerOptionsPopup.SetActive(false);
                 DealerPopup.SetActive(false);
@@ -453,7 +453,7 @@ namespace AssemblyCSharp
             var raiseEventOption = new RaiseEventOptions { Receivers = ReceiverGroup.All };
 
             //Raise photon event
-            PhotonNetwork.RaiseEvent(80, sendData, true, raiseEventOption);
+            PhotonNetwork.RaiseEvent(PhotonEventCodes.TIP_LIMIT_SEND, sendData, true, raiseEventOption);
         }
 
         /// <summary>
@@ -1071,19 +1071,19 @@ namespace AssemblyCSharp
                 decimal currentAmount = CurrentChaalAmount;
                 decimal maxAmount = MaxChaalAmount;
                 // Each plus click doubles the chaal. If that passes MaxChaalAmount it is capped,
-                // and the shortfall is kept in ChaalDiffrence so DecreaseChaalAmount can step back
+                // and the shortfall is kept in ChaalDifference so DecreaseChaalAmount can step back
                 // to the value before the cap. For example, current 30 and max 50 give 60, which
                 // is capped to 50 with a difference of 20.
                 decimal TotalValue = currentAmount * 2;
 
                 if (TotalValue > maxAmount)
                 {
-                    ChaalDiffrence = maxAmount - currentAmount;
+                    ChaalDifference = maxAmount - currentAmount;
                     TotalValue = maxAmount;
                 }
                 else
                 {
-                    ChaalDiffrence = 0;
+                    ChaalDifference = 0;
                 }
                 CurrentChaalAmount = TotalValue;
                 PreviousChaal = CurrentChaalAmount;
@@ -1397,31 +1397,31 @@ namespace AssemblyCSharp
         /// t is the number of seconds since start, so the ring covers the path in about one second.
         /// Vector3.Lerp clamps t at 1.
         /// </summary>
-        private IEnumerator RingAnim(GameObject Object, GameObject SourceRing, GameObject TargetRing)
+        private IEnumerator RingAnim(GameObject ring, GameObject SourceRing, GameObject TargetRing)
         {
             Vector3 Source3 = SourceRing.transform.position;
             Vector3 Target3 = TargetRing.transform.position;
 
-            Object.transform.position = SourceRing.transform.position;
+            ring.transform.position = SourceRing.transform.position;
             // The ring takes the source's parent, scale and rotation so it draws in the same space
             // as the source.
-            Object.transform.parent = SourceRing.transform.parent;
-            Object.transform.localScale = SourceRing.transform.localScale;
-            Object.transform.localRotation = SourceRing.transform.localRotation;
+            ring.transform.parent = SourceRing.transform.parent;
+            ring.transform.localScale = SourceRing.transform.localScale;
+            ring.transform.localRotation = SourceRing.transform.localRotation;
             float startTime = Time.time;
 
             while (true)
             {
                 float t = Time.time - startTime;
-                Object.transform.position = Vector3.Lerp(Source3, Target3, t);
+                ring.transform.position = Vector3.Lerp(Source3, Target3, t);
 
                 // t rounded to one decimal equals 1 from about 0.95 s onward. The ring then snaps
                 // to the target instead of waiting for the exact end.
                 double value = System.Math.Round(t, 1);
 
-                if (Object.transform.position == Target3 || value == 1)
+                if (ring.transform.position == Target3 || value == 1)
                 {
-                    Object.transform.position = Target3;
+                    ring.transform.position = Target3;
                     break;
                 }
                 yield return null;
@@ -1431,7 +1431,7 @@ namespace AssemblyCSharp
         public IEnumerator HammerAnim(GameObject SourceHammer, GameObject TargetHammer)
         {
             SourceHammer.SetActive(true);
-            Vector3 IntialPosition = SourceHammer.transform.position;
+            Vector3 InitialPosition = SourceHammer.transform.position;
             Vector3 target = TargetHammer.transform.position;
 
             Vector3 Source = SourceHammer.transform.position;
@@ -1451,7 +1451,7 @@ namespace AssemblyCSharp
                 }
                 yield return null;
             }
-            SourceHammer.transform.position = IntialPosition;
+            SourceHammer.transform.position = InitialPosition;
             SourceHammer.SetActive(false);
             TargetHammer.SetActive(true);
         }
@@ -1478,7 +1478,7 @@ namespace AssemblyCSharp
 
         IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
         {
-            Transform targetTransfer = target.transform;
+            Transform targetTransform = target.transform;
 
             prefab.transform.position = source.transform.position;
             prefab.transform.rotation = source.transform.rotation;
@@ -1500,7 +1500,7 @@ namespace AssemblyCSharp
             while (i < 1.0f)
             {
                 i += Time.deltaTime * rate;
-                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransform.position, i);
                 // The rotation is applied once per frame, so the total spin depends on the frame
                 // rate.
                 clone.transform.Rotate(0, 0, -angle);
@@ -1525,11 +1525,11 @@ namespace AssemblyCSharp
             decimal currentAmount = CurrentChaalAmount;
             decimal MinAmount = MinChaalAmount;
 
-            if (ChaalDiffrence > 0)
+            if (ChaalDifference > 0)
             {
-                currentAmount -= ChaalDiffrence;
+                currentAmount -= ChaalDifference;
                 TotalAmount = currentAmount;
-                ChaalDiffrence = 0;
+                ChaalDifference = 0;
             }
             else
             {
@@ -1662,7 +1662,7 @@ namespace AssemblyCSharp
         /// </summary>
         private GameObject[] Rings = new GameObject[3]; // 3 item array
 
-        private decimal ChaalDiffrence = 0;
+        private decimal ChaalDifference = 0;
 
         private bool MinClickDisable = false;
 
