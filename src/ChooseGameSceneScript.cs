@@ -568,10 +568,10 @@ public class ChooseGameSceneScript : BaseScene {
         }
 
         // The bot notice shows once, then the flag is reset.
-        if (PlayerConfig.GetBotAvailabilioty() == 1)
+        if (PlayerConfig.GetBotAvailability() == 1)
         {
             ChoosePopScripts.ShowBotNotAvailablePopup();
-            PlayerConfig.SaveBotAvailabilioty(0);
+            PlayerConfig.SaveBotAvailability(0);
         }
     }
 

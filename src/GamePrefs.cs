@@ -15,7 +15,7 @@ public static class GamePrefs {
 	}
 
 	public static string getIsSound () {
-		return PlayerConfig.GetSoundata () == 1 ? "true" : "false";
+		return PlayerConfig.GetSoundData () == 1 ? "true" : "false";
 	}
 
 	public static string getIsVibrate () {

@@ -139,7 +139,7 @@ public class OSNotificationManager : MonoBehaviour
 					DeviceToken = OneSignal.GetPermissionSubscriptionState().subscriptionStatus.userId;
 					if (DeviceToken != null)
 					{
-						PlayerConfig.SaveDeviceTone(DeviceToken);
+						PlayerConfig.SaveDeviceToken(DeviceToken);
 						StartCoroutine(UpdateToken(DeviceToken));
 					}
 				}

@@ -92,7 +92,7 @@ public class SettingsPopup : MonoBehaviour {
 			// or off.
 			SoundManager.instance.StartAudioClickSound();
 
-			int isEnable = PlayerConfig.GetSoundata();
+			int isEnable = PlayerConfig.GetSoundData();
 			// A stored 1 counts as enabled. A tap then saves 0 and shows notification1 with tag
 			// "1"; otherwise it saves 1 and shows notification2 with tag "0". The tag is always
 			// the opposite of the stored value.
@@ -147,7 +147,7 @@ public class SettingsPopup : MonoBehaviour {
 		// The notification and hand-strength toggles play no click sound.
 		btnNotification.onClick.AddListener (delegate {
 
-		int isEnable = PlayerConfig.GetNotificationdata();
+		int isEnable = PlayerConfig.GetNotificationData();
 		if (isEnable==1) {
 				Texture2D texSound = Resources.Load ("notification1") as Texture2D;
 				Sprite convertedGraphic = Sprite.Create (texSound, btnNotification.image.sprite.textureRect, btnNotification.image.sprite.pivot); 
@@ -166,7 +166,7 @@ public class SettingsPopup : MonoBehaviour {
 		});
 
 		btnHandstrength.onClick.AddListener (delegate {
-		int isEnable = PlayerConfig.GetHandstrengthdata();
+		int isEnable = PlayerConfig.GetHandstrengthData();
 		if (isEnable==1) {
 				Texture2D texSound = Resources.Load ("notification1") as Texture2D;
 				Sprite convertedGraphic = Sprite.Create (texSound, btnHandstrength.image.sprite.textureRect, btnHandstrength.image.sprite.pivot); 
@@ -225,7 +225,7 @@ public class SettingsPopup : MonoBehaviour {
 	/// and never changes them. It is public, so the buttons can be resynced later.
 	/// </summary>
 	public void CheckDefault(){
-		int isSoundEnable = PlayerConfig.GetSoundata();
+		int isSoundEnable = PlayerConfig.GetSoundData();
 		if (isSoundEnable!=1) {
 			Texture2D texSound = Resources.Load ("notification1") as Texture2D;
 
@@ -256,7 +256,7 @@ public class SettingsPopup : MonoBehaviour {
 
 		}
 
-		int value = PlayerConfig.GetNotificationdata();
+		int value = PlayerConfig.GetNotificationData();
 		if (value!=1) {
 			Texture2D texSound = Resources.Load ("notification1") as Texture2D;
 			Sprite convertedGraphic = Sprite.Create (texSound, btnNotification.image.sprite.textureRect, btnNotification.image.sprite.pivot); 
@@ -272,7 +272,7 @@ public class SettingsPopup : MonoBehaviour {
 		}
 
 
-		int valueHandStrength = PlayerConfig.GetHandstrengthdata();
+		int valueHandStrength = PlayerConfig.GetHandstrengthData();
 		if (valueHandStrength!=1) {
 			Texture2D texSound = Resources.Load ("notification1") as Texture2D;
 			Sprite convertedGraphic = Sprite.Create (texSound, btnHandstrength.image.sprite.textureRect, btnHandstrength.image.sprite.pivot); 

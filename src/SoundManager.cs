@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Persistent singleton for table sounds and vibration. Each sound plays only when
-/// PlayerConfig.GetSoundata() returns exactly 1, and vibration only when GetVibrationData() returns
+/// PlayerConfig.GetSoundData() returns exactly 1, and vibration only when GetVibrationData() returns
 /// 1. Any other value counts as off.
 /// </summary>
 public class SoundManager : MonoBehaviour {
@@ -51,7 +51,7 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void InviteSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             Invitation.Play();
         }
@@ -67,105 +67,105 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void StartMyTurnSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             MyTurn.Play();
         }
     }
     public void StartAudioClickSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioClick.Play();
         }
     }
     public void StartAudioSeenByOtherSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioSeenByOther.Play();
         }
     }
     public void StartAudioPackSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioPack.Play();
         }
     }
     public void StartAudioTurnCoinSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioTurnCoin.Play();
         }
     }
     public void StartAudioSimpleShowSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioSimpleShow.Play();
         }
     }
     public void StartAudioMyTurnSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioMyTurn.Play();
         }
     }
     public void StartAudioSideShowSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioSideShow.Play();
         }
     }
     public void StartAudioWinnerSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioWinner.Play();
         }
     }
     public void StartAudioCardDistributionSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioCardDistribution.Play();
         }
     }
     public void StartAudioForceSideShowSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioForceSideShow.Play();
         }
     }
     public void StartAudioMyPackSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioMyPack.Play();
         }
     }
     public void StartAudioTimeUpSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioTimeUp.Play();
         }
     }
     public void StartAudioSideShowAcDcSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioSideShowAcDc.Play();
         }
     }
     public void StartAudioHammerSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioHammer.Play();
         }
@@ -175,7 +175,7 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void StartAudioOtherWinnerSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioOtherWinner.Play();
             AudioWinner.Play();
@@ -183,7 +183,7 @@ public class SoundManager : MonoBehaviour {
     }
     public void StartAudioSideShowWinSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioSideShowWin.Play();
         }
@@ -191,7 +191,7 @@ public class SoundManager : MonoBehaviour {
 
     public void StartAudioChipCollectSound()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
         {
             AudioChipCollection.Play();
         }
@@ -203,19 +203,19 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void playButtonClick()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
             AudioClick.Play();
     }
 
     public void playCardDistribute()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
             AudioCardDistribution.Play();
     }
 
     public void playPlayerSit()
     {
-        if (PlayerConfig.GetSoundata() == 1)
+        if (PlayerConfig.GetSoundData() == 1)
             AudioClick.Play();
     }
     /// <summary>

@@ -123,10 +123,10 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Gets the notificationdata.
+		/// Gets the notification data.
 		/// </summary>
-		/// <returns>The notificationdata.</returns>
-		public static int GetNotificationdata ()
+		/// <returns>The notification data.</returns>
+		public static int GetNotificationData ()
 		{
 			// Notifications count as on (1) until a value is saved. The GetInt default decides
 			// this, and the initial assignment is always overwritten.
@@ -147,10 +147,10 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Gets the handstrengthdata.
+		/// Gets the handstrength data.
 		/// </summary>
-		/// <returns>The handstrengthdata.</returns>
-		public static int GetHandstrengthdata ()
+		/// <returns>The handstrength data.</returns>
+		public static int GetHandstrengthData ()
 		{
 			// Defaults to 1 when nothing has been saved.
 			int handStrengthMeter = 1;
@@ -169,10 +169,10 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Gets the soundata.
+		/// Gets the sound data.
 		/// </summary>
-		/// <returns>The soundata.</returns>
-		public static int GetSoundata ()
+		/// <returns>The sound data.</returns>
+		public static int GetSoundData ()
 		{
 			// Defaults to 1 when nothing has been saved.
 			int isSound = 1;
@@ -203,10 +203,10 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Saves the device tone.
+		/// Saves the device token.
 		/// </summary>
 		/// <param name="DeviceToken">Device token.</param>
-		public static void SaveDeviceTone (string DeviceToken)
+		public static void SaveDeviceToken (string DeviceToken)
 		{
 			PlayerPrefs.SetString (KEY_DEVICE_TOKEN, DeviceToken);
 			PlayerPrefs.Save ();
@@ -303,20 +303,20 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Saves the bot availabilioty.
+		/// Saves the bot availability.
 		/// </summary>
 		/// <param name="IsVibrate">Is vibrate.</param>
-		public static void SaveBotAvailabilioty (int IsVibrate)
+		public static void SaveBotAvailability (int IsVibrate)
 		{
 			PlayerPrefs.SetInt (KEY_BOT_NOT_AVAILABLE, IsVibrate);
 			PlayerPrefs.Save ();
 		}
 
 		/// <summary>
-		/// Gets the bot availabilioty.
+		/// Gets the bot availability.
 		/// </summary>
-		/// <returns>The bot availabilioty.</returns>
-		public static int GetBotAvailabilioty ()
+		/// <returns>The bot availability.</returns>
+		public static int GetBotAvailability ()
 		{
 			// Defaults to 0 when nothing is stored, unlike the settings flags above, which default
 			// to 1.

@@ -125,7 +125,7 @@ public class LobbyTests
 			button.onClick.Invoke();
 		}
 		Assert.Equal(new[] { 0, 0, 0, 0 },
-			new[] { PlayerConfig.GetSoundata(), PlayerConfig.GetVibrationData(), PlayerConfig.GetNotificationdata(), PlayerConfig.GetHandstrengthdata() });
+			new[] { PlayerConfig.GetSoundData(), PlayerConfig.GetVibrationData(), PlayerConfig.GetNotificationData(), PlayerConfig.GetHandstrengthData() });
 		Tap(settings.btnAboutUs);
 		Assert.True(Popups.AboutUsPopup.gameObject.activeSelf);
 
