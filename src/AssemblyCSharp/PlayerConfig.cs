@@ -254,8 +254,8 @@ namespace AssemblyCSharp
 		/// <param name="DataModel">Data model.</param>
 		public static void SaveTableData (JsonUtils.TablePotInfo DataModel)
 		{
-			var playerDataJSON = JsonUtility.ToJson (DataModel);
-			PlayerPrefs.SetString (KEY_TABLE_INFO, playerDataJSON);
+			var tableDataJSON = JsonUtility.ToJson (DataModel);
+			PlayerPrefs.SetString (KEY_TABLE_INFO, tableDataJSON);
 			PlayerPrefs.Save ();
 		}
 
@@ -305,10 +305,10 @@ namespace AssemblyCSharp
 		/// <summary>
 		/// Saves the bot availability.
 		/// </summary>
-		/// <param name="IsVibrate">Is vibrate.</param>
-		public static void SaveBotAvailability (int IsVibrate)
+		/// <param name="IsBotNotAvailable">Is bot not available.</param>
+		public static void SaveBotAvailability (int IsBotNotAvailable)
 		{
-			PlayerPrefs.SetInt (KEY_BOT_NOT_AVAILABLE, IsVibrate);
+			PlayerPrefs.SetInt (KEY_BOT_NOT_AVAILABLE, IsBotNotAvailable);
 			PlayerPrefs.Save ();
 		}
 
@@ -320,9 +320,9 @@ namespace AssemblyCSharp
 		{
 			// Defaults to 0 when nothing is stored, unlike the settings flags above, which default
 			// to 1.
-			int isVibrate = 0;
-			isVibrate = PlayerPrefs.GetInt (KEY_BOT_NOT_AVAILABLE, 0);
-			return isVibrate;
+			int isBotNotAvailable = 0;
+			isBotNotAvailable = PlayerPrefs.GetInt (KEY_BOT_NOT_AVAILABLE, 0);
+			return isBotNotAvailable;
 		}
 
 		/// <summary>
@@ -331,8 +331,8 @@ namespace AssemblyCSharp
 		/// <param name="DataModel">Data model.</param>
 		public static void SaveIAPData (JsonUtils.IAPDataPojo DataModel)
 		{
-			var playerDataJSON = JsonUtility.ToJson (DataModel);
-			PlayerPrefs.SetString (KEY_IAP_DATA, playerDataJSON);
+			var iapDataJSON = JsonUtility.ToJson (DataModel);
+			PlayerPrefs.SetString (KEY_IAP_DATA, iapDataJSON);
 			PlayerPrefs.Save ();
 		}
 
@@ -342,12 +342,12 @@ namespace AssemblyCSharp
 		/// <returns>The IAP data.</returns>
 		public static JsonUtils.IAPDataPojo GetIAPData ()
 		{
-			JsonUtils.IAPDataPojo commonData = null;
-			string disableDataJSON = PlayerPrefs.GetString (KEY_IAP_DATA);
-			if (!string.IsNullOrEmpty (disableDataJSON)) {
-				commonData = JsonUtility.FromJson<JsonUtils.IAPDataPojo> (disableDataJSON);
+			JsonUtils.IAPDataPojo iapData = null;
+			string iapDataJSON = PlayerPrefs.GetString (KEY_IAP_DATA);
+			if (!string.IsNullOrEmpty (iapDataJSON)) {
+				iapData = JsonUtility.FromJson<JsonUtils.IAPDataPojo> (iapDataJSON);
 			}
-			return commonData;
+			return iapData;
 		}
 
 
@@ -357,8 +357,8 @@ namespace AssemblyCSharp
 		/// <param name="DataModel">Data model.</param>
 		public static void SaveCommonData (JsonUtils.CommonUserDataPojo DataModel)
 		{
-			var playerDataJSON = JsonUtility.ToJson (DataModel);
-			PlayerPrefs.SetString (KEY_COMMON_DATA, playerDataJSON);
+			var commonDataJSON = JsonUtility.ToJson (DataModel);
+			PlayerPrefs.SetString (KEY_COMMON_DATA, commonDataJSON);
 			PlayerPrefs.Save ();
 		}
 
@@ -369,9 +369,9 @@ namespace AssemblyCSharp
 		public static JsonUtils.CommonUserDataPojo GetCommonData ()
 		{
 			JsonUtils.CommonUserDataPojo commonData = null;
-			string tableDataJSON = PlayerPrefs.GetString (KEY_COMMON_DATA);
-			if (!string.IsNullOrEmpty (tableDataJSON)) {
-				commonData = JsonUtility.FromJson<JsonUtils.CommonUserDataPojo> (tableDataJSON);
+			string commonDataJSON = PlayerPrefs.GetString (KEY_COMMON_DATA);
+			if (!string.IsNullOrEmpty (commonDataJSON)) {
+				commonData = JsonUtility.FromJson<JsonUtils.CommonUserDataPojo> (commonDataJSON);
 			}
 			return commonData;
 		}
@@ -382,8 +382,8 @@ namespace AssemblyCSharp
 		/// <param name="DataModel">Data model.</param>
 		public static void SaveCommonUserData (JsonUtils.CommonUserData DataModel)
 		{
-			var playerDataJSON = JsonUtility.ToJson (DataModel);
-			PlayerPrefs.SetString (KEY_USER_COMMON_DATA, playerDataJSON);
+			var commonUserDataJSON = JsonUtility.ToJson (DataModel);
+			PlayerPrefs.SetString (KEY_USER_COMMON_DATA, commonUserDataJSON);
 			PlayerPrefs.Save ();
 		}
 
@@ -394,9 +394,9 @@ namespace AssemblyCSharp
 		public static JsonUtils.CommonUserData GetCommonUserData ()
 		{
 			JsonUtils.CommonUserData commonData = null;
-			string tableDataJSON = PlayerPrefs.GetString (KEY_USER_COMMON_DATA);
-			if (!string.IsNullOrEmpty (tableDataJSON)) {
-				commonData = JsonUtility.FromJson<JsonUtils.CommonUserData> (tableDataJSON);
+			string commonUserDataJSON = PlayerPrefs.GetString (KEY_USER_COMMON_DATA);
+			if (!string.IsNullOrEmpty (commonUserDataJSON)) {
+				commonData = JsonUtility.FromJson<JsonUtils.CommonUserData> (commonUserDataJSON);
 			}
 			return commonData;
 		}
