@@ -9,7 +9,7 @@ namespace AssemblyCSharp
     /// </summary>
     public class PhotonEventCodes
     {
-        #region GameReleatedPhoton
+        #region GameRelatedPhoton
 
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace AssemblyCSharp
         public const string KEY_Base64Image = "Base64Image";
         public const string CURRENT_VERSION = "CurrentVersion";
         public const string KEY_APP_VERSION = "AppVersion";
-        public const string PLAN_FORE = "PlanFor";
+        public const string PLAN_FOR = "PlanFor";
         public const string KEY_SESSION = "SessionKey";
         public const string KEY_PIC_URL = "PicUrl";
 
@@ -231,23 +231,23 @@ namespace AssemblyCSharp
         public const string GAME_HAMMER = "GameHammer";
         public const string GAME_WINNER = "gamewinnernew";
         public const string GET_BOT = "GetBot";
-        public const string GET_PLANE = "getplanlist";
-        public const string SEND_PLANE = "planpurchase";
+        public const string GET_PLAN = "getplanlist";
+        public const string SEND_PLAN = "planpurchase";
         public const string CREATE_PRIVATE_TABLE = "createtable";
         public const string JOIN_PRIVATE_TABLE = "jointable";
-        public const string SEND_REFRRAL_CODE = "redeemreferral";
+        public const string SEND_REFERRAL_CODE = "redeemreferral";
         public const string GET_INBOX_LIST = "notificationlist";
         public const string UPDATE_INBOX_STATUS = "readnotification";
         public const string INVITE_DATA = "invitedata";
         public const string GET_BONUS_TIME = "getbonustime";
         public const string GET_REDEEM_BONUS = "redeembonus";
         public const string GET_SIGNUP_BENEFIT = "SignUpBenefit";
-        public const string GET_CHAT_MESSAGET = "GetChatMessage";
+        public const string GET_CHAT_MESSAGE = "GetChatMessage";
         public const string GAME_CARDS = "gamecardsnew";
         public const string GAME_TABLE_RULES = "getGameTableRules";
         public const string UPDATE_DEVICE_TOKEN = "updatedevicetoken";
         public const string GET_GIFT_DATA = "RedeemOffer";
-        public const string GET_PANGEE_PLAN = "getstageplan";
+        public const string GET_RANGE_PLAN = "getstageplan";
         public const string GET_AVTAR_IMAGE = "GetAvatarImage";
         public const string UPDATE_USER_IMAGE = "updateprofilepic";
         public const string DEFAULT_USER_DATA = "defaultuserdata";
