@@ -199,7 +199,7 @@ public class GameUtils:IBaseGameScript {
 
 			PhotonPlayer player=photonPlayerList[i];
 			string state=player.customProperties["PlayerState"].ToString();
-			if(int.Parse(state)==1)
+			if(int.Parse(state)==GameConstants.PLAYER_STATE_ACTIVE)
 			{
 				activePlayerCount+=1;
 			}

@@ -33,16 +33,16 @@ public class ServerResultHandler: MonoBehaviour, IServerConnectionResult,IApiRes
 
 	void IServerConnectionResult.serverConnectionSuccessCallBack(bool connected)
 	{
-		currentScene.serverResult (null, 1, false, string.Empty,0);
+		currentScene.serverResult (null, GameConstants.RESULT_SERVER_CONNECTION, false, string.Empty,0);
 	}
 
 	void IServerConnectionResult.clientJoinedGame(bool success, string msg,int errorCode)
 	{
 		if(success)
-		currentScene.serverResult (null, 3, false, msg,errorCode);
+		currentScene.serverResult (null, GameConstants.RESULT_JOINED_ROOM, false, msg,errorCode);
 		else
         {
-			currentScene.serverResult (null, 3, true, msg, errorCode);
+			currentScene.serverResult (null, GameConstants.RESULT_JOINED_ROOM, true, msg, errorCode);
 		}
 	}
 
@@ -81,13 +81,13 @@ public class ServerResultHandler: MonoBehaviour, IServerConnectionResult,IApiRes
 				}
 			});
 			// The scene hears of the failure right away, before the user taps OK.
-			currentScene.serverResult (null, 1, true, string.Empty,0);
+			currentScene.serverResult (null, GameConstants.RESULT_SERVER_CONNECTION, true, string.Empty,0);
 		}
 	}
 
 	void IApiResult.loginResultCallBack(Dictionary<string, string> result, bool error)
 	{
-		currentScene.serverResult (result, 2, error, string.Empty,0);
+		currentScene.serverResult (result, GameConstants.RESULT_CREATE_PROFILE_API, error, string.Empty,0);
 	}
 	void IGameEvent.receivedStartMatchingPlayersEvent(byte eventCode, object content, int senderID) {
 		currentScene.receivedStartMatchingPlayersEvent (eventCode, content, senderID);
