@@ -219,11 +219,11 @@ namespace AssemblyCSharp
         }
 		/*
         It will get BuyPlane Data
-        verson=CurrentVersion,Type=PlanFor
+        version=CurrentVersion,Type=PlanFor
          */
-		public void GetBuyPlane(string Type, string verson) {
+		public void GetBuyPlane(string Type, string version) {
 			Dictionary<string, string> Hash = new Dictionary<string, string>();
-			Hash.Add ("CurrentVersion", verson);
+			Hash.Add ("CurrentVersion", version);
 			Hash.Add ("PlanFor", Type);
 			this.PhotonInstance.WebRPC ("getplanlist", Hash);
 		}
@@ -283,10 +283,10 @@ namespace AssemblyCSharp
 		public void SendReferalCode(string code){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			CreatePrivateTable.Add ("ReferralCode", code);
-			this.PhotonInstance.WebRPC ("redeemreferral", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			Hash.Add ("ReferralCode", code);
+			this.PhotonInstance.WebRPC ("redeemreferral", Hash);
 		}
 		/*
 		 It will Get Inbox Message
@@ -294,9 +294,9 @@ namespace AssemblyCSharp
 		public void GetInbox(){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			this.PhotonInstance.WebRPC ("notificationlist", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			this.PhotonInstance.WebRPC ("notificationlist", Hash);
 		}
 		/*
 		It will Update Inbox Data
@@ -305,31 +305,31 @@ namespace AssemblyCSharp
 		public void UpdateInboxStatus(string Id){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			CreatePrivateTable.Add ("Id", Id);
-			this.PhotonInstance.WebRPC ("readnotification", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			Hash.Add ("Id", Id);
+			this.PhotonInstance.WebRPC ("readnotification", Hash);
 		}
 		public void GetInviteData(){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			this.PhotonInstance.WebRPC ("invitedata", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			this.PhotonInstance.WebRPC ("invitedata", Hash);
 		}
 		public void GetBonusTime(){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			this.PhotonInstance.WebRPC ("getbonustime", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			this.PhotonInstance.WebRPC ("getbonustime", Hash);
 		}
 		public void GetRedeemBonus(){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
 			string UserId = Data.UserID;
-			Dictionary<string,string> CreatePrivateTable=new Dictionary<string, string>();
-			CreatePrivateTable.Add ("UserId", UserId);
-			this.PhotonInstance.WebRPC ("redeembonus", CreatePrivateTable);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			Hash.Add ("UserId", UserId);
+			this.PhotonInstance.WebRPC ("redeembonus", Hash);
 		}
 
 		public void SignUpBenefit(){
@@ -337,8 +337,8 @@ namespace AssemblyCSharp
 			this.PhotonInstance.WebRPC ("SignUpBenefit", SignUpBenefit);
 		}
 		public void GetChatMessage(){
-			Dictionary<string,string> SignUpBenefit=new Dictionary<string, string>();
-			this.PhotonInstance.WebRPC ("GetChatMessage", SignUpBenefit);
+			Dictionary<string,string> Hash=new Dictionary<string, string>();
+			this.PhotonInstance.WebRPC ("GetChatMessage", Hash);
 		}
 		public void GetGameTableRules(){
 			PlayerDataModel Data = PlayerConfig.GetPlayerData();
