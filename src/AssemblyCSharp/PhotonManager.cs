@@ -483,7 +483,7 @@ namespace AssemblyCSharp
 			else 
 			{
 				if (jsondata.Contains ("CreateProfile")) {
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
                     UserInfo userInfo = JsonUtility.FromJson<UserInfo> (jsondata);
 
                     // The full profile is saved before the IsPlaying check, so it is stored even
@@ -521,28 +521,28 @@ namespace AssemblyCSharp
                         NotificationExtensions.PostNotification(this,"TableDeleted", userInfo);
                     }  
 				} else if (jsondata.Contains ("UpdatePoints")) {
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
 					// Drops the first and last character so that an outer pair such as array
 					// brackets is removed. For a 40-character reply this keeps characters 1 to 38,
 					// as one object that JsonUtility can read. A reply shorter than two characters
 					// throws here.
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
                     GetScorePojo myDeserializedClass = JsonUtility.FromJson<GetScorePojo>(jsondata);
 
                 } else if (jsondata.ToLower().Contains ("getscorewithsessionkeyappversion".ToLower ())) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					GetScorePojo myDeserializedClass = JsonUtility.FromJson<GetScorePojo> (jsondata);
 				
 				} else if (jsondata.Contains ("UpdateHammer")) {
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 				} else if (jsondata.ToLower ().Contains ("StartGame".ToLower ())) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
 					StartGamePojo baseModel = JsonUtility.FromJson<StartGamePojo> (jsondata);
 
@@ -560,8 +560,8 @@ namespace AssemblyCSharp
 
 				} else if (jsondata.Contains ("GameChalnew".ToLower ())) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					GetScorePojo baseModel = UnityEngine.JsonUtility.FromJson<GetScorePojo> (jsondata);
 
 					if (!string.IsNullOrEmpty (baseModel.ValidChal) && baseModel.ValidChal.Equals ("invalid")) {
@@ -569,21 +569,21 @@ namespace AssemblyCSharp
 					}
 				} else if (jsondata.Contains ("GameHammer")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					GetScorePojo baseModel = JsonUtility.FromJson<GetScorePojo> (jsondata);
 					
 
 				} else if (jsondata.Contains ("gamewinnernew")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
 					GetScorePojo baseModel =JsonUtility.FromJson<GetScorePojo> (jsondata);
 
 				} else if (jsondata.ToLower ().Contains ("GetBot".ToLower ())) {
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
 					BotPojo baseModel =JsonUtility.FromJson<BotPojo> (jsondata);
 
@@ -594,15 +594,15 @@ namespace AssemblyCSharp
 					NotificationExtensions.PostNotification(this,BOT_DATA_RECEIVED, model);
 				} else if (jsondata.Contains ("getplanlist")) {
 					
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
 					PlanPurchagePojo planPurchagePojo =JsonUtility.FromJson<PlanPurchagePojo> (jsondata);
 					NotificationExtensions.PostNotification (this, "GetBuyList", planPurchagePojo);
 					NotificationExtensions.PostNotification (this, "IAPPlanList", planPurchagePojo);
 				
 				} else if (jsondata.Contains ("planpurchase")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
                     GetScorePojo baseModel =JsonUtility.FromJson<GetScorePojo> (jsondata);
 
@@ -612,15 +612,15 @@ namespace AssemblyCSharp
                     PlayerConfig.SaveIAPData(Model);
                 } else if (jsondata.Contains ("createtable")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 				
 					CreatePrivateTable createPrivateTable = UnityEngine.JsonUtility.FromJson<CreatePrivateTable> (jsondata);
                     NotificationExtensions.PostNotification(this, "PrivateTableData", createPrivateTable);
 					
 				}else if (jsondata.Contains ("jointable")) {
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					CreatePrivateTable createPrivateTable = UnityEngine.JsonUtility.FromJson<CreatePrivateTable> (jsondata);
 					// Only the exact lowercase string "true" counts as an existing table. Anything
 					// else reports an invalid code.
@@ -633,13 +633,13 @@ namespace AssemblyCSharp
 					}
 				}else if (jsondata.Contains ("redeemreferral")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					RefrralCodeData referralCodePojo =UnityEngine.JsonUtility.FromJson<RefrralCodeData> (jsondata);
 					NotificationExtensions.PostNotification (this, "EnterCodeTableResponse", referralCodePojo);
 				
 				} else if (jsondata.Contains ("notificationlist")) {
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
 					// Wraps the reply as the value of an Items field, because JsonUtility cannot
 					// read a top-level array. For example, [a,b] becomes {"Items":[a,b]}.
 					jsondata = "{\"Items\":" + jsondata + "}";
@@ -649,42 +649,42 @@ namespace AssemblyCSharp
                     NotificationExtensions.PostNotification (this, "GetNotificationList", messageModel);
 				} else if (jsondata.Contains ("readnotification")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					RefrralCodeData notificationId =UnityEngine.JsonUtility.FromJson<RefrralCodeData> (jsondata);
 					NotificationExtensions.PostNotification (this, "ReciveInboxResponse", notificationId);
 				}else if (jsondata.Contains ("invitedata")) {
 					
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring (1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring (1, jsondataLength - 2);
 					InviteData baseModel =UnityEngine.JsonUtility.FromJson<InviteData> (jsondata);
 					NotificationExtensions.PostNotification (this, "InviteData", baseModel);
 				}   
 				else if(jsondata.Contains("getbonustime")){
-					int subjsondatatLength = jsondata.Length;
-					jsondata = jsondata.Substring(1, subjsondatatLength - 2);
+					int jsondataLength = jsondata.Length;
+					jsondata = jsondata.Substring(1, jsondataLength - 2);
 					
 					BonusData timeModel =UnityEngine.JsonUtility.FromJson<BonusData>(jsondata);
 					NotificationExtensions.PostNotification(this,"GetBonusTime",timeModel);
 				}
                 else if (jsondata.Contains("redeembonus"))
                 {
-                    int subjsondatatLength = jsondata.Length;
-                    jsondata = jsondata.Substring(1, subjsondatatLength - 2);
+                    int jsondataLength = jsondata.Length;
+                    jsondata = jsondata.Substring(1, jsondataLength - 2);
 
                     BonusData responseData = UnityEngine.JsonUtility.FromJson<BonusData>(jsondata);
                     NotificationExtensions.PostNotification(this, "RedeemBonus", responseData);
                 }
                 else if(jsondata.Contains("SignUpBenefit"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 
 						SignUpBenefit messageData=UnityEngine.JsonUtility.FromJson<SignUpBenefit>(jsondata);
 						NotificationExtensions.PostNotification(this,"SignUpBenefit",messageData);
 					}
 				else if(jsondata.Contains("GetChatMessage")){
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
 					jsondata = "{\"Items\":" + jsondata + "}";
 					
 					ChattingMessagemain chattingmessageModel =UnityEngine.JsonUtility.FromJson<ChattingMessagemain>(jsondata);
@@ -694,7 +694,7 @@ namespace AssemblyCSharp
 				}
 				else if(jsondata.Contains("getGameTableRules"))
                 {
-					int subjsondatatLength = jsondata.Length;
+					int jsondataLength = jsondata.Length;
 					jsondata = "{\"Items\":" + jsondata + "}"; 
 					TablePotInfo infoModel =UnityEngine.JsonUtility.FromJson<TablePotInfo>(jsondata);
 					
@@ -704,16 +704,16 @@ namespace AssemblyCSharp
                 }
 				else if(jsondata.Contains("updatedevicetoken"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 				
 						UpdateDeviceToken deviceModel=UnityEngine.JsonUtility.FromJson<UpdateDeviceToken>(jsondata);
 					
 					}
 				else if(jsondata.Contains("RedeemOffer"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 				
 						GiftPojo GiftModel=UnityEngine.JsonUtility.FromJson<GiftPojo>(jsondata);
 						
@@ -724,8 +724,8 @@ namespace AssemblyCSharp
 					}
 				else if(jsondata.Contains("getstageplan"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 						
 						GiftPojo GiftModel=UnityEngine.JsonUtility.FromJson<GiftPojo>(jsondata);
 						
@@ -737,7 +737,7 @@ namespace AssemblyCSharp
 
 					else if(jsondata.Contains("GetAvatarImage"))
 					{
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
 						// Set before parsing, so the value changes even if the parse below throws.
 						PlayerPrefs.SetString("AVATAR","user");
 						jsondata="{\"Items\":"+jsondata+"}";
@@ -750,8 +750,8 @@ namespace AssemblyCSharp
 					}
 					else if(jsondata.Contains("updateprofilepic"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 				
 						AvtarPojo messageModel=UnityEngine.JsonUtility.FromJson<AvtarPojo>(jsondata);
 						NotificationExtensions.PostNotification(this,"UpdateImageProfilePic",messageModel);
@@ -760,7 +760,7 @@ namespace AssemblyCSharp
 					else if(jsondata.Contains("defaultuserdata"))
 					{
 					
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
 				
 						CommonUserDataPojo commondataObject=UnityEngine.JsonUtility.FromJson<CommonUserDataPojo>(jsondata);
 						PlayerConfig.SaveCommonData(commondataObject);
@@ -770,7 +770,7 @@ namespace AssemblyCSharp
 					{
 					try
 					{
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
 
 						CommonUserData userdata=UnityEngine.JsonUtility.FromJson<CommonUserData>(jsondata);
 						PlayerConfig.SaveCommonUserData(userdata);
@@ -787,15 +787,15 @@ namespace AssemblyCSharp
 				
 				else if(jsondata.Contains("redeemvideobonus"))
 					{
-						int subjsondatatLength=jsondata.Length;
-						jsondata=jsondata.Substring(1,subjsondatatLength-2);
+						int jsondataLength=jsondata.Length;
+						jsondata=jsondata.Substring(1,jsondataLength-2);
 				
 						BonusData timeModel=UnityEngine.JsonUtility.FromJson<BonusData>(jsondata);
 					}
 					
 				else if(jsondata.Contains("withdrawalrequest"))
 					{
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
                     WithdrawPojo model = UnityEngine.JsonUtility.FromJson<WithdrawPojo>(jsondata);
 						
 						ChooseGameSceneScript.Instance.InfoPopup.SetActive(true);
@@ -810,7 +810,7 @@ namespace AssemblyCSharp
 				else if(jsondata.Contains("dealerlist"))
 					{
 					PlayerPrefs.SetString("AVATAR","dealer");
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
 						
 						List<JsonData.JsonUtils.DealerPojo> GetDealerList=JsonReader.Deserialize<List<JsonData.JsonUtils.DealerPojo>> (jsondata);
 
@@ -822,7 +822,7 @@ namespace AssemblyCSharp
 					
 				else if(jsondata.Contains("dealerchange"))
 					{
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
                     DealerChangeResponsePojo model = UnityEngine.JsonUtility.FromJson<DealerChangeResponsePojo>(jsondata);
 						
 						NotificationExtensions.PostNotification(this,UPDATE_DEALER_IMAGE,model);
@@ -893,7 +893,7 @@ namespace AssemblyCSharp
 				}
 				 else  if(jsondata.Contains("getplayerstatic"))
 				   {
-						int subjsondatatLength=jsondata.Length;
+						int jsondataLength=jsondata.Length;
 					    UserStats model = UnityEngine.JsonUtility.FromJson<UserStats>(jsondata);
                         if(EventDialogUserStats != null)
                         {
