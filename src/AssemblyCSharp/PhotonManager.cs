@@ -469,10 +469,10 @@ namespace AssemblyCSharp
                 try
                 {
                     PlayerDataModel userInfo = PlayerConfig.GetPlayerData();
-                    Dictionary<string, string> object1 = new Dictionary<string, string>();
+                    Dictionary<string, string> Hash = new Dictionary<string, string>();
 
-                    object1.Add("UserId", userInfo.PlayerId);
-                    WebRPC("UserLogout", object1);
+                    Hash.Add("UserId", userInfo.PlayerId);
+                    WebRPC("UserLogout", Hash);
                 }
                 catch (System.Exception)
                 {
@@ -528,13 +528,13 @@ namespace AssemblyCSharp
 					// throws here.
 					jsondata = jsondata.Substring (1, jsondataLength - 2);
 
-                    GetScorePojo myDeserializedClass = JsonUtility.FromJson<GetScorePojo>(jsondata);
+                    GetScorePojo scoreModel = JsonUtility.FromJson<GetScorePojo>(jsondata);
 
                 } else if (jsondata.ToLower().Contains ("getscorewithsessionkeyappversion".ToLower ())) {
 					
 					int jsondataLength = jsondata.Length;
 					jsondata = jsondata.Substring (1, jsondataLength - 2);
-					GetScorePojo myDeserializedClass = JsonUtility.FromJson<GetScorePojo> (jsondata);
+					GetScorePojo scoreModel = JsonUtility.FromJson<GetScorePojo> (jsondata);
 				
 				} else if (jsondata.Contains ("UpdateHammer")) {
 					int jsondataLength = jsondata.Length;
@@ -812,9 +812,9 @@ namespace AssemblyCSharp
 					PlayerPrefs.SetString("AVATAR","dealer");
 						int jsondataLength=jsondata.Length;
 						
-						List<JsonData.JsonUtils.DealerPojo> GetDealerList=JsonReader.Deserialize<List<JsonData.JsonUtils.DealerPojo>> (jsondata);
+						List<JsonData.JsonUtils.DealerPojo> DealerList=JsonReader.Deserialize<List<JsonData.JsonUtils.DealerPojo>> (jsondata);
 
-						NotificationExtensions.PostNotification(this,"GetDealerImageList",GetDealerList);
+						NotificationExtensions.PostNotification(this,"GetDealerImageList",DealerList);
 					
 						
 						
@@ -911,22 +911,22 @@ namespace AssemblyCSharp
 			   else if (jsondata.Contains("getLeaderBoardDataWeekly"))
 			   {
 				    
-					List<LeaderBoard> DealerList = JsonReader.Deserialize<List<LeaderBoard>>(jsondata);
+					List<LeaderBoard> LeaderBoardList = JsonReader.Deserialize<List<LeaderBoard>>(jsondata);
 				                
 					if (eventLeaderboardDataReceived != null)
 					{
-						eventLeaderboardDataReceived(DealerList);
+						eventLeaderboardDataReceived(LeaderBoardList);
 					}
 				
 				}
 			   else if (jsondata.Contains("getLeaderBoardDataMonthly"))
 			   {
 							
-				    List<LeaderBoard> DealerList = JsonReader.Deserialize<List<LeaderBoard>>(jsondata);
+				    List<LeaderBoard> LeaderBoardList = JsonReader.Deserialize<List<LeaderBoard>>(jsondata);
 
 					if (eventLeaderboardDataReceived != null)
 					{
-						eventLeaderboardDataReceived(DealerList);
+						eventLeaderboardDataReceived(LeaderBoardList);
 					}
 						
 					}
