@@ -241,15 +241,15 @@ public class GameUtils:IBaseGameScript {
 	public static Card[] getCardArrayFromString(String formattedCardString)
 	{
 		char[] arrChar=("_").ToCharArray();
-		char[] arrSeperator=(",").ToCharArray();
+		char[] arrSeparator=(",").ToCharArray();
 		// Empty parts are dropped, so an empty string yields an empty array. Each part must hold
 		// two integers.
-		string[] arrCardSting= formattedCardString.Split(arrChar,StringSplitOptions.RemoveEmptyEntries);
-		Card[] arrCard=new Card[arrCardSting.Length];
-		for(int i=0;i<arrCardSting.Length;i++)
+		string[] arrCardString= formattedCardString.Split(arrChar,StringSplitOptions.RemoveEmptyEntries);
+		Card[] arrCard=new Card[arrCardString.Length];
+		for(int i=0;i<arrCardString.Length;i++)
 		{
-			string cardString=arrCardSting[i];
-			string[] arrSingleCardString=cardString.Split(arrSeperator,StringSplitOptions.RemoveEmptyEntries);
+			string cardString=arrCardString[i];
+			string[] arrSingleCardString=cardString.Split(arrSeparator,StringSplitOptions.RemoveEmptyEntries);
 			Card card = new Card (int.Parse (arrSingleCardString [0]), int.Parse (arrSingleCardString [1]));
 			arrCard[i]=card;
 		}
@@ -259,10 +259,10 @@ public class GameUtils:IBaseGameScript {
 	{
 		// Always three slots. Fewer parts leave null entries, and more than three throw.
 		Card[] cardPair=new Card[3];
-		String[] arrCardSting= cardValue.Split("_".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
-		for(int index = 0;index<arrCardSting.Length; index++){
+		String[] arrCardString= cardValue.Split("_".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
+		for(int index = 0;index<arrCardString.Length; index++){
 
-			String[] arrSingleCardString=arrCardSting[index].Split(",".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
+			String[] arrSingleCardString=arrCardString[index].Split(",".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
 			Card card = new Card (int.Parse (arrSingleCardString [0]), int.Parse (arrSingleCardString [1]));
 			cardPair[index]=card;
 		}
