@@ -415,7 +415,7 @@ public class GameUtils:IBaseGameScript {
 	/// </summary>
 	public static IEnumerator rotateImageEffect(GameObject obj)
 	{
-		Quaternion initialTransform=obj.transform.localRotation;
+		Quaternion initialRotation=obj.transform.localRotation;
 		float speed=0.0f;
 		float speedIncrement=0.0f;
 		float speedDecrement=360.0f;
@@ -442,7 +442,7 @@ public class GameUtils:IBaseGameScript {
 			yield return new WaitForEndOfFrame();
 		}
 		// Restores the starting rotation, so the spin leaves no net turn.
-		obj.transform.localRotation=initialTransform;
+		obj.transform.localRotation=initialRotation;
 		yield return null;
 	}
 

@@ -129,10 +129,10 @@ public class OSNotificationManager : MonoBehaviour
 	/// </summary>
 	void Update()
     {
-		string IsDeviceToken = PlayerConfig.GetDeviceToken();
+		string savedDeviceToken = PlayerConfig.GetDeviceToken();
         if (!Application.isEditor)
         {
-			if (IsDeviceToken == "123456" || string.IsNullOrEmpty(IsDeviceToken))
+			if (savedDeviceToken == "123456" || string.IsNullOrEmpty(savedDeviceToken))
 			{
 				if (OneSignal.GetPermissionSubscriptionState().subscriptionStatus.subscribed)
 				{

@@ -24,9 +24,9 @@ namespace AssemblyCSharp
 								Texture2D ui_texture = www.texture;
 								if(ui_texture != null)
 								{
-									Sprite s1 = Sprite.Create (www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));	
-									if(s1 != null)
-								imageView.sprite = s1; //Assigning Texture2D as Sprite of GameObject
+									Sprite sprite = Sprite.Create (www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));	
+									if(sprite != null)
+								imageView.sprite = sprite; //Assigning Texture2D as Sprite of GameObject
 									
 								}
 						}
@@ -39,20 +39,20 @@ namespace AssemblyCSharp
 				/// </summary>
 				public static string FormatScore(object Score)
 				{
-						string strImage = string.Empty;
+						string formattedScore = string.Empty;
 				
 						if (Score is int) 
 						{
-								strImage = string.Format ("{0:n0}", (int)Score);
+								formattedScore = string.Format ("{0:n0}", (int)Score);
 						}
 						else if (Score is string) 
 						{
-								strImage = string.Format ("{0:n0}", Convert.ToInt64 ((string)Score));
+								formattedScore = string.Format ("{0:n0}", Convert.ToInt64 ((string)Score));
 						}else
 						{
-							strImage = string.Format ("{0:n0}", Convert.ToInt64(Score));											
+							formattedScore = string.Format ("{0:n0}", Convert.ToInt64(Score));											
 						}
-						return strImage;
+						return formattedScore;
 				}
 
 				public static string getCoinsInWord(decimal amount){

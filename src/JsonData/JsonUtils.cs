@@ -814,7 +814,7 @@ namespace JsonData
 			string[] tokenStrings = System.Text.RegularExpressions.Regex.Split(jsonString, ",(?=[^,:]*:)");
 
 
-			Dictionary<string, string> temp = new Dictionary<string, string>();
+			Dictionary<string, string> result = new Dictionary<string, string>();
 			for (int i = 0; i < tokenStrings.Length; ++i)
 			{
 				string pair = tokenStrings[i];
@@ -837,9 +837,9 @@ namespace JsonData
 				value = System.Text.RegularExpressions.Regex.Unescape(value);
 				
 				// A duplicate key throws ArgumentException.
-				temp.Add(key, value);
+				result.Add(key, value);
 			}
-			return temp;
+			return result;
 		}
 	}
 }
