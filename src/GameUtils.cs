@@ -274,8 +274,7 @@ public class GameUtils:IBaseGameScript {
 	{
 		// An empty player list makes nextRandomIndex divide by zero.
 		int randomIndex=GameUtils.nextRandomIndex(photonPlayerList.Length);
-		PhotonPlayer dealer= photonPlayerList [randomIndex];
-		return dealer;
+		return photonPlayerList [randomIndex];
 	}
 
 	private static readonly RandomNumberGenerator randomSource = RandomNumberGenerator.Create();
@@ -403,9 +402,7 @@ public class GameUtils:IBaseGameScript {
 	{
 		// Group separator follows the current culture. 1234567 gives "1,234,567", and 0 gives an
 		// empty string.
-		String result = coins.ToString("##,#");
-
-        return result;
+		return coins.ToString("##,#");
     }
 
 	/// <summary>

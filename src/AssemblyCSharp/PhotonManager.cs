@@ -99,8 +99,7 @@ namespace AssemblyCSharp
 
 			// Photon only matches clients that connect with the same game version string, so this
 			// value must change together on all builds.
-			bool IsConnected = PhotonNetwork.ConnectUsingSettings ("v2");
-			return IsConnected;
+			return PhotonNetwork.ConnectUsingSettings ("v2");
 		}
 
 		public bool Connect2Server()
@@ -108,8 +107,7 @@ namespace AssemblyCSharp
 			// Do not join the lobby automatically.
 			PhotonNetwork.autoJoinLobby = false;
 
-			bool IsConnected = PhotonNetwork.ConnectUsingSettings ("v2");
-			return IsConnected;
+			return PhotonNetwork.ConnectUsingSettings ("v2");
 		}
 
 		public void registerUser(Dictionary<string,string> profile)
@@ -199,10 +197,7 @@ namespace AssemblyCSharp
 
             options.CustomRoomProperties = customProps;
 
-            bool IsSuccess = PhotonNetwork.JoinOrCreateRoom(RoomName, options, lobby);
-
-
-			return IsSuccess;
+            return PhotonNetwork.JoinOrCreateRoom(RoomName, options, lobby);
 		}
 
         
@@ -217,8 +212,7 @@ namespace AssemblyCSharp
 			string sqlLobbyFilter = "C0 = " + GAME_CHIPS;
 
 			Debug.Log("JoinRandomGame :: " + System.DateTime.Now.ToString());
-			bool IsSuccess = PhotonNetwork.JoinRandomRoom (null, 6, MatchmakingMode.FillRoom, lobby, sqlLobbyFilter);
-			return IsSuccess;
+			return PhotonNetwork.JoinRandomRoom (null, 6, MatchmakingMode.FillRoom, lobby, sqlLobbyFilter);
 		}
 
 		public void WebRPC(string RPCName, Dictionary<string, string> data)
