@@ -199,7 +199,7 @@ public class GameUtils:IBaseGameScript {
 
 			PhotonPlayer player=photonPlayerList[i];
 			string state=player.customProperties["PlayerState"].ToString();
-			if(int.Parse(state)==1)
+			if(int.Parse(state)==GameConstants.PLAYER_STATE_ACTIVE)
 			{
 				activePlayerCount+=1;
 			}
@@ -241,15 +241,15 @@ public class GameUtils:IBaseGameScript {
 	public static Card[] getCardArrayFromString(String formattedCardString)
 	{
 		char[] arrChar=("_").ToCharArray();
-		char[] arrSeperator=(",").ToCharArray();
+		char[] arrSeparator=(",").ToCharArray();
 		// Empty parts are dropped, so an empty string yields an empty array. Each part must hold
 		// two integers.
-		string[] arrCardSting= formattedCardString.Split(arrChar,StringSplitOptions.RemoveEmptyEntries);
-		Card[] arrCard=new Card[arrCardSting.Length];
-		for(int i=0;i<arrCardSting.Length;i++)
+		string[] arrCardString= formattedCardString.Split(arrChar,StringSplitOptions.RemoveEmptyEntries);
+		Card[] arrCard=new Card[arrCardString.Length];
+		for(int i=0;i<arrCardString.Length;i++)
 		{
-			string cardString=arrCardSting[i];
-			string[] arrSingleCardString=cardString.Split(arrSeperator,StringSplitOptions.RemoveEmptyEntries);
+			string cardString=arrCardString[i];
+			string[] arrSingleCardString=cardString.Split(arrSeparator,StringSplitOptions.RemoveEmptyEntries);
 			Card card = new Card (int.Parse (arrSingleCardString [0]), int.Parse (arrSingleCardString [1]));
 			arrCard[i]=card;
 		}
@@ -259,10 +259,10 @@ public class GameUtils:IBaseGameScript {
 	{
 		// Always three slots. Fewer parts leave null entries, and more than three throw.
 		Card[] cardPair=new Card[3];
-		String[] arrCardSting= cardValue.Split("_".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
-		for(int index = 0;index<arrCardSting.Length; index++){
+		String[] arrCardString= cardValue.Split("_".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
+		for(int index = 0;index<arrCardString.Length; index++){
 
-			String[] arrSingleCardString=arrCardSting[index].Split(",".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
+			String[] arrSingleCardString=arrCardString[index].Split(",".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
 			Card card = new Card (int.Parse (arrSingleCardString [0]), int.Parse (arrSingleCardString [1]));
 			cardPair[index]=card;
 		}
@@ -274,8 +274,7 @@ public class GameUtils:IBaseGameScript {
 	{
 		// An empty player list makes nextRandomIndex divide by zero.
 		int randomIndex=GameUtils.nextRandomIndex(photonPlayerList.Length);
-		PhotonPlayer dealer= photonPlayerList [randomIndex];
-		return dealer;
+		return photonPlayerList [randomIndex];
 	}
 
 	private static readonly RandomNumberGenerator randomSource = RandomNumberGenerator.Create();
@@ -403,9 +402,7 @@ public class GameUtils:IBaseGameScript {
 	{
 		// Group separator follows the current culture. 1234567 gives "1,234,567", and 0 gives an
 		// empty string.
-		String result = coins.ToString("##,#");
-
-        return result;
+		return coins.ToString("##,#");
     }
 
 	/// <summary>
@@ -415,7 +412,7 @@ public class GameUtils:IBaseGameScript {
 	/// </summary>
 	public static IEnumerator rotateImageEffect(GameObject obj)
 	{
-		Quaternion initialTransform=obj.transform.localRotation;
+		Quaternion initialRotation=obj.transform.localRotation;
 		float speed=0.0f;
 		float speedIncrement=0.0f;
 		float speedDecrement=360.0f;
@@ -442,7 +439,7 @@ public class GameUtils:IBaseGameScript {
 			yield return new WaitForEndOfFrame();
 		}
 		// Restores the starting rotation, so the spin leaves no net turn.
-		obj.transform.localRotation=initialTransform;
+		obj.transform.localRotation=initialRotation;
 		yield return null;
 	}
 
