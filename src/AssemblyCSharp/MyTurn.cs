@@ -60,7 +60,7 @@ namespace AssemblyCSharp
    player.ResetBackgroundImage ();
    List<PlayerController> activePlayers = PlayerContainer.GetActivePlayers ();
    // Counts only active players whose score is above zero.
-   int ActicePlayersWithCash = PlayerContainer.GetActivePlayers ().Where (x => x.GetScore () > 0).ToList ().Count;
+   int activePlayersWithCash = PlayerContainer.GetActivePlayers ().Where (x => x.GetScore () > 0).ToList ().Count;
 
    if (PlayerContainer.IsCanSideShow ()) {
     Debug.Log ($"PlayerContainer.IsCanSideShow():::TRUE:::On ENTER".Colored(Colors.red));
@@ -75,7 +75,7 @@ namespace AssemblyCSharp
    }
    // Comes after the side-show branch, so with exactly two funded players the last ShowShowButton
    // call passes false.
-   if (ActicePlayersWithCash == 2) {
+   if (activePlayersWithCash == 2) {
     ForcedSideShow = false;
     TableController.ShowShowButton (false);
    }
