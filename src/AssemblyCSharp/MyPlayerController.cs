@@ -97,9 +97,9 @@ namespace AssemblyCSharp
         /// </summary>
         public override void SetHammers(long Hammers){
 			base.SetHammers (Hammers);
-			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData ();
-			PLAYER.Hammer = Hammers.ToString ();
-			PlayerConfig.SavePlayerData (PLAYER);
+			PlayerDataModel player = PlayerConfig.GetPlayerData ();
+			player.Hammer = Hammers.ToString ();
+			PlayerConfig.SavePlayerData (player);
 		}
 
 		public override void Vibrate(){
@@ -109,54 +109,54 @@ namespace AssemblyCSharp
 		public override void TimeRunningOut(){
 			SoundManager.instance.StartAudioTimeUpSound();
 			JsonUtils.UserInfo data = PlayerConfig.GetFullEntertainmentCommonData();
-			JsonUtils.TableModel[] TABLE_INFO = data.TableInfo;
-			JsonUtils.UserModel[] USERS = data.UserProfile;
-			JsonUtils.CommonUserData COMMON_USER_DATA = PlayerConfig.GetCommonUserData();
+			JsonUtils.TableModel[] tableInfo = data.TableInfo;
+			JsonUtils.UserModel[] users = data.UserProfile;
+			JsonUtils.CommonUserData commonUserData = PlayerConfig.GetCommonUserData();
 			// Reading the first entry of Score and TableInfo throws if either array is empty.
-			string UserName = COMMON_USER_DATA.Score[0].UserName;
-			string PackTime = TABLE_INFO[0].PackTime;
-			string PackTimeEx =  TABLE_INFO[0].PackTimeExtended;
-			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData();
-			string UserID= PLAYER.UserID;
+			string UserName = commonUserData.Score[0].UserName;
+			string PackTime = tableInfo[0].PackTime;
+			string PackTimeEx =  tableInfo[0].PackTimeExtended;
+			PlayerDataModel player = PlayerConfig.GetPlayerData();
+			string UserID= player.UserID;
 			
 			Dictionary<string, string> packDic = new Dictionary<string, string>() {
 				{ "UserId", UserID},
 				{ "PackTime", PackTime}
 			};
-			string PACKING = JsonWriter.Serialize (packDic);
-			Debug.Log ("APPLE    " + PACKING);
-			RaiseEventOptions reo123 = new RaiseEventOptions();
-			reo123.Receivers = ReceiverGroup.All;
+			string packJson = JsonWriter.Serialize (packDic);
+			Debug.Log ("APPLE    " + packJson);
+			RaiseEventOptions raiseEventOptions = new RaiseEventOptions();
+			raiseEventOptions.Receivers = ReceiverGroup.All;
 			
 			// Receivers set to All includes this client, so the pack reaches every seat through
 			// the same event path. The third argument asks for reliable delivery. The payload is a
 			// JSON string with UserId and PackTime keys.
-			PhotonNetwork.RaiseEvent(65, PACKING, true, reo123);
+			PhotonNetwork.RaiseEvent(65, packJson, true, raiseEventOptions);
 			
 		}
 
 		public override void ExtendedTimeRunningOut() {
 			SoundManager.instance.StartAudioTimeUpSound();
 			JsonUtils.UserInfo data = PlayerConfig.GetFullEntertainmentCommonData();
-			JsonUtils.TableModel[] TABLE_INFO = data.TableInfo;
-			JsonUtils.UserModel[] USERS = data.UserProfile;
-			JsonUtils.CommonUserData COMMON_USER_DATA = PlayerConfig.GetCommonUserData();
-			string UserName = COMMON_USER_DATA.Score[0].UserName;
-			string PackTime = TABLE_INFO[0].PackTime;
-			string PackTimeEx =  TABLE_INFO[0].PackTimeExtended;
-			PlayerDataModel PLAYER = PlayerConfig.GetPlayerData();
-			string UserID= PLAYER.UserID;
+			JsonUtils.TableModel[] tableInfo = data.TableInfo;
+			JsonUtils.UserModel[] users = data.UserProfile;
+			JsonUtils.CommonUserData commonUserData = PlayerConfig.GetCommonUserData();
+			string UserName = commonUserData.Score[0].UserName;
+			string PackTime = tableInfo[0].PackTime;
+			string PackTimeEx =  tableInfo[0].PackTimeExtended;
+			PlayerDataModel player = PlayerConfig.GetPlayerData();
+			string UserID= player.UserID;
 			
 			Dictionary<string, string> packDic = new Dictionary<string, string>() {
 				{ "UserId", UserID},
 				{ "PackTime", PackTime}
 			};
-			string PACKING = JsonWriter.Serialize (packDic);
-			Debug.Log ("APPLE    " + PACKING);
-			RaiseEventOptions reo123 = new RaiseEventOptions();
-			reo123.Receivers = ReceiverGroup.All;
+			string packJson = JsonWriter.Serialize (packDic);
+			Debug.Log ("APPLE    " + packJson);
+			RaiseEventOptions raiseEventOptions = new RaiseEventOptions();
+			raiseEventOptions.Receivers = ReceiverGroup.All;
 			
-			PhotonNetwork.RaiseEvent(65, PACKING, true, reo123);
+			PhotonNetwork.RaiseEvent(65, packJson, true, raiseEventOptions);
 			
 		}
 
