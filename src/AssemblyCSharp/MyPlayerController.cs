@@ -131,7 +131,7 @@ namespace AssemblyCSharp
 			// Receivers set to All includes this client, so the pack reaches every seat through
 			// the same event path. The third argument asks for reliable delivery. The payload is a
 			// JSON string with UserId and PackTime keys.
-			PhotonNetwork.RaiseEvent(65, packJson, true, raiseEventOptions);
+			PhotonNetwork.RaiseEvent(PhotonEventCodes.TIME_UP_EVENT, packJson, true, raiseEventOptions);
 			
 		}
 
@@ -156,7 +156,7 @@ namespace AssemblyCSharp
 			RaiseEventOptions raiseEventOptions = new RaiseEventOptions();
 			raiseEventOptions.Receivers = ReceiverGroup.All;
 			
-			PhotonNetwork.RaiseEvent(65, packJson, true, raiseEventOptions);
+			PhotonNetwork.RaiseEvent(PhotonEventCodes.TIME_UP_EVENT, packJson, true, raiseEventOptions);
 			
 		}
 

@@ -561,7 +561,7 @@ namespace AssemblyCSharp
 
    RaiseEventOptions raiseEventOptions = new RaiseEventOptions ();
    raiseEventOptions.Receivers = ReceiverGroup.All;
-   PhotonNetwork.RaiseEvent (65, epack, true, raiseEventOptions);
+   PhotonNetwork.RaiseEvent (PhotonEventCodes.TIME_UP_EVENT, epack, true, raiseEventOptions);
   }
 
   /// <summary>
