@@ -48,7 +48,7 @@ namespace AssemblyCSharp
 		{
 			CardShowRunning = true;
 			HideSeeCardsButton ();
-			ChaalType = 1;
+			ChaalType = CHAAL;
 			StartSeeCardAnimation();
 		}
 
@@ -58,7 +58,7 @@ namespace AssemblyCSharp
 		public override void SeeCardJoker()
 		{
 			HideSeeCardsButton ();
-			ChaalType = 1;
+			ChaalType = CHAAL;
 			StartSeeCardJokerAnimation ();
 		}
 

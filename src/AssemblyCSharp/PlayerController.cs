@@ -1064,14 +1064,14 @@ namespace AssemblyCSharp
 		{
 			ShowCardsSeenObject();
 			// 1 marks the seat as seen for the chaal type.
-			ChaalType = 1;
+			ChaalType = CHAAL;
 			StartSeenCardAnimation();
 		}
 
 		public virtual void SeeCardJoker()
 		    	{
 		    		ShowCardsSeenObject();
-		    		ChaalType = 1;
+		    		ChaalType = CHAAL;
 		    		StartSeenCardAnimation();
 		    	}
 
@@ -1317,13 +1317,13 @@ namespace AssemblyCSharp
 					if (this is MyPlayerController)
 					{
 						HideSeeCardsButton();
-						ChaalType = 1;
+						ChaalType = CHAAL;
 						ShowCardsValues();//Using this to display mycards after reconnecting while player is seen 
 					}
 					else
 					{
 						ShowCardsSeenObject();
-						ChaalType = 1;
+						ChaalType = CHAAL;
 					}
 				}
 				else
@@ -1359,7 +1359,7 @@ namespace AssemblyCSharp
 			JsonData.JsonUtils.UserModel[] UserProfile = jsonData.UserProfile;
 			string TablePlayerName = UserProfile[0].UserName;
 			PlayerName.text = PlayerData.UserName;
-			if (ChaalType == 1)
+			if (ChaalType == CHAAL)
 			{
 				ShowCardsSeenObject();
 			}
