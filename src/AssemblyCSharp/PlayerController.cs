@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 			while (true)
 			{
 				//Translation
-				ChaalView.transform.position = Vector3.MoveTowards(ChaalView.transform.position, DestPosition, Time.deltaTime * 400);
+				ChaalView.transform.position = Vector3.MoveTowards(ChaalView.transform.position, DestPosition, Time.deltaTime * AnimSpeed.TIP_SPEED);
 				
 				//Breaker
 				if ((Math.Abs(ChaalView.transform.position.x - DestPosition.x) <= 2 && Math.Abs(ChaalView.transform.position.y - DestPosition.y) <= 2))
@@ -749,7 +749,7 @@ namespace AssemblyCSharp
 			{
 				// Moves at 2000 units per second and snaps onto the target once within 2 units on
 				// x and y.
-				AnimCard.transform.position = Vector3.MoveTowards(AnimCard.transform.position, Dest, Time.deltaTime * 2000);
+				AnimCard.transform.position = Vector3.MoveTowards(AnimCard.transform.position, Dest, Time.deltaTime * AnimSpeed.CARD_MOVE_SPEED);
 				if ((Math.Abs(AnimCard.transform.position.x - Dest.x) <= 2 && Math.Abs(AnimCard.transform.position.y - Dest.y) <= 2))
 				{
 					AnimCard.transform.position = Dest ;
@@ -873,7 +873,7 @@ namespace AssemblyCSharp
 			while (true)
 			{
 				//Translation
-				ShowView.transform.position = Vector3.MoveTowards(ShowView.transform.position, Dest, Time.deltaTime * 800);
+				ShowView.transform.position = Vector3.MoveTowards(ShowView.transform.position, Dest, Time.deltaTime * AnimSpeed.SHOW_VIEW_SPEED);
 				//Breaker
 				if ((Math.Abs(ShowView.transform.position.x - Dest.x) <= 2 && Math.Abs(ShowView.transform.position.y - Dest.y) <= 2))
 				{
