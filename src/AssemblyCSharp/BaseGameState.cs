@@ -301,24 +301,24 @@ namespace AssemblyCSharp
 
             // Active players other than me, ordered by stepping down from my seat with wraparound.
             // With me at 3 and seats 0,1,2,4,5 active, the order is 2,1,0,5,4.
-            var dPlayers = GetActivePlayers().Where(x => x.GlobalPosition < GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
-            var dcPlayers = GetActivePlayers().Where(x => x.GlobalPosition > GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
+            var othersInOrder = GetActivePlayers().Where(x => x.GlobalPosition < GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
+            var playersAbove = GetActivePlayers().Where(x => x.GlobalPosition > GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
 
-            dPlayers.AddRange(dcPlayers);
-            foreach (var item in dPlayers)
+            othersInOrder.AddRange(playersAbove);
+            foreach (var item in othersInOrder)
             {
                 Debug.Log(string.Format("Name:::{0}::::Chips:::{1}::::ChaalType::::{2}::::Position:::{3}".Colored(Colors.red).Sized(15), item.Name, item.GetScore(), Enum.GetName(typeof(ChaalTypeTemp), item.ChaalType), item.LocalPosition));
             }
 
             // Bots are never picked. Players with no chips are skipped in both branches below.
-            var xPlayers = dPlayers.Where(x => x.PlayerType != (int)PlayerType.BOT);
+            var humanPlayers = othersInOrder.Where(x => x.PlayerType != (int)PlayerType.BOT);
             if (IsCanSideShow())
             {
-                previousPlayer = xPlayers.Where(x => x.GetScore() > 0 && x.GlobalPosition != GetMePlayer().GlobalPosition && x.ChaalType == (int)ChaalTypeTemp.NORMAL).FirstOrDefault();
+                previousPlayer = humanPlayers.Where(x => x.GetScore() > 0 && x.GlobalPosition != GetMePlayer().GlobalPosition && x.ChaalType == (int)ChaalTypeTemp.NORMAL).FirstOrDefault();
             }
             else
             {
-                previousPlayer = xPlayers.Where(x => x.GlobalPosition != GetMePlayer().GlobalPosition && x.GetScore() > 0).FirstOrDefault();
+                previousPlayer = humanPlayers.Where(x => x.GlobalPosition != GetMePlayer().GlobalPosition && x.GetScore() > 0).FirstOrDefault();
             }
 
             return previousPlayer;
@@ -326,37 +326,37 @@ namespace AssemblyCSharp
 
         public bool IsCanSideShow()
         {
-            bool IsSideShowShow = false;
-            var dPlayers = GetActivePlayers().Where(x => x.GlobalPosition < GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
-            var dcPlayers = GetActivePlayers().Where(x => x.GlobalPosition > GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
+            bool canSideShow = false;
+            var othersInOrder = GetActivePlayers().Where(x => x.GlobalPosition < GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
+            var playersAbove = GetActivePlayers().Where(x => x.GlobalPosition > GetMePlayer().GlobalPosition).OrderByDescending(y => y.GlobalPosition).ToList();
 
-            dPlayers.AddRange(dcPlayers);
-            foreach (var item in dPlayers)
+            othersInOrder.AddRange(playersAbove);
+            foreach (var item in othersInOrder)
             {
                 Debug.Log(string.Format("Name:::{0}::::Chips:::{1}::::ChaalType::::{2}::::Position:::{3}".Colored(Colors.red).Sized(13), item.Name, item.GetScore(), Enum.GetName(typeof(ChaalTypeTemp), item.ChaalType), item.LocalPosition));
             }
 
             // My own seat was excluded above, so this counts only other players.
-            List<PlayerController> playerCount = dPlayers.Where(x => x.PlayerType != (int)PlayerType.BOT && x.GetScore() > 0).ToList();
+            List<PlayerController> fundedHumans = othersInOrder.Where(x => x.PlayerType != (int)PlayerType.BOT && x.GetScore() > 0).ToList();
             
-            Debug.Log(string.Format("ActivePlayer:::::count:::{0}", playerCount.Count));
-            if (playerCount.Count() >= 2)
+            Debug.Log(string.Format("ActivePlayer:::::count:::{0}", fundedHumans.Count));
+            if (fundedHumans.Count() >= 2)
             {
                 // FirstOrDefault cannot be null here because the count is at least 2.
-                if (GetMePlayer().ChaalType == (int)ChaalTypeTemp.NORMAL && playerCount.Where(x => x.GetScore() > 0).FirstOrDefault().ChaalType == (int)ChaalTypeTemp.NORMAL)
+                if (GetMePlayer().ChaalType == (int)ChaalTypeTemp.NORMAL && fundedHumans.Where(x => x.GetScore() > 0).FirstOrDefault().ChaalType == (int)ChaalTypeTemp.NORMAL)
                 {
-                    IsSideShowShow = true;
+                    canSideShow = true;
                 }
                 else
                 {
-                    IsSideShowShow = false;
+                    canSideShow = false;
                 }
             }
             else
             {
-                IsSideShowShow = false;
+                canSideShow = false;
             }
-            return IsSideShowShow;
+            return canSideShow;
         }
 
         public List<PlayerController> GetAllPlayers()
