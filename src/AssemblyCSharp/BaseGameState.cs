@@ -311,7 +311,7 @@ namespace AssemblyCSharp
             }
 
             // Bots are never picked. Players with no chips are skipped in both branches below.
-            var humanPlayers = othersInOrder.Where(x => x.PlayerType != (int)PlayerType.BOT);
+            var humanPlayers = othersInOrder.Where(x => x.PlayerType != PlayerType.BOT);
             if (IsCanSideShow())
             {
                 previousPlayer = humanPlayers.Where(x => x.GetScore() > 0 && x.GlobalPosition != GetMePlayer().GlobalPosition && x.ChaalType == (int)ChaalTypeTemp.NORMAL).FirstOrDefault();
@@ -337,7 +337,7 @@ namespace AssemblyCSharp
             }
 
             // My own seat was excluded above, so this counts only other players.
-            List<PlayerController> fundedHumans = othersInOrder.Where(x => x.PlayerType != (int)PlayerType.BOT && x.GetScore() > 0).ToList();
+            List<PlayerController> fundedHumans = othersInOrder.Where(x => x.PlayerType != PlayerType.BOT && x.GetScore() > 0).ToList();
             
             Debug.Log(string.Format("ActivePlayer:::::count:::{0}", fundedHumans.Count));
             if (fundedHumans.Count() >= 2)
@@ -627,7 +627,7 @@ namespace AssemblyCSharp
                 PlayerContainer.AddGuestPlayer(PlayerPos, PhotonID);
                 PlayerController Controller = PlayerContainer.Get(PlayerPos);
                 Controller.GetComponent<DisabledState>().DeActiveState();
-                Controller.PlayerType = (int)PlayerType.INACTIVE;
+                Controller.PlayerType = PlayerType.INACTIVE;
                 Controller.GlobalPosition = PlayerPos;
                 Controller.PhotonID = PhotonID;
                 photonPlayer.isInactive = false;

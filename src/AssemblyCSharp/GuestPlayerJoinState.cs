@@ -126,7 +126,7 @@ namespace AssemblyCSharp
             PlayerContainer.Reset();
             foreach (PlayerController Controller in AvailablePlayers)
             {
-                Controller.PlayerType = (int)PlayerType.VALID;
+                Controller.PlayerType = PlayerType.VALID;
                 Controller.GetComponent<DisabledState>().ActiveState();
                 Controller.IsBot = false;
                 Controller.HideChaalAmountView();

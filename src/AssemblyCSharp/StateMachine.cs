@@ -31,7 +31,7 @@ namespace AssemblyCSharp
 
 		public virtual void ChangeState<T> () where T : State
 		{
-			this.CurrentState = GetState<T> () as State;
+			this.CurrentState = GetState<T> ();
 		}
 
 		protected virtual void Transition (State value)
