@@ -105,7 +105,7 @@ namespace AssemblyCSharp
 						PlayerController LosePlayer = this.PlayerContainer.Get (PlayerPosition);
 						if (LosePlayer != null) {
 							LosePlayer.GetComponent<DisabledState> ().DeActiveState ();
-							LosePlayer.PlayerType = 1;
+							LosePlayer.PlayerType = PlayerType.PACK;
 							// Betting controls are hidden only when the local player lost.
 							if (PlayerPosition == MyPos) {
 								LosePlayer.HideSeeCardsButton ();

@@ -57,7 +57,7 @@ namespace AssemblyCSharp
    // Every seat is reset and hidden here. The local player is shown again only after this loop, so
    // this order must be kept.
    foreach (PlayerController player in AvailablePlayers) {
-    player.PlayerType = PlayerController.ME;
+    player.PlayerType = PlayerType.WHO;
     player.gameObject.GetComponent<DisabledState> ().ActiveState ();
     player.IsBot = false;
     player.HideChaalAmountView ();
