@@ -37,11 +37,11 @@ namespace AssemblyCSharp
 				{
 					// The int overload of Random.Range excludes the upper bound, giving indexes
 					// 0..51.
-					int randmIndex = UnityEngine.Random.Range(0, Deck.Length);
-					if (!hash.Contains(randmIndex))
+					int randomIndex = UnityEngine.Random.Range(0, Deck.Length);
+					if (!hash.Contains(randomIndex))
 					{
-						Cards[j] = Deck[randmIndex];
-						hash.Add(randmIndex);
+						Cards[j] = Deck[randomIndex];
+						hash.Add(randomIndex);
 						j++;
 					}
 				}
@@ -53,7 +53,7 @@ namespace AssemblyCSharp
 
 		/// <summary>
 		/// Deals two distinct random cards per player and fills the third slot with the card
-		/// JokarChange builds from them.
+		/// JokerChange builds from them.
 		/// </summary>
 		public static Card[][] ShuffleJoker(int PlayersCount){
 			//Just Jorker Shuffle on TC player Cards
@@ -65,15 +65,15 @@ namespace AssemblyCSharp
                 // Only two cards are drawn here; slot 2 is reserved for the wild card.
                 for (int j = 0; j < 2;)
                 {
-                    int randmIndex = UnityEngine.Random.Range(0, Deck.Length);
-                    if (!hash.Contains(randmIndex))
+                    int randomIndex = UnityEngine.Random.Range(0, Deck.Length);
+                    if (!hash.Contains(randomIndex))
                     {
-                        Cards[j] = Deck[randmIndex];
-                        hash.Add(randmIndex);
+                        Cards[j] = Deck[randomIndex];
+                        hash.Add(randomIndex);
                         j++;
                     }
                 }
-                Card joker = JokarChange(Cards);
+                Card joker = JokerChange(Cards);
                 // The wild card is matched back to its deck index and marked dealt, so later
                 // players cannot draw the same card. If it was dealt already, the two cards go
                 // back and this player draws again.
@@ -575,7 +575,7 @@ namespace AssemblyCSharp
         /// Builds the third card that best completes a two-card hand. It aims for a trio first,
         /// then a same-suit run, then a run, then a pair using the higher card.
         /// </summary>
-        public static Card JokarChange(Card[] PlayerCards)
+        public static Card JokerChange(Card[] PlayerCards)
         {
             List<int> listone = new List<int>();
             // Suit values 0..3. The suit loops keep the last suit unused by both cards, so the
@@ -625,7 +625,7 @@ namespace AssemblyCSharp
                     else{
 				    // Otherwise the run extends upward. 6 and 7 get 8, so the higher card plus
 				    // one, which stays at most 14 because the ace cases are handled above.
-				    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) + 1;
+				    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) + 1;
                    }
 
             }//  Special case
@@ -643,7 +643,7 @@ namespace AssemblyCSharp
                 else
                 {
 				    // The gap is filled from below the higher card. 5 and 7 get 6.
-				    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) - 1;
+				    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) - 1;
                 }
             } //  Special case
                          else if ((Math.Abs(PlayerCards[0].cardNumber - PlayerCards[1].cardNumber) == 1) && (PlayerCards[0].cardType != PlayerCards[1].cardType))
@@ -669,7 +669,7 @@ namespace AssemblyCSharp
                         }
                 }else
                 {
-                    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) + 1;
+                    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) + 1;
                 }
 
             }
@@ -691,7 +691,7 @@ namespace AssemblyCSharp
                     }
                 }else
                 {
-                    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) - 1;
+                    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) - 1;
                 }
            }
            else if (PlayerCards[0].cardType == PlayerCards[1].cardType){
@@ -721,7 +721,7 @@ namespace AssemblyCSharp
                }else{
 				   // Different suits and no run, so the higher card is matched to make a pair, in
 				   // a suit neither card uses.
-				   c.cardNumber = FindGraterBetweenTwoNo(PlayerCards);	                   
+				   c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards);	                   
                }
                 for (int i = 0; i < listone.Count; i++)
                 {
@@ -738,7 +738,7 @@ namespace AssemblyCSharp
          /// <summary>
          /// Returns the higher of the first two card numbers only; cards past index 1 are ignored.
          /// </summary>
-         private static int FindGraterBetweenTwoNo( Card[] cards)
+         private static int FindGreaterBetweenTwoNo( Card[] cards)
          {
             int cardNo;
             if(cards[0].cardNumber > cards[1].cardNumber){

@@ -489,13 +489,13 @@ namespace Server
 			}
 		}
 
-		/// <summary>The hand as it plays: each card of the hukum's number is replaced by what JokarChange makes of the other two.</summary>
+		/// <summary>The hand as it plays: each card of the hukum's number is replaced by what JokerChange makes of the other two.</summary>
 		Card[] Final(Card[] cards)
 		{
 			Card[] final = (Card[])cards.Clone();
 			for (int i = 0; i < 3; i++)
 				if (final[i].cardNumber == Hukum)
-					final[i] = CardGenerator.JokarChange(final.Where((c, j) => j != i).ToArray());
+					final[i] = CardGenerator.JokerChange(final.Where((c, j) => j != i).ToArray());
 			return final;
 		}
 

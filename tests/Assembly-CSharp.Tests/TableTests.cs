@@ -167,7 +167,7 @@ public class TableTests
 			Card[] final = seat.Cards.ToArray();
 			for (int i = 0; i < 3; i++) {
 				if (final[i].cardNumber == hukum) {
-					final[i] = CardGenerator.JokarChange(final.Where((c, j) => j != i).ToArray());
+					final[i] = CardGenerator.JokerChange(final.Where((c, j) => j != i).ToArray());
 				}
 			}
 			Assert.Equal(final.Select(c => c.cardType * 100 + c.cardNumber), seat.FinalCards.Select(c => c.cardType * 100 + c.cardNumber));
