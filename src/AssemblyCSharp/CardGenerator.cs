@@ -293,30 +293,30 @@ namespace AssemblyCSharp
             {
                 // Ties first compare HighCardNumber, then TotalIndex. For two straights 5-6-7 and
                 // 4-5-6, the highs are 7 and 6, so the first wins.
-                double v6 = getMaxValue(WinType1);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType1);
+                List<CardWinner> sameHigh = new List<CardWinner>();
 				
                 for (int i = 0; i < WinType1.Count; i++)
                 {
-                    if (WinType1[i].HighCardNumber == v6)
+                    if (WinType1[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType1[i]);
+                        sameHigh.Add(WinType1[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-						   sharewinners.Add(WinType6s[i]);
+						   sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-				   sharewinners.Add(WinType6s[0]);
+				   sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType2.Count > 0 && WinType2.Count < 2)
@@ -326,29 +326,29 @@ namespace AssemblyCSharp
             }
             else if (WinType2.Count > 0 && WinType2.Count > 1)
             {
-                double v6 = getMaxValue(WinType2);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType2);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                 for (int i = 0; i < WinType2.Count; i++)
                 {
-                    if (WinType2[i].HighCardNumber == v6)
+                    if (WinType2[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType2[i]);
+                        sameHigh.Add(WinType2[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-						    sharewinners.Add(WinType6s[i]);
+						    sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-				   sharewinners.Add(WinType6s[0]);
+				   sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType3.Count > 0 && WinType3.Count < 2)
@@ -357,29 +357,29 @@ namespace AssemblyCSharp
             }
             else if (WinType3.Count > 0 && WinType3.Count > 1)
             {
-                double v6 = getMaxValue(WinType3);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType3);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                 for (int i = 0; i < WinType3.Count; i++)
                 {
-                    if (WinType3[i].HighCardNumber == v6)
+                    if (WinType3[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType3[i]);
+                        sameHigh.Add(WinType3[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-                            sharewinners.Add(WinType6s[i]);
+                            sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }    
             }
             else if (WinType4.Count > 0 && WinType4.Count < 2)
@@ -390,46 +390,46 @@ namespace AssemblyCSharp
             else if (WinType4.Count > 0 && WinType4.Count > 1)
             {
                 // Flush ties compare the high card, then the middle card, then the total.
-                double v6 = getMaxValue(WinType4);
-                List<CardWinner> WinType6s = new List<CardWinner>();
-                List<CardWinner> totalcard = WinType6s;
+                double maxHigh = getMaxValue(WinType4);
+                List<CardWinner> sameHigh = new List<CardWinner>();
+                List<CardWinner> totalcard = sameHigh;
                  for (int i = 0; i < WinType4.Count; i++)
                     {
-                        if (WinType4[i].HighCardNumber == v6)
+                        if (WinType4[i].HighCardNumber == maxHigh)
                         {
-                            WinType6s.Add(WinType4[i]);
+                            sameHigh.Add(WinType4[i]);
                         }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double Getmaxcard = FindMaxCard(WinType6s);
-                    List<CardWinner> totals = new List<CardWinner>();
+                    double maxMid = FindMaxCard(sameHigh);
+                    List<CardWinner> sameMid = new List<CardWinner>();
                     for (int i = 0; i < totalcard.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == Getmaxcard)
+                        if (totalcard[i].MidCardNumber == maxMid)
                         {
-                            totals.Add(totalcard[i]);
+                            sameMid.Add(totalcard[i]);
                         }
                     }
 
-                    if (totals.Count > 1)
+                    if (sameMid.Count > 1)
                     {
-                        double totalvalue = getMaxTotalValue(totals);
-                        for (int i = 0; i < totals.Count; i++)
+                        double totalvalue = getMaxTotalValue(sameMid);
+                        for (int i = 0; i < sameMid.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (sameMid[i].TotalIndex == totalvalue)
                             {
-                                sharewinners.Add(totals[i]);
+                                sharewinners.Add(sameMid[i]);
                             }
                         }
                     }else{
                         // A single best middle card wins outright, with no further total check.
-                        sharewinners.Add(totals[0]);
+                        sharewinners.Add(sameMid[0]);
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType5.Count > 0 && WinType5.Count < 2)
@@ -441,24 +441,24 @@ namespace AssemblyCSharp
             {
                 // Pairs compare the paired value first, then the hand sum, which stands in for the
                 // kicker. With 9,9,4 against 9,9,2 the sums are 22 and 20.
-                double v6 = getMaxValue(WinType5);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType5);
+                List<CardWinner> sameHigh = new List<CardWinner>();
 
                 for (int i = 0; i < WinType5.Count; i++)
                 {
-                    if (WinType5[i].HighCardNumber == v6)
+                    if (WinType5[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType5[i]);
+                        sameHigh.Add(WinType5[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-                            sharewinners.Add(WinType6s[i]);
+                            sharewinners.Add(sameHigh[i]);
                             
                         }
                     }
@@ -466,7 +466,7 @@ namespace AssemblyCSharp
                 else
                 {
                     
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType6.Count > 0 && WinType6.Count < 2)
@@ -477,45 +477,45 @@ namespace AssemblyCSharp
             else if (WinType6.Count > 0 && WinType6.Count > 1)
             {
                 // High-card ties use the same high, middle, then total order as flushes.
-                double v6 = getMaxValue(WinType6);
-                List<CardWinner> WinType6s = new List<CardWinner>();
-                List<CardWinner> totalcard = WinType6s;
+                double maxHigh = getMaxValue(WinType6);
+                List<CardWinner> sameHigh = new List<CardWinner>();
+                List<CardWinner> totalcard = sameHigh;
                  for (int i = 0; i < WinType6.Count; i++)
                     {
-                        if (WinType6[i].HighCardNumber == v6)
+                        if (WinType6[i].HighCardNumber == maxHigh)
                         {
-                            WinType6s.Add(WinType6[i]);
+                            sameHigh.Add(WinType6[i]);
                         }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double Getmaxcard = FindMaxCard(WinType6s);
-                    List<CardWinner> totals = new List<CardWinner>();
+                    double maxMid = FindMaxCard(sameHigh);
+                    List<CardWinner> sameMid = new List<CardWinner>();
                     for (int i = 0; i < totalcard.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == Getmaxcard)
+                        if (totalcard[i].MidCardNumber == maxMid)
                         {
-                            totals.Add(totalcard[i]);
+                            sameMid.Add(totalcard[i]);
                         }
                     }
 
-                    if (totals.Count > 1)
+                    if (sameMid.Count > 1)
                     {
-                        double totalvalue = getMaxTotalValue(totals);
-                        for (int i = 0; i < totals.Count; i++)
+                        double totalvalue = getMaxTotalValue(sameMid);
+                        for (int i = 0; i < sameMid.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (sameMid[i].TotalIndex == totalvalue)
                             {
-                                sharewinners.Add(totals[i]);
+                                sharewinners.Add(sameMid[i]);
                             }
                         }
                     }else{
-                        sharewinners.Add(totals[0]);
+                        sharewinners.Add(sameMid[0]);
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             // The first collected entry is returned, so any remaining exact tie goes to the
