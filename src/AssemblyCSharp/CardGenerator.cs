@@ -392,7 +392,6 @@ namespace AssemblyCSharp
                 // Flush ties compare the high card, then the middle card, then the total.
                 double maxHigh = getMaxValue(WinType4);
                 List<CardWinner> sameHigh = new List<CardWinner>();
-                List<CardWinner> totalcard = sameHigh;
                  for (int i = 0; i < WinType4.Count; i++)
                     {
                         if (WinType4[i].HighCardNumber == maxHigh)
@@ -404,11 +403,11 @@ namespace AssemblyCSharp
                 {
                     double maxMid = FindMaxCard(sameHigh);
                     List<CardWinner> sameMid = new List<CardWinner>();
-                    for (int i = 0; i < totalcard.Count; i++)
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == maxMid)
+                        if (sameHigh[i].MidCardNumber == maxMid)
                         {
-                            sameMid.Add(totalcard[i]);
+                            sameMid.Add(sameHigh[i]);
                         }
                     }
 
@@ -479,7 +478,6 @@ namespace AssemblyCSharp
                 // High-card ties use the same high, middle, then total order as flushes.
                 double maxHigh = getMaxValue(WinType6);
                 List<CardWinner> sameHigh = new List<CardWinner>();
-                List<CardWinner> totalcard = sameHigh;
                  for (int i = 0; i < WinType6.Count; i++)
                     {
                         if (WinType6[i].HighCardNumber == maxHigh)
@@ -491,11 +489,11 @@ namespace AssemblyCSharp
                 {
                     double maxMid = FindMaxCard(sameHigh);
                     List<CardWinner> sameMid = new List<CardWinner>();
-                    for (int i = 0; i < totalcard.Count; i++)
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == maxMid)
+                        if (sameHigh[i].MidCardNumber == maxMid)
                         {
-                            sameMid.Add(totalcard[i]);
+                            sameMid.Add(sameHigh[i]);
                         }
                     }
 
