@@ -575,37 +575,37 @@ namespace AssemblyCSharp
         /// </summary>
         public static Card JokerChange(Card[] PlayerCards)
         {
-            List<int> listone = new List<int>();
+            List<int> suits = new List<int>();
             // Suit values 0..3. The suit loops keep the last suit unused by both cards, so the
             // wild card takes a different suit from them.
-            listone.Add(0);
-            listone.Add(1);
-            listone.Add(2);
-            listone.Add(3);
+            suits.Add(0);
+            suits.Add(1);
+            suits.Add(2);
+            suits.Add(3);
 
-            List<int> listtwo = new List<int>();
-            listtwo.Add(2);
-            listtwo.Add(3);
-            listtwo.Add(4);
-            listtwo.Add(5);
-            listtwo.Add(6);
-            listtwo.Add(7);
-            listtwo.Add(8);
-            listtwo.Add(9);
-            listtwo.Add(10);
-            listtwo.Add(11);
-            listtwo.Add(12);
-            listtwo.Add(13);
-            listtwo.Add(14);
+            List<int> numbers = new List<int>();
+            numbers.Add(2);
+            numbers.Add(3);
+            numbers.Add(4);
+            numbers.Add(5);
+            numbers.Add(6);
+            numbers.Add(7);
+            numbers.Add(8);
+            numbers.Add(9);
+            numbers.Add(10);
+            numbers.Add(11);
+            numbers.Add(12);
+            numbers.Add(13);
+            numbers.Add(14);
 
             Card c = new Card();
             // A pair is completed to a trio with the same number in a suit neither card uses.
             if (PlayerCards[0].cardNumber == PlayerCards[1].cardNumber){
 				c.cardNumber = PlayerCards[0].cardNumber;
-				for (int i = 0; i < listone.Count; i++)
+				for (int i = 0; i < suits.Count; i++)
                 {
-                    if(PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i]){
-						c.cardType = listone[i];
+                    if(PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i]){
+						c.cardType = suits[i];
                     }
                 }
             }//  Special case
@@ -650,11 +650,11 @@ namespace AssemblyCSharp
                 
                 // When the suits differ a straight is made, and the wild card takes an unused
                 // suit.
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
                 if ((PlayerCards[0].cardNumber == 2 && PlayerCards[1].cardNumber == 3 ) || (PlayerCards[1].cardNumber == 2 && PlayerCards[0].cardNumber == 3))
@@ -674,11 +674,11 @@ namespace AssemblyCSharp
              else if ((Math.Abs(PlayerCards[0].cardNumber - PlayerCards[1].cardNumber) == 2) && (PlayerCards[0].cardType != PlayerCards[1].cardType))
             {
                 
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
                 if (PlayerCards[0].cardNumber == 14 || PlayerCards[1].cardNumber == 14)
@@ -703,10 +703,10 @@ namespace AssemblyCSharp
                    
                // Otherwise the highest number not held is used, keeping the flush strongest. Two
                // aces are impossible here because equal numbers were handled first.
-               for (int i = 0; i < listtwo.Count; i++)
+               for (int i = 0; i < numbers.Count; i++)
                {
-                   if(PlayerCards[0].cardNumber != listtwo[i] && PlayerCards[1].cardNumber != listtwo[i]){
-                         c.cardNumber = listtwo[i];
+                   if(PlayerCards[0].cardNumber != numbers[i] && PlayerCards[1].cardNumber != numbers[i]){
+                         c.cardNumber = numbers[i];
                    }
                }
 
@@ -721,12 +721,12 @@ namespace AssemblyCSharp
 				   // a suit neither card uses.
 				   c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards);	                   
                }
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
                     
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
            }
@@ -779,14 +779,14 @@ namespace AssemblyCSharp
          {
             if (list.Count == 0)
                 throw new InvalidOperationException("Empty list");
-            int maxAge = int.MinValue;
+            int maxMid = int.MinValue;
 
-            foreach (CardWinner chair in list)
+            foreach (CardWinner hand in list)
             {
-                if (chair.MidCardNumber > maxAge)
-                    maxAge = chair.MidCardNumber;
+                if (hand.MidCardNumber > maxMid)
+                    maxMid = hand.MidCardNumber;
             }
-            return maxAge;
+            return maxMid;
         }
 	}
 
