@@ -401,7 +401,7 @@ namespace AssemblyCSharp
                 }
                 if (sameHigh.Count > 1)
                 {
-                    double maxMid = FindMaxCard(sameHigh);
+                    double maxMid = FindMaxMidCard(sameHigh);
                     List<CardWinner> sameMid = new List<CardWinner>();
                     for (int i = 0; i < sameHigh.Count; i++)
                     {
@@ -487,7 +487,7 @@ namespace AssemblyCSharp
                 }
                 if (sameHigh.Count > 1)
                 {
-                    double maxMid = FindMaxCard(sameHigh);
+                    double maxMid = FindMaxMidCard(sameHigh);
                     List<CardWinner> sameMid = new List<CardWinner>();
                     for (int i = 0; i < sameHigh.Count; i++)
                     {
@@ -775,7 +775,7 @@ namespace AssemblyCSharp
          /// Returns the largest MidCardNumber. It throws on an empty list, but the callers always
          /// pass groups of at least two.
          /// </summary>
-         public static int FindMaxCard(List<CardWinner> list)
+         public static int FindMaxMidCard(List<CardWinner> list)
          {
             if (list.Count == 0)
                 throw new InvalidOperationException("Empty list");
