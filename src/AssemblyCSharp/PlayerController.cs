@@ -1283,9 +1283,8 @@ namespace AssemblyCSharp
 
 			SetDealer (IsDealer);
 
-			decimal score = Convert.ToDecimal (User.Score);
-			User.Difference = User.Difference;
-			decimal diff = Convert.ToDecimal (User.Difference);
+			decimal score = User.Score;
+			decimal diff = User.Difference;
 
 			// Same whole-number net score as SetData, which is what Chips ends up holding.
 			decimal newScore = score - diff;
@@ -1293,7 +1292,7 @@ namespace AssemblyCSharp
 			var FinalScore = ScoreArry [0];
 			newScore = Convert.ToDecimal (FinalScore);
 
-			SetScore (Convert.ToDecimal (newScore));
+			SetScore (newScore);
 			Debug.Log (GetType ().Name + ">>>>>>>>>>>>>>>>>>>>>>Update Data On REstore");
 			PlayerName.text = User.ActorDetail.UserName;
 			// The net value Chips holds, as SetScore just wrote it, not the server's raw score.
