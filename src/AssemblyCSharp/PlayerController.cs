@@ -210,8 +210,8 @@ namespace AssemblyCSharp
 			StopAnimation();
 			ShowAnimation.SetShowCardsDelegate(() =>
 			{
-				string Card1Path = null;
-				string Card1key = null;
+				string hukumPath = null;
+				string hukumNumber = null;
 
 				//Hukum 
 				if (GameController.Instance.TypeOfGame == GameType.HUKUM)
@@ -220,8 +220,8 @@ namespace AssemblyCSharp
 					{
 						if (card.cardNumber == PlayerConstants.HUKUM_CARD_NO)
 						{
-							Card1Path = "cards/" + card.cardType + "_" + card.cardNumber;
-							Card1key = card.cardNumber.ToString();
+							hukumPath = "cards/" + card.cardType + "_" + card.cardNumber;
+							hukumNumber = card.cardNumber.ToString();
 							break;
 						}
 					}
@@ -232,12 +232,12 @@ namespace AssemblyCSharp
 				string Card3PathActual = "cards/" + Cards[2].cardType + "_" + Cards[2].cardNumber;
 
 
-				string dropCardNumber = Cards[0].cardNumber.ToString();
+				string card1Number = Cards[0].cardNumber.ToString();
 
 
 
-				string dropCardNumber1 = Cards[1].cardNumber.ToString();
-				string dropCardNumber2 = Cards[2].cardNumber.ToString();
+				string card2Number = Cards[1].cardNumber.ToString();
+				string card3Number = Cards[2].cardNumber.ToString();
 
 
 				if (GameController.Instance.TypeOfGame == GameType.AK47_TABLE || GameController.Instance.TypeOfGame == GameType.HUKUM)
@@ -279,17 +279,17 @@ namespace AssemblyCSharp
 
 				// Only the first of the three cards whose number equals the key gets its animator
 				// switched on, checked in order card 1, 2, 3.
-				if (!string.IsNullOrEmpty(Card1key))
+				if (!string.IsNullOrEmpty(hukumNumber))
 				{
-					if (dropCardNumber == Card1key)
+					if (card1Number == hukumNumber)
 					{
 						Card1.GetComponent<Animator>().enabled = true;
 					}
-					else if (dropCardNumber1 == Card1key)
+					else if (card2Number == hukumNumber)
 					{
 						Card2.GetComponent<Animator>().enabled = true;
 					}
-					else if (dropCardNumber2 == Card1key)
+					else if (card3Number == hukumNumber)
 					{
 						Card3.GetComponent<Animator>().enabled = true;
 					}
@@ -573,8 +573,8 @@ namespace AssemblyCSharp
 			// then "1200", then 1200.
 			decimal newScore = score - diff;
 
-			var ScoreArry = newScore.ToString().Split('.');
-			var FinalScore = ScoreArry[0];
+			var scoreParts = newScore.ToString().Split('.');
+			var FinalScore = scoreParts[0];
 			newScore = Convert.ToDecimal(FinalScore);
 			VLog.d("Actual Score= ", newScore.ToString());
 			PlayerName.text = PlayerData.UserName;
@@ -1288,8 +1288,8 @@ namespace AssemblyCSharp
 
 			// Same whole-number net score as SetData, which is what Chips ends up holding.
 			decimal newScore = score - diff;
-			var ScoreArry = newScore.ToString ().Split ('.');
-			var FinalScore = ScoreArry [0];
+			var scoreParts = newScore.ToString ().Split ('.');
+			var FinalScore = scoreParts [0];
 			newScore = Convert.ToDecimal (FinalScore);
 
 			SetScore (newScore);
