@@ -46,9 +46,9 @@ namespace AssemblyCSharp
     TableController.ShowInvitePannel ();
     string roomname = GameController.Instance.RoomName;
     if (!string.IsNullOrEmpty (roomname)) {
-     string[] ar = roomname.Split (new char[]{ '_' });
-     if (ar.Length == 2) {
-      TableController.SetInviteCode (ar [1]);
+     string[] roomNameParts = roomname.Split (new char[]{ '_' });
+     if (roomNameParts.Length == 2) {
+      TableController.SetInviteCode (roomNameParts [1]);
      }
     }
    } else {
@@ -78,9 +78,9 @@ namespace AssemblyCSharp
     player.HideStarAnim ();
    }
    PlayerController me = PlayerContainer.GetMePlayer ();
-   PlayerDataModel me_data = PlayerConfig.GetPlayerData ();
+   PlayerDataModel myData = PlayerConfig.GetPlayerData ();
    me.Show ();
-   me.SetData (me_data);
+   me.SetData (myData);
    TableController.ShowNextGameMessage ();
    TableController.SetWaitMessage ("Please Wait...");
   }

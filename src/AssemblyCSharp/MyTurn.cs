@@ -415,9 +415,9 @@ namespace AssemblyCSharp
      // After a seen bet, a blind player pays half, but never less than their own last chaal. From
      // a previous 40 with an own last chaal of 25, blind gives 25 up to 50.
      ChaalValue = ActualPreviousStack / 2;
-     var tempPS = player.PreviousChaal;
-     if (tempPS != -1 && ChaalValue < tempPS) {
-      ChaalValue = tempPS;
+     var ownLastChaal = player.PreviousChaal;
+     if (ownLastChaal != -1 && ChaalValue < ownLastChaal) {
+      ChaalValue = ownLastChaal;
      }
      if (ChaalValue > Game.MaxChaal && !EnableMaxChaal) {
       ChaalValue = Game.MaxChaal;
@@ -554,14 +554,14 @@ namespace AssemblyCSharp
 
   private void TimeUp (object sender, object args)
   {
-   PlayerDataModel me_data = PlayerConfig.GetPlayerData ();
-   string UserId = me_data.UserID;
-   string epack = Pathfinding.Serialization.JsonFx.JsonWriter.Serialize (new Dictionary<string, string>{ { "UserId", UserId } });
-   Debug.Log ("APPLE    " + epack);
+   PlayerDataModel myData = PlayerConfig.GetPlayerData ();
+   string UserId = myData.UserID;
+   string timeUpJson = Pathfinding.Serialization.JsonFx.JsonWriter.Serialize (new Dictionary<string, string>{ { "UserId", UserId } });
+   Debug.Log ("APPLE    " + timeUpJson);
 
    RaiseEventOptions raiseEventOptions = new RaiseEventOptions ();
    raiseEventOptions.Receivers = ReceiverGroup.All;
-   PhotonNetwork.RaiseEvent (PhotonEventCodes.TIME_UP_EVENT, epack, true, raiseEventOptions);
+   PhotonNetwork.RaiseEvent (PhotonEventCodes.TIME_UP_EVENT, timeUpJson, true, raiseEventOptions);
   }
 
   /// <summary>
