@@ -44,10 +44,10 @@ namespace AssemblyCSharp
             {
                 DealerPlayerController.SetDealer(true);
             }
-            foreach (GameCards Cards in gameCards)
+            foreach (GameCards seatCards in gameCards)
             {
-                PlayerContainer.Get(Cards.Possition).SetCards(Cards.Cards);
-                PlayerContainer.Get(Cards.Possition).SetFinalCards(Cards.FinalCards);
+                PlayerContainer.Get(seatCards.Possition).SetCards(seatCards.Cards);
+                PlayerContainer.Get(seatCards.Possition).SetFinalCards(seatCards.FinalCards);
             }
             if (GameType == GameType.HUKUM)
             {

@@ -117,17 +117,17 @@ namespace AssemblyCSharp
 			ChipsOnTable = Chips;
 		}
 		public bool MaxBlindLimitCrossed(){
-			Dictionary<int, int> keyValues = new Dictionary<int, int>();
+			Dictionary<int, int> turnCounts = new Dictionary<int, int>();
 			for (int i = 0; i < PlayersTurns.Count; i++) {
-				if (keyValues.ContainsKey (PlayersTurns [i])) {
-					keyValues [PlayersTurns [i]]++;
+				if (turnCounts.ContainsKey (PlayersTurns [i])) {
+					turnCounts [PlayersTurns [i]]++;
 					continue;
 				}
-				keyValues.Add (PlayersTurns [i], 1);
+				turnCounts.Add (PlayersTurns [i], 1);
 			}
 
-			foreach (int key in keyValues.Keys) {
-				int value = keyValues [key];
+			foreach (int key in turnCounts.Keys) {
+				int value = turnCounts [key];
 				if (value > (MaxBlind - UserBlind)) {
 					return true;
 				}
