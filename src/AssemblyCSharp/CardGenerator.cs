@@ -37,11 +37,11 @@ namespace AssemblyCSharp
 				{
 					// The int overload of Random.Range excludes the upper bound, giving indexes
 					// 0..51.
-					int randmIndex = UnityEngine.Random.Range(0, Deck.Length);
-					if (!hash.Contains(randmIndex))
+					int randomIndex = UnityEngine.Random.Range(0, Deck.Length);
+					if (!hash.Contains(randomIndex))
 					{
-						Cards[j] = Deck[randmIndex];
-						hash.Add(randmIndex);
+						Cards[j] = Deck[randomIndex];
+						hash.Add(randomIndex);
 						j++;
 					}
 				}
@@ -53,7 +53,7 @@ namespace AssemblyCSharp
 
 		/// <summary>
 		/// Deals two distinct random cards per player and fills the third slot with the card
-		/// JokarChange builds from them.
+		/// JokerChange builds from them.
 		/// </summary>
 		public static Card[][] ShuffleJoker(int PlayersCount){
 			//Just Jorker Shuffle on TC player Cards
@@ -65,15 +65,15 @@ namespace AssemblyCSharp
                 // Only two cards are drawn here; slot 2 is reserved for the wild card.
                 for (int j = 0; j < 2;)
                 {
-                    int randmIndex = UnityEngine.Random.Range(0, Deck.Length);
-                    if (!hash.Contains(randmIndex))
+                    int randomIndex = UnityEngine.Random.Range(0, Deck.Length);
+                    if (!hash.Contains(randomIndex))
                     {
-                        Cards[j] = Deck[randmIndex];
-                        hash.Add(randmIndex);
+                        Cards[j] = Deck[randomIndex];
+                        hash.Add(randomIndex);
                         j++;
                     }
                 }
-                Card joker = JokarChange(Cards);
+                Card joker = JokerChange(Cards);
                 // The wild card is matched back to its deck index and marked dealt, so later
                 // players cannot draw the same card. If it was dealt already, the two cards go
                 // back and this player draws again.
@@ -293,30 +293,30 @@ namespace AssemblyCSharp
             {
                 // Ties first compare HighCardNumber, then TotalIndex. For two straights 5-6-7 and
                 // 4-5-6, the highs are 7 and 6, so the first wins.
-                double v6 = getMaxValue(WinType1);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType1);
+                List<CardWinner> sameHigh = new List<CardWinner>();
 				
                 for (int i = 0; i < WinType1.Count; i++)
                 {
-                    if (WinType1[i].HighCardNumber == v6)
+                    if (WinType1[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType1[i]);
+                        sameHigh.Add(WinType1[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-						   sharewinners.Add(WinType6s[i]);
+						   sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-				   sharewinners.Add(WinType6s[0]);
+				   sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType2.Count > 0 && WinType2.Count < 2)
@@ -326,29 +326,29 @@ namespace AssemblyCSharp
             }
             else if (WinType2.Count > 0 && WinType2.Count > 1)
             {
-                double v6 = getMaxValue(WinType2);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType2);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                 for (int i = 0; i < WinType2.Count; i++)
                 {
-                    if (WinType2[i].HighCardNumber == v6)
+                    if (WinType2[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType2[i]);
+                        sameHigh.Add(WinType2[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-						    sharewinners.Add(WinType6s[i]);
+						    sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-				   sharewinners.Add(WinType6s[0]);
+				   sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType3.Count > 0 && WinType3.Count < 2)
@@ -357,29 +357,29 @@ namespace AssemblyCSharp
             }
             else if (WinType3.Count > 0 && WinType3.Count > 1)
             {
-                double v6 = getMaxValue(WinType3);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType3);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                 for (int i = 0; i < WinType3.Count; i++)
                 {
-                    if (WinType3[i].HighCardNumber == v6)
+                    if (WinType3[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType3[i]);
+                        sameHigh.Add(WinType3[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-                            sharewinners.Add(WinType6s[i]);
+                            sharewinners.Add(sameHigh[i]);
                         }
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }    
             }
             else if (WinType4.Count > 0 && WinType4.Count < 2)
@@ -390,46 +390,45 @@ namespace AssemblyCSharp
             else if (WinType4.Count > 0 && WinType4.Count > 1)
             {
                 // Flush ties compare the high card, then the middle card, then the total.
-                double v6 = getMaxValue(WinType4);
-                List<CardWinner> WinType6s = new List<CardWinner>();
-                List<CardWinner> totalcard = WinType6s;
+                double maxHigh = getMaxValue(WinType4);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                  for (int i = 0; i < WinType4.Count; i++)
                     {
-                        if (WinType4[i].HighCardNumber == v6)
+                        if (WinType4[i].HighCardNumber == maxHigh)
                         {
-                            WinType6s.Add(WinType4[i]);
+                            sameHigh.Add(WinType4[i]);
                         }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double Getmaxcard = FindMaxCard(WinType6s);
-                    List<CardWinner> totals = new List<CardWinner>();
-                    for (int i = 0; i < totalcard.Count; i++)
+                    double maxMid = FindMaxMidCard(sameHigh);
+                    List<CardWinner> sameMid = new List<CardWinner>();
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == Getmaxcard)
+                        if (sameHigh[i].MidCardNumber == maxMid)
                         {
-                            totals.Add(totalcard[i]);
+                            sameMid.Add(sameHigh[i]);
                         }
                     }
 
-                    if (totals.Count > 1)
+                    if (sameMid.Count > 1)
                     {
-                        double totalvalue = getMaxTotalValue(totals);
-                        for (int i = 0; i < totals.Count; i++)
+                        double totalvalue = getMaxTotalValue(sameMid);
+                        for (int i = 0; i < sameMid.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (sameMid[i].TotalIndex == totalvalue)
                             {
-                                sharewinners.Add(totals[i]);
+                                sharewinners.Add(sameMid[i]);
                             }
                         }
                     }else{
                         // A single best middle card wins outright, with no further total check.
-                        sharewinners.Add(totals[0]);
+                        sharewinners.Add(sameMid[0]);
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType5.Count > 0 && WinType5.Count < 2)
@@ -441,24 +440,24 @@ namespace AssemblyCSharp
             {
                 // Pairs compare the paired value first, then the hand sum, which stands in for the
                 // kicker. With 9,9,4 against 9,9,2 the sums are 22 and 20.
-                double v6 = getMaxValue(WinType5);
-                List<CardWinner> WinType6s = new List<CardWinner>();
+                double maxHigh = getMaxValue(WinType5);
+                List<CardWinner> sameHigh = new List<CardWinner>();
 
                 for (int i = 0; i < WinType5.Count; i++)
                 {
-                    if (WinType5[i].HighCardNumber == v6)
+                    if (WinType5[i].HighCardNumber == maxHigh)
                     {
-                        WinType6s.Add(WinType5[i]);
+                        sameHigh.Add(WinType5[i]);
                     }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double totalvalue = getMaxTotalValue(WinType6s);
-                    for (int i = 0; i < WinType6s.Count; i++)
+                    double totalvalue = getMaxTotalValue(sameHigh);
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (WinType6s[i].TotalIndex == totalvalue)
+                        if (sameHigh[i].TotalIndex == totalvalue)
                         {
-                            sharewinners.Add(WinType6s[i]);
+                            sharewinners.Add(sameHigh[i]);
                             
                         }
                     }
@@ -466,7 +465,7 @@ namespace AssemblyCSharp
                 else
                 {
                     
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             else if (WinType6.Count > 0 && WinType6.Count < 2)
@@ -477,45 +476,44 @@ namespace AssemblyCSharp
             else if (WinType6.Count > 0 && WinType6.Count > 1)
             {
                 // High-card ties use the same high, middle, then total order as flushes.
-                double v6 = getMaxValue(WinType6);
-                List<CardWinner> WinType6s = new List<CardWinner>();
-                List<CardWinner> totalcard = WinType6s;
+                double maxHigh = getMaxValue(WinType6);
+                List<CardWinner> sameHigh = new List<CardWinner>();
                  for (int i = 0; i < WinType6.Count; i++)
                     {
-                        if (WinType6[i].HighCardNumber == v6)
+                        if (WinType6[i].HighCardNumber == maxHigh)
                         {
-                            WinType6s.Add(WinType6[i]);
+                            sameHigh.Add(WinType6[i]);
                         }
                 }
-                if (WinType6s.Count > 1)
+                if (sameHigh.Count > 1)
                 {
-                    double Getmaxcard = FindMaxCard(WinType6s);
-                    List<CardWinner> totals = new List<CardWinner>();
-                    for (int i = 0; i < totalcard.Count; i++)
+                    double maxMid = FindMaxMidCard(sameHigh);
+                    List<CardWinner> sameMid = new List<CardWinner>();
+                    for (int i = 0; i < sameHigh.Count; i++)
                     {
-                        if (totalcard[i].MidCardNumber == Getmaxcard)
+                        if (sameHigh[i].MidCardNumber == maxMid)
                         {
-                            totals.Add(totalcard[i]);
+                            sameMid.Add(sameHigh[i]);
                         }
                     }
 
-                    if (totals.Count > 1)
+                    if (sameMid.Count > 1)
                     {
-                        double totalvalue = getMaxTotalValue(totals);
-                        for (int i = 0; i < totals.Count; i++)
+                        double totalvalue = getMaxTotalValue(sameMid);
+                        for (int i = 0; i < sameMid.Count; i++)
                         {
-                            if (totals[i].TotalIndex == totalvalue)
+                            if (sameMid[i].TotalIndex == totalvalue)
                             {
-                                sharewinners.Add(totals[i]);
+                                sharewinners.Add(sameMid[i]);
                             }
                         }
                     }else{
-                        sharewinners.Add(totals[0]);
+                        sharewinners.Add(sameMid[0]);
                     }
                 }
                 else
                 {
-                    sharewinners.Add(WinType6s[0]);
+                    sharewinners.Add(sameHigh[0]);
                 }
             }
             // The first collected entry is returned, so any remaining exact tie goes to the
@@ -575,39 +573,39 @@ namespace AssemblyCSharp
         /// Builds the third card that best completes a two-card hand. It aims for a trio first,
         /// then a same-suit run, then a run, then a pair using the higher card.
         /// </summary>
-        public static Card JokarChange(Card[] PlayerCards)
+        public static Card JokerChange(Card[] PlayerCards)
         {
-            List<int> listone = new List<int>();
+            List<int> suits = new List<int>();
             // Suit values 0..3. The suit loops keep the last suit unused by both cards, so the
             // wild card takes a different suit from them.
-            listone.Add(0);
-            listone.Add(1);
-            listone.Add(2);
-            listone.Add(3);
+            suits.Add(0);
+            suits.Add(1);
+            suits.Add(2);
+            suits.Add(3);
 
-            List<int> listtwo = new List<int>();
-            listtwo.Add(2);
-            listtwo.Add(3);
-            listtwo.Add(4);
-            listtwo.Add(5);
-            listtwo.Add(6);
-            listtwo.Add(7);
-            listtwo.Add(8);
-            listtwo.Add(9);
-            listtwo.Add(10);
-            listtwo.Add(11);
-            listtwo.Add(12);
-            listtwo.Add(13);
-            listtwo.Add(14);
+            List<int> numbers = new List<int>();
+            numbers.Add(2);
+            numbers.Add(3);
+            numbers.Add(4);
+            numbers.Add(5);
+            numbers.Add(6);
+            numbers.Add(7);
+            numbers.Add(8);
+            numbers.Add(9);
+            numbers.Add(10);
+            numbers.Add(11);
+            numbers.Add(12);
+            numbers.Add(13);
+            numbers.Add(14);
 
             Card c = new Card();
             // A pair is completed to a trio with the same number in a suit neither card uses.
             if (PlayerCards[0].cardNumber == PlayerCards[1].cardNumber){
 				c.cardNumber = PlayerCards[0].cardNumber;
-				for (int i = 0; i < listone.Count; i++)
+				for (int i = 0; i < suits.Count; i++)
                 {
-                    if(PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i]){
-						c.cardType = listone[i];
+                    if(PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i]){
+						c.cardType = suits[i];
                     }
                 }
             }//  Special case
@@ -625,7 +623,7 @@ namespace AssemblyCSharp
                     else{
 				    // Otherwise the run extends upward. 6 and 7 get 8, so the higher card plus
 				    // one, which stays at most 14 because the ace cases are handled above.
-				    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) + 1;
+				    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) + 1;
                    }
 
             }//  Special case
@@ -643,7 +641,7 @@ namespace AssemblyCSharp
                 else
                 {
 				    // The gap is filled from below the higher card. 5 and 7 get 6.
-				    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) - 1;
+				    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) - 1;
                 }
             } //  Special case
                          else if ((Math.Abs(PlayerCards[0].cardNumber - PlayerCards[1].cardNumber) == 1) && (PlayerCards[0].cardType != PlayerCards[1].cardType))
@@ -652,11 +650,11 @@ namespace AssemblyCSharp
                 
                 // When the suits differ a straight is made, and the wild card takes an unused
                 // suit.
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
                 if ((PlayerCards[0].cardNumber == 2 && PlayerCards[1].cardNumber == 3 ) || (PlayerCards[1].cardNumber == 2 && PlayerCards[0].cardNumber == 3))
@@ -669,18 +667,18 @@ namespace AssemblyCSharp
                         }
                 }else
                 {
-                    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) + 1;
+                    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) + 1;
                 }
 
             }
              else if ((Math.Abs(PlayerCards[0].cardNumber - PlayerCards[1].cardNumber) == 2) && (PlayerCards[0].cardType != PlayerCards[1].cardType))
             {
                 
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
                 if (PlayerCards[0].cardNumber == 14 || PlayerCards[1].cardNumber == 14)
@@ -691,7 +689,7 @@ namespace AssemblyCSharp
                     }
                 }else
                 {
-                    c.cardNumber = FindGraterBetweenTwoNo(PlayerCards) - 1;
+                    c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards) - 1;
                 }
            }
            else if (PlayerCards[0].cardType == PlayerCards[1].cardType){
@@ -705,10 +703,10 @@ namespace AssemblyCSharp
                    
                // Otherwise the highest number not held is used, keeping the flush strongest. Two
                // aces are impossible here because equal numbers were handled first.
-               for (int i = 0; i < listtwo.Count; i++)
+               for (int i = 0; i < numbers.Count; i++)
                {
-                   if(PlayerCards[0].cardNumber != listtwo[i] && PlayerCards[1].cardNumber != listtwo[i]){
-                         c.cardNumber = listtwo[i];
+                   if(PlayerCards[0].cardNumber != numbers[i] && PlayerCards[1].cardNumber != numbers[i]){
+                         c.cardNumber = numbers[i];
                    }
                }
 
@@ -721,14 +719,14 @@ namespace AssemblyCSharp
                }else{
 				   // Different suits and no run, so the higher card is matched to make a pair, in
 				   // a suit neither card uses.
-				   c.cardNumber = FindGraterBetweenTwoNo(PlayerCards);	                   
+				   c.cardNumber = FindGreaterBetweenTwoNo(PlayerCards);	                   
                }
-                for (int i = 0; i < listone.Count; i++)
+                for (int i = 0; i < suits.Count; i++)
                 {
                     
-                    if (PlayerCards[0].cardType != listone[i] && PlayerCards[1].cardType != listone[i])
+                    if (PlayerCards[0].cardType != suits[i] && PlayerCards[1].cardType != suits[i])
                     {
-                        c.cardType = listone[i];
+                        c.cardType = suits[i];
                     }
                 }
            }
@@ -738,7 +736,7 @@ namespace AssemblyCSharp
          /// <summary>
          /// Returns the higher of the first two card numbers only; cards past index 1 are ignored.
          /// </summary>
-         private static int FindGraterBetweenTwoNo( Card[] cards)
+         private static int FindGreaterBetweenTwoNo( Card[] cards)
          {
             int cardNo;
             if(cards[0].cardNumber > cards[1].cardNumber){
@@ -777,18 +775,18 @@ namespace AssemblyCSharp
          /// Returns the largest MidCardNumber. It throws on an empty list, but the callers always
          /// pass groups of at least two.
          /// </summary>
-         public static int FindMaxCard(List<CardWinner> list)
+         public static int FindMaxMidCard(List<CardWinner> list)
          {
             if (list.Count == 0)
                 throw new InvalidOperationException("Empty list");
-            int maxAge = int.MinValue;
+            int maxMid = int.MinValue;
 
-            foreach (CardWinner chair in list)
+            foreach (CardWinner hand in list)
             {
-                if (chair.MidCardNumber > maxAge)
-                    maxAge = chair.MidCardNumber;
+                if (hand.MidCardNumber > maxMid)
+                    maxMid = hand.MidCardNumber;
             }
-            return maxAge;
+            return maxMid;
         }
 	}
 

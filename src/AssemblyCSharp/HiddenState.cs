@@ -46,9 +46,9 @@ namespace AssemblyCSharp
     TableController.ShowInvitePannel ();
     string roomname = GameController.Instance.RoomName;
     if (!string.IsNullOrEmpty (roomname)) {
-     string[] ar = roomname.Split (new char[]{ '_' });
-     if (ar.Length == 2) {
-      TableController.SetInviteCode (ar [1]);
+     string[] roomNameParts = roomname.Split (new char[]{ '_' });
+     if (roomNameParts.Length == 2) {
+      TableController.SetInviteCode (roomNameParts [1]);
      }
     }
    } else {
@@ -57,7 +57,7 @@ namespace AssemblyCSharp
    // Every seat is reset and hidden here. The local player is shown again only after this loop, so
    // this order must be kept.
    foreach (PlayerController player in AvailablePlayers) {
-    player.PlayerType = PlayerController.ME;
+    player.PlayerType = PlayerType.WHO;
     player.gameObject.GetComponent<DisabledState> ().ActiveState ();
     player.IsBot = false;
     player.HideChaalAmountView ();
@@ -78,9 +78,9 @@ namespace AssemblyCSharp
     player.HideStarAnim ();
    }
    PlayerController me = PlayerContainer.GetMePlayer ();
-   PlayerDataModel me_data = PlayerConfig.GetPlayerData ();
+   PlayerDataModel myData = PlayerConfig.GetPlayerData ();
    me.Show ();
-   me.SetData (me_data);
+   me.SetData (myData);
    TableController.ShowNextGameMessage ();
    TableController.SetWaitMessage ("Please Wait...");
   }

@@ -162,7 +162,7 @@ namespace AssemblyCSharp
 			while (true)
 			{
 				//Translation
-				ChaalView.transform.position = Vector3.MoveTowards(ChaalView.transform.position, DestPosition, Time.deltaTime * 400);
+				ChaalView.transform.position = Vector3.MoveTowards(ChaalView.transform.position, DestPosition, Time.deltaTime * AnimSpeed.TIP_SPEED);
 				
 				//Breaker
 				if ((Math.Abs(ChaalView.transform.position.x - DestPosition.x) <= 2 && Math.Abs(ChaalView.transform.position.y - DestPosition.y) <= 2))
@@ -210,8 +210,8 @@ namespace AssemblyCSharp
 			StopAnimation();
 			ShowAnimation.SetShowCardsDelegate(() =>
 			{
-				string Card1Path = null;
-				string Card1key = null;
+				string hukumPath = null;
+				string hukumNumber = null;
 
 				//Hukum 
 				if (GameController.Instance.TypeOfGame == GameType.HUKUM)
@@ -220,8 +220,8 @@ namespace AssemblyCSharp
 					{
 						if (card.cardNumber == PlayerConstants.HUKUM_CARD_NO)
 						{
-							Card1Path = "cards/" + card.cardType + "_" + card.cardNumber;
-							Card1key = card.cardNumber.ToString();
+							hukumPath = "cards/" + card.cardType + "_" + card.cardNumber;
+							hukumNumber = card.cardNumber.ToString();
 							break;
 						}
 					}
@@ -232,12 +232,12 @@ namespace AssemblyCSharp
 				string Card3PathActual = "cards/" + Cards[2].cardType + "_" + Cards[2].cardNumber;
 
 
-				string dropCardNumber = Cards[0].cardNumber.ToString();
+				string card1Number = Cards[0].cardNumber.ToString();
 
 
 
-				string dropCardNumber1 = Cards[1].cardNumber.ToString();
-				string dropCardNumber2 = Cards[2].cardNumber.ToString();
+				string card2Number = Cards[1].cardNumber.ToString();
+				string card3Number = Cards[2].cardNumber.ToString();
 
 
 				if (GameController.Instance.TypeOfGame == GameType.AK47_TABLE || GameController.Instance.TypeOfGame == GameType.HUKUM)
@@ -279,17 +279,17 @@ namespace AssemblyCSharp
 
 				// Only the first of the three cards whose number equals the key gets its animator
 				// switched on, checked in order card 1, 2, 3.
-				if (!string.IsNullOrEmpty(Card1key))
+				if (!string.IsNullOrEmpty(hukumNumber))
 				{
-					if (dropCardNumber == Card1key)
+					if (card1Number == hukumNumber)
 					{
 						Card1.GetComponent<Animator>().enabled = true;
 					}
-					else if (dropCardNumber1 == Card1key)
+					else if (card2Number == hukumNumber)
 					{
 						Card2.GetComponent<Animator>().enabled = true;
 					}
-					else if (dropCardNumber2 == Card1key)
+					else if (card3Number == hukumNumber)
 					{
 						Card3.GetComponent<Animator>().enabled = true;
 					}
@@ -573,8 +573,8 @@ namespace AssemblyCSharp
 			// then "1200", then 1200.
 			decimal newScore = score - diff;
 
-			var ScoreArry = newScore.ToString().Split('.');
-			var FinalScore = ScoreArry[0];
+			var scoreParts = newScore.ToString().Split('.');
+			var FinalScore = scoreParts[0];
 			newScore = Convert.ToDecimal(FinalScore);
 			VLog.d("Actual Score= ", newScore.ToString());
 			PlayerName.text = PlayerData.UserName;
@@ -749,7 +749,7 @@ namespace AssemblyCSharp
 			{
 				// Moves at 2000 units per second and snaps onto the target once within 2 units on
 				// x and y.
-				AnimCard.transform.position = Vector3.MoveTowards(AnimCard.transform.position, Dest, Time.deltaTime * 2000);
+				AnimCard.transform.position = Vector3.MoveTowards(AnimCard.transform.position, Dest, Time.deltaTime * AnimSpeed.CARD_MOVE_SPEED);
 				if ((Math.Abs(AnimCard.transform.position.x - Dest.x) <= 2 && Math.Abs(AnimCard.transform.position.y - Dest.y) <= 2))
 				{
 					AnimCard.transform.position = Dest ;
@@ -873,7 +873,7 @@ namespace AssemblyCSharp
 			while (true)
 			{
 				//Translation
-				ShowView.transform.position = Vector3.MoveTowards(ShowView.transform.position, Dest, Time.deltaTime * 800);
+				ShowView.transform.position = Vector3.MoveTowards(ShowView.transform.position, Dest, Time.deltaTime * AnimSpeed.SHOW_VIEW_SPEED);
 				//Breaker
 				if ((Math.Abs(ShowView.transform.position.x - Dest.x) <= 2 && Math.Abs(ShowView.transform.position.y - Dest.y) <= 2))
 				{
@@ -1064,14 +1064,14 @@ namespace AssemblyCSharp
 		{
 			ShowCardsSeenObject();
 			// 1 marks the seat as seen for the chaal type.
-			ChaalType = 1;
+			ChaalType = CHAAL;
 			StartSeenCardAnimation();
 		}
 
 		public virtual void SeeCardJoker()
 		    	{
 		    		ShowCardsSeenObject();
-		    		ChaalType = 1;
+		    		ChaalType = CHAAL;
 		    		StartSeenCardAnimation();
 		    	}
 
@@ -1283,17 +1283,16 @@ namespace AssemblyCSharp
 
 			SetDealer (IsDealer);
 
-			decimal score = Convert.ToDecimal (User.Score);
-			User.Difference = User.Difference;
-			decimal diff = Convert.ToDecimal (User.Difference);
+			decimal score = User.Score;
+			decimal diff = User.Difference;
 
 			// Same whole-number net score as SetData, which is what Chips ends up holding.
 			decimal newScore = score - diff;
-			var ScoreArry = newScore.ToString ().Split ('.');
-			var FinalScore = ScoreArry [0];
+			var scoreParts = newScore.ToString ().Split ('.');
+			var FinalScore = scoreParts [0];
 			newScore = Convert.ToDecimal (FinalScore);
 
-			SetScore (Convert.ToDecimal (newScore));
+			SetScore (newScore);
 			Debug.Log (GetType ().Name + ">>>>>>>>>>>>>>>>>>>>>>Update Data On REstore");
 			PlayerName.text = User.ActorDetail.UserName;
 			// The net value Chips holds, as SetScore just wrote it, not the server's raw score.
@@ -1317,13 +1316,13 @@ namespace AssemblyCSharp
 					if (this is MyPlayerController)
 					{
 						HideSeeCardsButton();
-						ChaalType = 1;
+						ChaalType = CHAAL;
 						ShowCardsValues();//Using this to display mycards after reconnecting while player is seen 
 					}
 					else
 					{
 						ShowCardsSeenObject();
-						ChaalType = 1;
+						ChaalType = CHAAL;
 					}
 				}
 				else
@@ -1359,7 +1358,7 @@ namespace AssemblyCSharp
 			JsonData.JsonUtils.UserModel[] UserProfile = jsonData.UserProfile;
 			string TablePlayerName = UserProfile[0].UserName;
 			PlayerName.text = PlayerData.UserName;
-			if (ChaalType == 1)
+			if (ChaalType == CHAAL)
 			{
 				ShowCardsSeenObject();
 			}
