@@ -57,7 +57,7 @@ public class BankPopupScript : MonoBehaviour
             decimal value = FinalCoin*finalValue/100;
             Diffrence = Convert.ToDecimal(PlayerData.Score) -value;
             string[] s = value.ToString().Split('.');
-            Debug.Log(s[0].ToString());
+            Debug.Log(s[0]);
 
             string[] s1 = Diffrence.ToString().Split('.');
             // Only the whole part before the decimal point is stored.
@@ -78,8 +78,8 @@ public class BankPopupScript : MonoBehaviour
         decimal value = FinalCoin * finalValue / 100;
         Diffrence = Convert.ToDecimal(PlayerData.Score) - value;
         string[] s = value.ToString().Split('.');
-        PoketCoinText.text = "Poket Coin : " + CommonUtils.getCoinsInWord(Convert.ToDecimal(s[0].ToString()));
-        Debug.Log(s[0].ToString());
+        PoketCoinText.text = "Poket Coin : " + CommonUtils.getCoinsInWord(Convert.ToDecimal(s[0]));
+        Debug.Log(s[0]);
 
 
     }

@@ -257,8 +257,8 @@ public class ChooseGameSceneScript : BaseScene {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
         string Userscore = playerDataModel.Score;
         string UserId = playerDataModel.UserID;
-        WithdrawAmount = InputFieldAmount.text.ToString();
-        PaytmNo = InputFieldPaytmNo.text.ToString();
+        WithdrawAmount = InputFieldAmount.text;
+        PaytmNo = InputFieldPaytmNo.text;
         // An empty or non-numeric amount counts as 0, which is below the minimum.
         double amount;
         double.TryParse(WithdrawAmount, out amount);
@@ -322,7 +322,7 @@ public class ChooseGameSceneScript : BaseScene {
     public void userNameUpdated(string msg) {
         // The label takes the text still in the input field, not msg, so it must be read before
         // the field is cleared.
-        UserName.text = InputFieldUserName.text.ToString();
+        UserName.text = InputFieldUserName.text;
         InputFieldUserName.text = string.Empty;
         DialogEditUserName.SetActive(false);
     }
@@ -395,7 +395,7 @@ public class ChooseGameSceneScript : BaseScene {
         });
 
             ButtonConfirmEditUserName.onClick.AddListener (() => {
-            GameController.Instance.editUserName(InputFieldUserName.text.ToString());
+            GameController.Instance.editUserName(InputFieldUserName.text);
         });
 
 

@@ -63,7 +63,7 @@ public class InfoPopup : MonoBehaviour {
             MaxSideShowLimit.text = mTableRules.MaxSideShow;
         }
         // A max chaal or max pot of -1 means no cap. Any other value is formatted as a score.
-        if (mTableRules.MaxChaal.ToString ().Equals ("-1")) {
+        if (mTableRules.MaxChaal.Equals ("-1")) {
             MaxChaalText.text = "No Limit";
         } else {
             MaxChaalText.text = CommonUtils.FormatScore (mTableRules.MaxChaal);
