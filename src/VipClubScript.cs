@@ -25,12 +25,12 @@ public class VipClubScript : MonoBehaviour
     {
         // The observer lives only while the popup is enabled, so lists posted while it is hidden
         // are not shown.
-        NotificationExtensions.AddObserver(this, new Action<object, object>(Generatelist), GetBuyList);
+        NotificationExtensions.AddObserver(this, Generatelist, GetBuyList);
     }
 
     private void OnDisable()
     {
-        NotificationExtensions.RemoveObserver(this, new Action<object, object>(Generatelist), GetBuyList);
+        NotificationExtensions.RemoveObserver(this, Generatelist, GetBuyList);
     }
 
     // Use this for initialization
