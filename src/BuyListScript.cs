@@ -103,9 +103,9 @@ public class BuyListScript : MonoBehaviour
 
     
 
-    public void AddListenerToButton(GameObject obj, int possition)
+    public void AddListenerToButton(GameObject obj, int position)
     {
-        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition); });
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(position); });
     }
 
     void OnClickedButton(int i)
@@ -115,8 +115,8 @@ public class BuyListScript : MonoBehaviour
         this.PostNotification("BeforPurchageClick", plan[i].PlanId);
         IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
     }
-    public void OnItemClikResponse(int Possition)
+    public void OnItemClikResponse(int position)
     {
-        Debug.Log("Click position= " + Possition);
+        Debug.Log("Click position= " + position);
     }
 }

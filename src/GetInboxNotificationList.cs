@@ -126,9 +126,9 @@ public class NotificationListScript : MonoBehaviour {
         }
     }
 
-    public void AddListenerToButton (GameObject obj, int possition, JsonUtils.InboxData data){
+    public void AddListenerToButton (GameObject obj, int position, JsonUtils.InboxData data){
         // The lambda captures this row's index and data, so each button reports its own entry.
-        obj.GetComponent<Button>().onClick.AddListener(()=>OnClickedButton(possition, data));
+        obj.GetComponent<Button>().onClick.AddListener(()=>OnClickedButton(position, data));
     }
 
     private void OnClickedButton(int i, JsonUtils.InboxData data) {

@@ -47,9 +47,9 @@ public class InAppPlanList : MonoBehaviour
     /// <summary>
     /// The index is copied into the lambda so each button reports its own position.
     /// </summary>
-    public void AddListenerToButton(GameObject obj, int possition)
+    public void AddListenerToButton(GameObject obj, int position)
     {
-        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition); });
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(position); });
     }
 
     void OnClickedButton(int i)
@@ -59,8 +59,8 @@ public class InAppPlanList : MonoBehaviour
         // Every plan button opens the same page whatever its index.
         Application.OpenURL("http://www.google.com");
     }
-    public void OnItemClikResponse(int Possition)
+    public void OnItemClikResponse(int position)
     {
-        Debug.Log("Click position= " + Possition);
+        Debug.Log("Click position= " + position);
     }
 }

@@ -9,10 +9,10 @@ public class NotificationListItemScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Possition is zero-based; index 0 shows as "1. " followed by the message.
+    /// position is zero-based; index 0 shows as "1. " followed by the message.
     /// </summary>
-    public void SetDetailOfOffer (JsonData.JsonUtils.InboxData plane,int Possition) {
+    public void SetDetailOfOffer (JsonData.JsonUtils.InboxData plane,int position) {
         
-        Message.text =(Possition+1)+". "+plane.Msg;
+        Message.text =(position+1)+". "+plane.Msg;
     }
 }

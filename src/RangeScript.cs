@@ -67,10 +67,10 @@ public class RangeScript : MonoBehaviour {
 		this.PostNotification ("dataRecive");
 	}
 
-	public void AddListenerToButton(GameObject obj, int possition)
+	public void AddListenerToButton(GameObject obj, int position)
 	{
 		obj.GetComponent<Button> ().onClick.AddListener (
-			delegate {this.OnClickedButton(possition);});
+			delegate {this.OnClickedButton(position);});
 	}
 
 	void OnClickedButton(int i)
@@ -78,8 +78,8 @@ public class RangeScript : MonoBehaviour {
 		Debug.Log ("Clicked Button: " + i);
 	}
 
-	public void OnItemClikResponse(int Possition)
+	public void OnItemClikResponse(int position)
 	{
-		Debug.Log ("Click position= "+Possition);
+		Debug.Log ("Click position= "+position);
 	}
 }

@@ -105,9 +105,9 @@ public class VipListScript : MonoBehaviour {
 		this.PostNotification ("dataRecive");
 	}
 
-	public void AddListenerToButton(GameObject obj, int possition)
+	public void AddListenerToButton(GameObject obj, int position)
 	{
-		obj.GetComponent<Button> ().onClick.AddListener (() => OnClickedButton(possition));
+		obj.GetComponent<Button> ().onClick.AddListener (() => OnClickedButton(position));
 	}
 
 	void OnClickedButton(int i)
@@ -117,8 +117,8 @@ public class VipListScript : MonoBehaviour {
 		IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
 	}
 
-	public void OnItemClikResponse(int Possition)
+	public void OnItemClikResponse(int position)
 	{
-		Debug.Log ("Click position= "+Possition);
+		Debug.Log ("Click position= "+position);
 	}
 }
