@@ -22,11 +22,11 @@ public class BuyItemScript : MonoBehaviour {
 	/// <summary>
 	/// Extra is shown as a percentage, so a value of 20 reads "20% Extra".
 	/// </summary>
-	public void SetDetailOfOffer(JsonUtils.GetBuyPlan plane)
+	public void SetDetailOfOffer(JsonUtils.GetBuyPlan plan)
 	{
-		OfferText.text = plane.Extra + "% Extra";
-		CoinText.text = plane.TotalCoins;
-		HammerText.text = plane.TotalHammer;
-		PurchageAmount.text = "Buy For Rs. " + plane.PlanPrice;
+		OfferText.text = plan.Extra + "% Extra";
+		CoinText.text = plan.TotalCoins;
+		HammerText.text = plan.TotalHammer;
+		PurchageAmount.text = "Buy For Rs. " + plan.PlanPrice;
 	}
 }

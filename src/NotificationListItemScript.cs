@@ -11,8 +11,8 @@ public class NotificationListItemScript : MonoBehaviour {
     /// <summary>
     /// position is zero-based; index 0 shows as "1. " followed by the message.
     /// </summary>
-    public void SetDetailOfOffer (JsonData.JsonUtils.InboxData plane,int position) {
+    public void SetDetailOfOffer (JsonData.JsonUtils.InboxData inbox,int position) {
         
-        Message.text =(position+1)+". "+plane.Msg;
+        Message.text =(position+1)+". "+inbox.Msg;
     }
 }

@@ -21,10 +21,10 @@ public class VipBuyItemScript : MonoBehaviour {
 	/// <summary>
 	/// Plan values are shown as given, already as strings; the price gets a "Rs. " prefix.
 	/// </summary>
-	public void SetDetailOfOffer(JsonUtils.GetBuyPlan plane)
+	public void SetDetailOfOffer(JsonUtils.GetBuyPlan plan)
 	{
-		CoinText.text = plane.TotalCoins;
-		HammerText.text = plane.TotalHammer;
-		AmountText.text = "Rs. " + plane.PlanPrice;
+		CoinText.text = plan.TotalCoins;
+		HammerText.text = plan.TotalHammer;
+		AmountText.text = "Rs. " + plan.PlanPrice;
 	}
 }
