@@ -12,7 +12,7 @@ public class BuyListScript : MonoBehaviour
     
     public GameObject Content;
     private int rowCount;
-    private int columCount = 3;
+    private int columnCount = 3;
     private int itemCount;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
@@ -62,19 +62,19 @@ public class BuyListScript : MonoBehaviour
         IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plan);
         itemCount = plan.Length;
         // Fewer than three plans still get one row with a fixed height of 810.
-        if (itemCount < columCount)
+        if (itemCount < columnCount)
         {
             rowCount = 1;
             ContentHeight = 810;
         }
         else
         {
-            rowCount = itemCount / columCount;
+            rowCount = itemCount / columnCount;
             ContentHeight = 450 * rowCount + 50;
         }
         // Rounds up for a partial last row: 7 plans give 7/3 = 2 rows, the remainder bumps it to
         // 3, height 450*3+50 = 1400. Fewer plans than columns keep their one row.
-        if (itemCount > columCount && itemCount % columCount > 0)
+        if (itemCount > columnCount && itemCount % columnCount > 0)
         {
             rowCount++;
             ContentHeight = 450 * rowCount + 50;

@@ -42,7 +42,7 @@ public class NotificationListScript : MonoBehaviour {
 
     public GameObject CellPrefab;
     public GameObject Content;
-    private int columCount = 1;
+    private int columnCount = 1;
     private int rowCount;
     private int itemCount = 10;
     private int ContentHeight;
@@ -101,7 +101,7 @@ public class NotificationListScript : MonoBehaviour {
         if (itemCount < 5) {
             ContentHeight = 720;
         } else { 
-            rowCount = itemCount / columCount;
+            rowCount = itemCount / columnCount;
             ContentHeight = 165 * (rowCount);
         }
         RectTransform rowRectTransform = Content.GetComponent<RectTransform>();

@@ -12,7 +12,7 @@ public class InAppPlanList : MonoBehaviour
    
     public GameObject Content;
     private int rowCount;
-    private int columCount = 3;
+    private int columnCount = 3;
     private int itemCount;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();

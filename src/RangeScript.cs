@@ -11,7 +11,7 @@ public class RangeScript : MonoBehaviour {
 	public GameObject CellPrefab;
 	public GameObject Content;
 	private int rowCount;
-	private int columCount = 3;
+	private int columnCount = 3;
 	private int itemCount;
 	int ContentWidth;
 	int ContentHeight = 667;

@@ -14,7 +14,7 @@ public class VipListScript : MonoBehaviour {
 	public GameObject CellPrefab;
 	public GameObject Content;
 	private int rowCount;
-	private int columCount = 3;
+	private int columnCount = 3;
 	private int itemCount;
 	int ContentHeight;
 	private List<GameObject> list = new List<GameObject>();
@@ -68,17 +68,17 @@ public class VipListScript : MonoBehaviour {
 		itemCount = plandata.Length;
 
 		// Fewer plans than columns use one row and a fixed height of 810.
-		if (itemCount < columCount) {
+		if (itemCount < columnCount) {
 			rowCount = 1;
 			ContentHeight = 810;
 		} else {
-			rowCount = itemCount / columCount;
+			rowCount = itemCount / columnCount;
 			ContentHeight = 450 * rowCount + 50;
 		}
 
-		// Adds a row when the count is not a whole multiple of columCount; for example, 7 plans give
+		// Adds a row when the count is not a whole multiple of columnCount; for example, 7 plans give
 		// 2 rows, then 3, for a height of 1400.
-		if (itemCount > columCount && itemCount % columCount > 0) {
+		if (itemCount > columnCount && itemCount % columnCount > 0) {
 			rowCount++;
 			ContentHeight = 450 * rowCount + 50;
 		}
