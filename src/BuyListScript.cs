@@ -17,7 +17,7 @@ public class BuyListScript : MonoBehaviour
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
     private JsonUtils.GetBuyPlan[] plan;
-    private List<string> PurchageListlist = new List<string>();
+    private List<string> storeKeys = new List<string>();
 
     void OnEnable()
     {
@@ -41,7 +41,7 @@ public class BuyListScript : MonoBehaviour
         // Old cells are destroyed and the list is cleared, so it holds only the new cells.
         if (list.Count > 0)
         {
-            PurchageListlist.Clear();
+            storeKeys.Clear();
             for (int i = 0; i < list.Count; i++)
             {
                 GameObject tempobj = list[i];
@@ -55,11 +55,11 @@ public class BuyListScript : MonoBehaviour
         Debug.Log("Plan Count" + plan.Length);
         for (int i = 0; i < plan.Length; i++)
         {
-            PurchageListlist.Add(plan[i].StoreKey);
+            storeKeys.Add(plan[i].StoreKey);
         }
         // Store keys keep the same order as plan, so a cell index picks both its plan and its
         // product.
-        IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plan);
+        IAPPurchaser.Instance.InitializePurchasing(storeKeys, plan);
         itemCount = plan.Length;
         // Fewer than three plans still get one row with a fixed height of 810.
         if (itemCount < columnCount)
@@ -113,7 +113,7 @@ public class BuyListScript : MonoBehaviour
         Debug.Log("Clicked Button: " + i);
         // Listeners hear the plan id before the store purchase starts.
         this.PostNotification("BeforPurchageClick", plan[i].PlanId);
-        IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
+        IAPPurchaser.Instance.BuyProduct(storeKeys[i]);
     }
     public void OnItemClikResponse(int position)
     {

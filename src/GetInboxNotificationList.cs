@@ -47,7 +47,7 @@ public class NotificationListScript : MonoBehaviour {
     private int itemCount = 10;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
-    private List<string> PurchageListlist = new List<string>();
+    private List<string> storeKeys = new List<string>();
 
     void OnEnable () {
 
@@ -75,7 +75,7 @@ public class NotificationListScript : MonoBehaviour {
         // Destroy the previous rows first so a repeated post replaces the rows rather than
         // appending to them.
         if (list.Count > 0) {
-            PurchageListlist.Clear();
+            storeKeys.Clear();
             for (int i = 0; i < list.Count; i++) {
                 GameObject _Image = list[i];
                 Destroy (_Image);

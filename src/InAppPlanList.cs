@@ -16,7 +16,7 @@ public class InAppPlanList : MonoBehaviour
     private int itemCount;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
-    private List<string> PurchageListlist = new List<string>();
+    private List<string> storeKeys = new List<string>();
 
     void OnEnable()
     {

@@ -17,7 +17,7 @@ public class RangeScript : MonoBehaviour {
 	int ContentHeight = 667;
 	private List<GameObject> list = new List<GameObject>();
 
-	List<string> PurchageListlist = new List<string>();
+	List<string> storeKeys = new List<string>();
 
 	// Use this for initialization
 	void Start () {
@@ -32,7 +32,7 @@ public class RangeScript : MonoBehaviour {
 	{
 		// Rebuild path: old cells are destroyed and the list is cleared.
 		if (list.Count>0) {
-			PurchageListlist.Clear ();
+			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
 				var obj = list [i];
 				Destroy (obj);

@@ -19,7 +19,7 @@ public class VipListScript : MonoBehaviour {
 	int ContentHeight;
 	private List<GameObject> list = new List<GameObject>();
 
-	List<string> PurchageListlist = new List<string>();
+	List<string> storeKeys = new List<string>();
 
 	void OnEnable()
 	{
@@ -45,7 +45,7 @@ public class VipListScript : MonoBehaviour {
 	public void Generatelist(object sender, object args)
 	{
 		if (list.Count>0) {
-			PurchageListlist.Clear ();
+			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
 				var obj = list [i];
 				Destroy (obj);
@@ -58,12 +58,12 @@ public class VipListScript : MonoBehaviour {
 		JsonUtils.GetBuyPlan[] plandata = ((JsonUtils.PlanPurchagePojo)args).NormalPlan;
 		Debug.Log ("Plan Count"+plandata.Length);
 		for (int i = 0; i < plandata.Length; i++) {
-			PurchageListlist.Add (plandata [i].StoreKey);
+			storeKeys.Add (plandata [i].StoreKey);
 		}
 
 		// Store keys are passed in the same order as the cells, so a cell's index picks its
 		// product.
-		IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plandata);
+		IAPPurchaser.Instance.InitializePurchasing(storeKeys, plandata);
 
 		itemCount = plandata.Length;
 
@@ -114,7 +114,7 @@ public class VipListScript : MonoBehaviour {
 	{
 		Debug.Log ("Clicked Button: " + i);
 		// The index maps to the store key of the same position, set in Generatelist.
-		IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
+		IAPPurchaser.Instance.BuyProduct(storeKeys[i]);
 	}
 
 	public void OnItemClikResponse(int position)
