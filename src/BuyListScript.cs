@@ -16,7 +16,7 @@ public class BuyListScript : MonoBehaviour
     private int itemCount;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
-    private JsonUtils.GetBuyPlan[] plan;
+    private JsonUtils.GetBuyPlan[] plans;
     private List<string> storeKeys = new List<string>();
 
     void OnEnable()
@@ -50,17 +50,17 @@ public class BuyListScript : MonoBehaviour
             list.Clear();
         }
         // The cast throws if the notification carries anything other than a PlanPurchagePojo.
-        JsonUtils.PlanPurchagePojo ScriptOBJ = (JsonUtils.PlanPurchagePojo)args;
-        plan = ScriptOBJ.NormalPlan;
-        Debug.Log("Plan Count" + plan.Length);
-        for (int i = 0; i < plan.Length; i++)
+        JsonUtils.PlanPurchagePojo planPurchase = (JsonUtils.PlanPurchagePojo)args;
+        plans = planPurchase.NormalPlan;
+        Debug.Log("Plan Count" + plans.Length);
+        for (int i = 0; i < plans.Length; i++)
         {
-            storeKeys.Add(plan[i].StoreKey);
+            storeKeys.Add(plans[i].StoreKey);
         }
-        // Store keys keep the same order as plan, so a cell index picks both its plan and its
+        // Store keys keep the same order as plans, so a cell index picks both its plan and its
         // product.
-        IAPPurchaser.Instance.InitializePurchasing(storeKeys, plan);
-        itemCount = plan.Length;
+        IAPPurchaser.Instance.InitializePurchasing(storeKeys, plans);
+        itemCount = plans.Length;
         // Fewer than three plans still get one row with a fixed height of 810.
         if (itemCount < columnCount)
         {
@@ -80,22 +80,22 @@ public class BuyListScript : MonoBehaviour
             ContentHeight = 450 * rowCount + 50;
         }
 
-        RectTransform ContentrectTransform = Content.GetComponent<RectTransform>();
-        if (ContentrectTransform != null)
+        RectTransform contentRectTransform = Content.GetComponent<RectTransform>();
+        if (contentRectTransform != null)
         {
-            ContentrectTransform.sizeDelta = new Vector2(ContentrectTransform.rect.width, ContentHeight);
+            contentRectTransform.sizeDelta = new Vector2(contentRectTransform.rect.width, ContentHeight);
         }
         for (int i = 0; i < itemCount; i++)
         {
-            GameObject andObj;
-            andObj = Instantiate(CellPrefab);
-            AddListenerToButton(andObj, i);
+            GameObject cell;
+            cell = Instantiate(CellPrefab);
+            AddListenerToButton(cell, i);
             // Passing false keeps the prefab's local layout instead of its world position.
-            andObj.transform.SetParent(this.gameObject.transform, false);
-            VipBuyItemScript itemScript = andObj.GetComponent<VipBuyItemScript>();
-            itemScript.SetDetailOfOffer(plan[i]);
+            cell.transform.SetParent(this.gameObject.transform, false);
+            VipBuyItemScript itemScript = cell.GetComponent<VipBuyItemScript>();
+            itemScript.SetDetailOfOffer(plans[i]);
 
-            list.Add(andObj);
+            list.Add(cell);
         }
         // Sent only after all cells exist, so listeners see a complete list.
         this.PostNotification("dataRecive");
@@ -112,7 +112,7 @@ public class BuyListScript : MonoBehaviour
     {
         Debug.Log("Clicked Button: " + i);
         // Listeners hear the plan id before the store purchase starts.
-        this.PostNotification("BeforPurchageClick", plan[i].PlanId);
+        this.PostNotification("BeforPurchageClick", plans[i].PlanId);
         IAPPurchaser.Instance.BuyProduct(storeKeys[i]);
     }
     public void OnItemClikResponse(int position)
