@@ -104,11 +104,11 @@ public class NotificationListScript : MonoBehaviour {
             rowCount = itemCount / columnCount;
             ContentHeight = 165 * (rowCount);
         }
-        RectTransform rowRectTransform = Content.GetComponent<RectTransform>();
-        if (rowRectTransform != null)
+        RectTransform contentRectTransform = Content.GetComponent<RectTransform>();
+        if (contentRectTransform != null)
         {
             // Keep the current width and change only the height.
-            rowRectTransform.sizeDelta = new Vector2(rowRectTransform.rect.width, ContentHeight);
+            contentRectTransform.sizeDelta = new Vector2(contentRectTransform.rect.width, ContentHeight);
         }
 
         for (int i = 0; i < itemCount; i++) {
