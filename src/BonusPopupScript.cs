@@ -35,8 +35,7 @@ public class BonusPopupScript : MonoBehaviour
        CommonBonusPojos = CommonBonusPojo;
 	   // Formats the bonus coins through FormatScore for display. For example, "You Get 500 Bonus
 	   // Coins." if that is how FormatScore renders 500.
-	   string value = "You Get " + AssemblyCSharp.CommonUtils.FormatScore(CommonBonusPojo.BonusCoins) + " "  + "Bonus Coins.";
-       Message.text = value;
+	   Message.text = "You Get " + AssemblyCSharp.CommonUtils.FormatScore(CommonBonusPojo.BonusCoins) + " "  + "Bonus Coins.";
 
     }
 }

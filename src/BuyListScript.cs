@@ -44,8 +44,7 @@ public class BuyListScript : MonoBehaviour
             storeKeys.Clear();
             for (int i = 0; i < list.Count; i++)
             {
-                GameObject tempobj = list[i];
-                Destroy(tempobj);
+                Destroy(list[i]);
             }
             list.Clear();
         }

@@ -77,8 +77,7 @@ public class NotificationListScript : MonoBehaviour {
         if (list.Count > 0) {
             storeKeys.Clear();
             for (int i = 0; i < list.Count; i++) {
-                GameObject _Image = list[i];
-                Destroy (_Image);
+                Destroy (list[i]);
             }
             list.Clear();
         }

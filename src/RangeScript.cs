@@ -34,8 +34,7 @@ public class RangeScript : MonoBehaviour {
 		if (list.Count>0) {
 			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
-				var obj = list [i];
-				Destroy (obj);
+				Destroy (list [i]);
 			}
 			list.Clear ();
 		}

@@ -47,8 +47,7 @@ public class VipListScript : MonoBehaviour {
 		if (list.Count>0) {
 			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
-				var obj = list [i];
-				Destroy (obj);
+				Destroy (list [i]);
 			}
 			// Clearing after destroying keeps indices aligned with the new plan data on the next
 			// rebuild.
