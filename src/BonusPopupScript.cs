@@ -10,7 +10,7 @@ public class BonusPopupScript : MonoBehaviour
     /// Stored by SetMessage so the OK handler can pass the same bonus data on when the popup
     /// closes.
     /// </summary>
-    JsonData.JsonUtils.CommonBonusPojo CommonBonusPojos;
+    JsonData.JsonUtils.CommonBonusPojo bonus;
     // Use this for initialization
     void Start()
     {
@@ -20,7 +20,7 @@ public class BonusPopupScript : MonoBehaviour
 		{
 			gameObject.SetActive(false);
 			 this.PostNotification("HideMainOverlay");
-			 this.PostNotification("AddBonusData", CommonBonusPojos);
+			 this.PostNotification("AddBonusData", bonus);
 		});
     }
 
@@ -32,7 +32,7 @@ public class BonusPopupScript : MonoBehaviour
 
     public void SetMessage(JsonData.JsonUtils.CommonBonusPojo CommonBonusPojo)
     {
-       CommonBonusPojos = CommonBonusPojo;
+       bonus = CommonBonusPojo;
 	   // Formats the bonus coins through FormatScore for display. For example, "You Get 500 Bonus
 	   // Coins." if that is how FormatScore renders 500.
 	   Message.text = "You Get " + AssemblyCSharp.CommonUtils.FormatScore(CommonBonusPojo.BonusCoins) + " "  + "Bonus Coins.";

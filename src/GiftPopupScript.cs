@@ -9,7 +9,7 @@ public class GiftPopupScript : MonoBehaviour {
     /// <summary>
     /// One bonus object is reused, so each SetMessage overwrites what the next OK click will send.
     /// </summary>
-    private JsonUtils.CommonBonusPojo CommonBonusPojos = new JsonUtils.CommonBonusPojo();
+    private JsonUtils.CommonBonusPojo bonus = new JsonUtils.CommonBonusPojo();
 	void Start () {
 
 		OkButton.onClick.AddListener (() => {
@@ -18,7 +18,7 @@ public class GiftPopupScript : MonoBehaviour {
 			this.PostNotification("HideMainOverlay");
             // The bonus is posted only on OK, after the overlay is hidden, so closing the popup
             // grants the gift.
-            this.PostNotification("AddBonusData", CommonBonusPojos);
+            this.PostNotification("AddBonusData", bonus);
 		
 		});
 		
@@ -31,10 +31,10 @@ public class GiftPopupScript : MonoBehaviour {
 
 	public void SetMessage(JsonUtils.GiftPojo data)
 	{
-        CommonBonusPojos.BonusCoins = data.OfferCoins;
-        CommonBonusPojos.BonusHammer = data.OfferHammer;
-        CommonBonusPojos.TotalCoins = data.TotalCoins;
-        CommonBonusPojos.TotalHammer = data.TotalHammer;
+        bonus.BonusCoins = data.OfferCoins;
+        bonus.BonusHammer = data.OfferHammer;
+        bonus.TotalCoins = data.TotalCoins;
+        bonus.TotalHammer = data.TotalHammer;
 		Message.text = data.OfferMessage;
 	}
 }
