@@ -12,7 +12,7 @@ public class BankPopupScript : MonoBehaviour
     public Text PoketCoinText;
     public Slider mainSlider;
     decimal FinalCoin;
-    decimal Diffrence;
+    decimal Difference;
     PlayerDataModel PlayerData;
 
 	public void ShowSettingPopup()
@@ -32,12 +32,12 @@ public class BankPopupScript : MonoBehaviour
         // Score holds the banked coins and must parse as a decimal, or Convert throws.
         BankCoinText.text = "Bank Coin : " + CommonUtils.getCoinsInWord(Convert.ToDecimal(PlayerData.Score));
         mainSlider.value = 25;
-        string aa = "999999999999999999999999999999999999999";
+        string nines = "999999999999999999999999999999999999999";
         // TableCoin is used as a digit count: "3" gives 999 as the table maximum. It must parse as
         // an int between 0 and 39, or Substring throws; 0 gives an empty string, which
         // Convert.ToDecimal rejects.
-        string resultt = aa.Substring(0, int.Parse(PlayerData.TableCoin));
-        FinalCoin = Math.Min(Convert.ToDecimal(resultt), Convert.ToDecimal(PlayerData.Score));
+        string tableMaximum = nines.Substring(0, int.Parse(PlayerData.TableCoin));
+        FinalCoin = Math.Min(Convert.ToDecimal(tableMaximum), Convert.ToDecimal(PlayerData.Score));
         // Runs once here so the pocket text matches the preset slider value of 25 before any drag.
         ValueChangeCheck();
     }
@@ -55,11 +55,11 @@ public class BankPopupScript : MonoBehaviour
             decimal finalValue= Convert.ToDecimal(mainSlider.value);
             // The slider value is read as a percentage of FinalCoin: 25 of 999 gives 249.75.
             decimal value = FinalCoin*finalValue/100;
-            Diffrence = Convert.ToDecimal(PlayerData.Score) -value;
+            Difference = Convert.ToDecimal(PlayerData.Score) -value;
             string[] s = value.ToString().Split('.');
             Debug.Log(s[0]);
 
-            string[] s1 = Diffrence.ToString().Split('.');
+            string[] s1 = Difference.ToString().Split('.');
             // Only the whole part before the decimal point is stored.
             PlayerData.Difference = s1[0];
             
@@ -76,7 +76,7 @@ public class BankPopupScript : MonoBehaviour
     {
         decimal finalValue = Convert.ToDecimal(mainSlider.value);
         decimal value = FinalCoin * finalValue / 100;
-        Diffrence = Convert.ToDecimal(PlayerData.Score) - value;
+        Difference = Convert.ToDecimal(PlayerData.Score) - value;
         string[] s = value.ToString().Split('.');
         PoketCoinText.text = "Poket Coin : " + CommonUtils.getCoinsInWord(Convert.ToDecimal(s[0]));
         Debug.Log(s[0]);
