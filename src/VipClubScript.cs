@@ -46,8 +46,8 @@ public class VipClubScript : MonoBehaviour
     public void Generatelist(object sender, object args)
     {
        
-        PlanPurchagePojo aa = (PlanPurchagePojo)args;
-        VipClubPojo[] vipplanObj = aa.VipPlan;
+        PlanPurchagePojo planPurchase = (PlanPurchagePojo)args;
+        VipClubPojo[] vipplanObj = planPurchase.VipPlan;
         TextMonth1.text = vipplanObj[0].PlanDetail[0].Amt;
         TextSixMonth1.text = vipplanObj[0].PlanDetail[1].Amt;
         TextYear1.text = vipplanObj[0].PlanDetail[2].Amt;
