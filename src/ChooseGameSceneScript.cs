@@ -437,7 +437,7 @@ public class ChooseGameSceneScript : BaseScene {
             {
                 MainPanel.transform.SetSiblingIndex(3);
                 VariationPanel.SetActive(false);
-                HideGamePalyPanel();
+                HideGamePlayPanels();
                 TypeBackgroundPanel.SetActive(false);
                 StartCoroutine(MoveOverSeconds(Scroll.gameObject, ScrollPosition, 1));
             }
@@ -493,7 +493,7 @@ public class ChooseGameSceneScript : BaseScene {
 		// does not run.
 		CommonUserDataPojo SignUpPojo = PlayerConfig.GetCommonData();
 		JsonData.JsonUtils.TableRules[] tatalSignUpBenefit = SignUpPojo.Table5;
-	    string IsShowSignMasgOnLobby = tatalSignUpBenefit[0].ShowMsg;
+	    string showSignUpMessageOnLobby = tatalSignUpBenefit[0].ShowMsg;
 	    
 	    
 	    // This stays up until ScoreUpdate, LoginSuccessfully or ServerConnected hides it.
@@ -539,19 +539,19 @@ public class ChooseGameSceneScript : BaseScene {
         VLog.clearLogFile();
         CheckForConnection();
         CommonUserDataPojo signupPoints = PlayerConfig.GetCommonData();
-        SignUpBenefit[] tatalSignUpBenefits = signupPoints.signupbenefit;
+        SignUpBenefit[] signUpBenefits = signupPoints.signupbenefit;
 
-        if (tatalSignUpBenefits != null)
+        if (signUpBenefits != null)
         {
           
 			// Both versions must be plain decimal numbers such as "1.25", or an empty CurrentVersion.
 			// They are compared to two places, so "1.254" and "1.25" count as equal.
 			float currentVersion = (float) Math.Round(double.Parse(Application.version), 2);
-            float updateVersion = string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
+            float updateVersion = string.IsNullOrEmpty(signUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(signUpBenefits[0].CurrentVersion).ToString("0.00"));
 
             // A pending update shows the update popup and skips both bonus polling and purchase
             // re-verification.
-            if (!string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) && currentVersion < updateVersion)
+            if (!string.IsNullOrEmpty(signUpBenefits[0].CurrentVersion) && currentVersion < updateVersion)
             {
 	            
                 ChoosePopScripts.ShowUpdatePopup();
@@ -597,22 +597,22 @@ public class ChooseGameSceneScript : BaseScene {
     /// </summary>
     void FixedUpdate()
     {
-        float chipAnimationIntervelSecond = Time.time - startTimeForChipAnim;
-        float hammerAnimationIntervelSecond = Time.time - startTimeForHammerAnim;
+        float chipAnimationIntervalSeconds = Time.time - startTimeForChipAnim;
+        float hammerAnimationIntervalSeconds = Time.time - startTimeForHammerAnim;
 
-        if (chipAnimationIntervelSecond > 3)
+        if (chipAnimationIntervalSeconds > 3)
         {
             startTimeForChipAnim = Time.time;
             StartCoroutine(GameUtils.rotateAndScaleImageEffect(ChipsIconImg.gameObject));
         }
-        if (hammerAnimationIntervelSecond > 2)
+        if (hammerAnimationIntervalSeconds > 2)
         {
             startTimeForHammerAnim = Time.time;
         }
 
     }
 
-    void HideGamePalyPanel()
+    void HideGamePlayPanels()
     {
         HidePanel1.SetActive(false);
         HidePanel2.SetActive(false);
@@ -664,7 +664,7 @@ public class ChooseGameSceneScript : BaseScene {
 			{
 				MainPanel.transform.SetSiblingIndex(3);
 				VariationPanel.SetActive(false);
-				HideGamePalyPanel();
+				HideGamePlayPanels();
 				TypeBackgroundPanel.SetActive(false);
 				StartCoroutine(MoveOverSeconds(Scroll.gameObject, ScrollPosition, 1));
 			}
@@ -764,8 +764,8 @@ public class ChooseGameSceneScript : BaseScene {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
         decimal UserScore = Convert.ToDecimal(playerDataModel.Score);
         CommonUserDataPojo signupPoints = PlayerConfig.GetCommonData();
-        Bootsetting[] tatalBootsettings = signupPoints.bootsetting;
-        decimal minboot = Convert.ToDecimal(tatalBootsettings[0].MinBoot);
+        Bootsetting[] bootSettings = signupPoints.bootsetting;
+        decimal minboot = Convert.ToDecimal(bootSettings[0].MinBoot);
         // The score must be at least MinBoot from the first boot setting. With MinBoot "100", a
         // score of 99 is refused.
         if (UserScore < minboot)
@@ -935,24 +935,24 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void EnterCodeDataResponse(Object sender, System.Object args)
     {
-        RefrralCodeData RefrralCodePojo = (RefrralCodeData)args;
+        RefrralCodeData referralCodeData = (RefrralCodeData)args;
         // Status must match one of these texts exactly. Any other status posts nothing.
-        if (RefrralCodePojo.Status.Equals("Invalid Referral Code"))
+        if (referralCodeData.Status.Equals("Invalid Referral Code"))
         {
-            NotificationExtensions.PostNotification(this, "InvalidCode", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "InvalidCode", referralCodeData);
         }
-        else if (RefrralCodePojo.Status.Equals("Already Redeemed"))
+        else if (referralCodeData.Status.Equals("Already Redeemed"))
         {
-            NotificationExtensions.PostNotification(this, "AlreadyRedeem", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "AlreadyRedeem", referralCodeData);
         }
-        else if (RefrralCodePojo.Status.Equals("Redeemed"))
+        else if (referralCodeData.Status.Equals("Redeemed"))
         {
-            NotificationExtensions.PostNotification(this, "SuccessRedeem", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "SuccessRedeem", referralCodeData);
             CommonBonusPojo bonusCoin = new CommonBonusPojo();
-            bonusCoin.BonusCoins = RefrralCodePojo.OfferCoins;
-            bonusCoin.BonusHammer = RefrralCodePojo.OfferHammer;
-            bonusCoin.TotalCoins = RefrralCodePojo.TotalCoins;
-            bonusCoin.TotalHammer = RefrralCodePojo.TotalHammer;
+            bonusCoin.BonusCoins = referralCodeData.OfferCoins;
+            bonusCoin.BonusHammer = referralCodeData.OfferHammer;
+            bonusCoin.TotalCoins = referralCodeData.TotalCoins;
+            bonusCoin.TotalHammer = referralCodeData.TotalHammer;
             ChoosePopScripts.ShowBonusPopups(bonusCoin);
             SoundManager.instance.StartAudioChipCollectSound();
         }
@@ -969,12 +969,12 @@ public class ChooseGameSceneScript : BaseScene {
     {
         // Every inbox reply is shown as a reward popup.
         ChoosePopScripts.hideInboxPopup();
-        RefrralCodeData RefrralCodePojo = (RefrralCodeData)args;
+        RefrralCodeData referralCodeData = (RefrralCodeData)args;
         CommonBonusPojo bonusCoin = new CommonBonusPojo();
-        bonusCoin.BonusCoins = RefrralCodePojo.OfferCoins;
-        bonusCoin.BonusHammer = RefrralCodePojo.OfferHammer;
-        bonusCoin.TotalCoins = RefrralCodePojo.TotalCoins;
-        bonusCoin.TotalHammer = RefrralCodePojo.TotalHammer;
+        bonusCoin.BonusCoins = referralCodeData.OfferCoins;
+        bonusCoin.BonusHammer = referralCodeData.OfferHammer;
+        bonusCoin.TotalCoins = referralCodeData.TotalCoins;
+        bonusCoin.TotalHammer = referralCodeData.TotalHammer;
         ChoosePopScripts.ShowBonusPopups(bonusCoin);
         SoundManager.instance.StartAudioChipCollectSound();
     }
@@ -982,8 +982,8 @@ public class ChooseGameSceneScript : BaseScene {
     public void ShareRefferalCode(Object sender, System.Object args)
     {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
-        String referalMessage = playerDataModel.RefferalUrl;
-	    nativeShare.ShareScreenshotWithText(referalMessage);
+        String referralUrl = playerDataModel.RefferalUrl;
+	    nativeShare.ShareScreenshotWithText(referralUrl);
     }
 
     public void GetBonusData(Object sender, System.Object args)
@@ -1207,10 +1207,10 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void ShowGetGiftPopup ()
     {
-        CommonUserData Comgiftsymbole = PlayerConfig.GetCommonUserData();
-        if (Comgiftsymbole.redeemoffer != null && Comgiftsymbole.redeemoffer.Length > 0)
+        CommonUserData commonUserData = PlayerConfig.GetCommonUserData();
+        if (commonUserData.redeemoffer != null && commonUserData.redeemoffer.Length > 0)
         { 
-            GiftPojo giftSymbol = Comgiftsymbole.redeemoffer[0];
+            GiftPojo giftSymbol = commonUserData.redeemoffer[0];
             if (giftSymbol != null && !string.IsNullOrEmpty(giftSymbol.OfferCoins))
             {
                 ChoosePopScripts.ShowGiftPopup(giftSymbol);
