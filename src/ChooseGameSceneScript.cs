@@ -492,8 +492,8 @@ public class ChooseGameSceneScript : BaseScene {
 		// Table5 must hold at least one entry. Otherwise indexing throws and the rest of Start
 		// does not run.
 		CommonUserDataPojo SignUpPojo = PlayerConfig.GetCommonData();
-		JsonData.JsonUtils.TableRules[] tatalSignUpBenefit = SignUpPojo.Table5;
-	    string showSignUpMessageOnLobby = tatalSignUpBenefit[0].ShowMsg;
+		JsonData.JsonUtils.TableRules[] table5Rules = SignUpPojo.Table5;
+	    string showSignUpMessageOnLobby = table5Rules[0].ShowMsg;
 	    
 	    
 	    // This stays up until ScoreUpdate, LoginSuccessfully or ServerConnected hides it.
@@ -635,10 +635,10 @@ public class ChooseGameSceneScript : BaseScene {
     void InitViews()
     {
 	    UserInfo UserInfoPojo  = PlayerConfig.GetFullEntertainmentCommonData();
-	    TableModel[] TotalSignIn = UserInfoPojo.TableInfo;
-	    String LobbyName = TotalSignIn[0].LobbyName;
-	    String OpenCasino = TotalSignIn[0].IsOpenCasino;
-	    String PrivateTable = TotalSignIn[0].IsPrivateCasino;
+	    TableModel[] tableModels = UserInfoPojo.TableInfo;
+	    String LobbyName = tableModels[0].LobbyName;
+	    String OpenCasino = tableModels[0].IsOpenCasino;
+	    String PrivateTable = tableModels[0].IsPrivateCasino;
 			
 		ButtonPrivateTable.interactable = false;
 		FullEntertainmentOpenCasino.interactable = false;
@@ -745,18 +745,18 @@ public class ChooseGameSceneScript : BaseScene {
     {
         ChoosePopScripts.ShowBuyPopup();
         string BuildVersion = Application.version;
-        string IOS_APP_TYPE = string.Empty;
+        string appType = string.Empty;
         // Platforms other than Android and iPhone send an empty type.
         if (Application.platform == RuntimePlatform.Android)
         {
-            IOS_APP_TYPE = "Android";
+            appType = "Android";
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            IOS_APP_TYPE = "iOs";
+            appType = "iOs";
         }
 
-		GameController.Instance.GetBuyPlane (IOS_APP_TYPE,BuildVersion);
+		GameController.Instance.GetBuyPlane (appType,BuildVersion);
     }
 
     public void ShowPrivateTablePopup()
@@ -929,8 +929,8 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void EnterCodeData(Object sender, System.Object args)
     {
-        string privateTable = (string)args;
-        GameController.Instance.SendReferalCode(privateTable);
+        string code = (string)args;
+        GameController.Instance.SendReferalCode(code);
     }
 
     public void EnterCodeDataResponse(Object sender, System.Object args)
@@ -1060,8 +1060,8 @@ public class ChooseGameSceneScript : BaseScene {
         while (true)
         {
           // Days are dropped from the display. A gap of 1 day 2 h 5 min shows "02:05:00".
-          TimeSpan test =  end - Now;
-            string timeText = String.Format("{0:D2}:{1:D2}:{2:D2}" , test.Hours, test.Minutes, test.Seconds);
+          TimeSpan remaining =  end - Now;
+            string timeText = String.Format("{0:D2}:{1:D2}:{2:D2}" , remaining.Hours, remaining.Minutes, remaining.Seconds);
             if (Now < end)
             {
                 isBonus = false;
@@ -1210,10 +1210,10 @@ public class ChooseGameSceneScript : BaseScene {
         CommonUserData commonUserData = PlayerConfig.GetCommonUserData();
         if (commonUserData.redeemoffer != null && commonUserData.redeemoffer.Length > 0)
         { 
-            GiftPojo giftSymbol = commonUserData.redeemoffer[0];
-            if (giftSymbol != null && !string.IsNullOrEmpty(giftSymbol.OfferCoins))
+            GiftPojo gift = commonUserData.redeemoffer[0];
+            if (gift != null && !string.IsNullOrEmpty(gift.OfferCoins))
             {
-                ChoosePopScripts.ShowGiftPopup(giftSymbol);
+                ChoosePopScripts.ShowGiftPopup(gift);
                 SoundManager.instance.StartAudioChipCollectSound();
             }
         }
@@ -1259,19 +1259,19 @@ public class ChooseGameSceneScript : BaseScene {
     public void SendBeforPurchageData (Object sender, System.Object args)
     {
         isBeforPurchage = true;
-        string message = (string)args;
-        if (!string.IsNullOrEmpty(message))
+        string planId = (string)args;
+        if (!string.IsNullOrEmpty(planId))
         {
             // The plan is sent with an empty receipt.
-            GameController.Instance.SendBuyPlane(message,string.Empty);
+            GameController.Instance.SendBuyPlane(planId,string.Empty);
         }
        
     }
 
     public void UpdateAvtarImage (Object sender, System.Object args)
     {
-        AvtarPojo image = (AvtarPojo)args;
-        GameController.Instance.UpdateUserImage(image.Image);
+        AvtarPojo avatar = (AvtarPojo)args;
+        GameController.Instance.UpdateUserImage(avatar.Image);
 		LoginOverlay.ShowProgres ();
     }
 
@@ -1279,11 +1279,11 @@ public class ChooseGameSceneScript : BaseScene {
     {
 	    
 	    ChoosePopScripts.hideAvtarPopup();
-        AvtarPojo images = (AvtarPojo)args;
+        AvtarPojo avatar = (AvtarPojo)args;
         PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        PlayerDataModels.ProfilePicUrl = images.Image;
+        PlayerDataModels.ProfilePicUrl = avatar.Image;
         PlayerConfig.SavePlayerData(PlayerDataModels);
-        StartCoroutine(CommonUtils.SetImageFromURL(this, images.Image, UserImage));
+        StartCoroutine(CommonUtils.SetImageFromURL(this, avatar.Image, UserImage));
 		LoginOverlay.HideProgress ();
     }
 
@@ -1349,8 +1349,8 @@ public class ChooseGameSceneScript : BaseScene {
 
 	    UserName.text = ScorePointsData.Score[0].UserName;
 	    UserInfo UserInfoPojo  = PlayerConfig.GetFullEntertainmentCommonData();
-	    TableModel[] TotalSignIn = UserInfoPojo.TableInfo;
-	    String LobbyName = TotalSignIn[0].LobbyName;
+	    TableModel[] tableModels = UserInfoPojo.TableInfo;
+	    String LobbyName = tableModels[0].LobbyName;
 	    
 	    
 	    // Values other than "1" or "0" leave the open casino button as it is.
@@ -1421,11 +1421,11 @@ public class ChooseGameSceneScript : BaseScene {
             ChoosePopScripts.ShowBlockPopup(getScorePojo.SessionError);
         }
 
-        CommonUserDataPojo signupbenefit = PlayerConfig.GetCommonData();
-        SignUpBenefit[] signupbenefits = signupbenefit.signupbenefit;
+        CommonUserDataPojo commonData = PlayerConfig.GetCommonData();
+        SignUpBenefit[] signUpBenefits = commonData.signupbenefit;
         // The popup shows once Points has more digits than MaxCoinLength minus 2. With
         // MaxCoinLength "12", a Points string of 11 or more characters triggers it.
-        if (getScorePojo.Points.Length > Convert.ToInt64(signupbenefits[0].MaxCoinLength) - 2)
+        if (getScorePojo.Points.Length > Convert.ToInt64(signUpBenefits[0].MaxCoinLength) - 2)
         {
 	        // With no saved time, now is used. The empty check below shows the popup at once in
 	        // that case.
