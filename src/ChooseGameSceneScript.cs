@@ -1031,8 +1031,8 @@ public class ChooseGameSceneScript : BaseScene {
     public void AddBonusCoin (Object sender, System.Object args)
     {
         
-        CommonBonusPojo CommonBonusPojos = (CommonBonusPojo)args;
-        StartCoroutine(AnimateTextSet(CommonBonusPojos));
+        CommonBonusPojo bonus = (CommonBonusPojo)args;
+        StartCoroutine(AnimateTextSet(bonus));
         // Clearing isBonusGet lets the GetBonus call below poll again for the next bonus time.
         isBonusGet = false;
         // BonusData sets isGift, so the gift popup is not shown a second time here.
@@ -1170,12 +1170,12 @@ public class ChooseGameSceneScript : BaseScene {
 
 
 
-    public IEnumerator AnimateTextSet(CommonBonusPojo CommonBonusPojos)
+    public IEnumerator AnimateTextSet(CommonBonusPojo bonus)
     {
-        Decimal AddValue = Convert.ToDecimal(CommonBonusPojos.BonusCoins);
-        PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        Decimal TableChipsValue = Convert.ToDecimal(PlayerDataModels.Score);
-        Decimal CurrentValue = Convert.ToDecimal(PlayerDataModels.Score);
+        Decimal AddValue = Convert.ToDecimal(bonus.BonusCoins);
+        PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
+        Decimal TableChipsValue = Convert.ToDecimal(playerDataModel.Score);
+        Decimal CurrentValue = Convert.ToDecimal(playerDataModel.Score);
         Decimal Total = CurrentValue;
         Decimal incrementValue = AddValue / 10;
         // The loop takes ten steps of a tenth each. A bonus of 100 on a score of 1000 shows 1010,
@@ -1194,9 +1194,9 @@ public class ChooseGameSceneScript : BaseScene {
         UserCoin.text = CommonUtils.getCoinsInWord(Total);
         SoundManager.instance.StartAudioTurnCoinSound();
         // The stored score and hammers come from the server's totals, not from the animated sum.
-        PlayerDataModels.Score = CommonBonusPojos.TotalCoins;
-        PlayerDataModels.Hammer = CommonBonusPojos.TotalHammer;
-        PlayerConfig.SavePlayerData(PlayerDataModels);
+        playerDataModel.Score = bonus.TotalCoins;
+        playerDataModel.Hammer = bonus.TotalHammer;
+        PlayerConfig.SavePlayerData(playerDataModel);
     }
 
 
@@ -1221,8 +1221,8 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void ShowGiftPopup (Object sender, System.Object args)
     {
-        GiftPojo Gifts = (GiftPojo)args;
-        ChoosePopScripts.ShowGiftPopup(Gifts);
+        GiftPojo gift = (GiftPojo)args;
+        ChoosePopScripts.ShowGiftPopup(gift);
         SoundManager.instance.StartAudioChipCollectSound();
     }
 
@@ -1280,9 +1280,9 @@ public class ChooseGameSceneScript : BaseScene {
 	    
 	    ChoosePopScripts.hideAvtarPopup();
         AvtarPojo avatar = (AvtarPojo)args;
-        PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        PlayerDataModels.ProfilePicUrl = avatar.Image;
-        PlayerConfig.SavePlayerData(PlayerDataModels);
+        PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
+        playerDataModel.ProfilePicUrl = avatar.Image;
+        PlayerConfig.SavePlayerData(playerDataModel);
         StartCoroutine(CommonUtils.SetImageFromURL(this, avatar.Image, UserImage));
 		LoginOverlay.HideProgress ();
     }
