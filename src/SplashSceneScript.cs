@@ -183,11 +183,11 @@ public class SplashSceneScript : BaseScene
 
 		string message = osNotificationPayload.body;
 
-		Dictionary<string,object> additionalkeys= osNotificationPayload.additionalData;
-		object obj = additionalkeys["logout"];
-		var strings = obj.ToString();
-		if (!string.IsNullOrEmpty(strings) && strings.Equals ("true")) {
-				NotificationExtensions.PostNotification (strings, "ExitToSeen");
+		Dictionary<string,object> additionalData= osNotificationPayload.additionalData;
+		object obj = additionalData["logout"];
+		var logout = obj.ToString();
+		if (!string.IsNullOrEmpty(logout) && logout.Equals ("true")) {
+				NotificationExtensions.PostNotification (logout, "ExitToSeen");
 		}
 	}
 }
