@@ -162,10 +162,10 @@ public class PrivateTablePopupScript : MonoBehaviour {
             // The slider is moved to each value first, so the tick is placed at the handle's x
             // position for that value.
             SelectionSlider.value = (float) mValue;
-            GameObject mPincode = Instantiate (MeasurementTape, ScalBarParent.transform, false);
-            mPincode.transform.transform.position = new Vector2 (SliderHandle.transform.position.x,
+            GameObject mTick = Instantiate (MeasurementTape, ScalBarParent.transform, false);
+            mTick.transform.transform.position = new Vector2 (SliderHandle.transform.position.x,
                 ScalBarParent.transform.position.y);
-            mPincode.transform.GetChild (0).GetComponent<Text> ().text = mValue.ToString ();
+            mTick.transform.GetChild (0).GetComponent<Text> ().text = mValue.ToString ();
             mValue = mValue + BootDiffrence;
         }
         // The loop leaves the handle at the last tick, so it is reset to the minimum.
