@@ -163,7 +163,7 @@ public class PrivateTablePopupScript : MonoBehaviour {
             // position for that value.
             SelectionSlider.value = (float) mValue;
             GameObject mTick = Instantiate (MeasurementTape, ScalBarParent.transform, false);
-            mTick.transform.transform.position = new Vector2 (SliderHandle.transform.position.x,
+            mTick.transform.position = new Vector2 (SliderHandle.transform.position.x,
                 ScalBarParent.transform.position.y);
             mTick.transform.GetChild (0).GetComponent<Text> ().text = mValue.ToString ();
             mValue = mValue + BootDiffrence;
