@@ -135,7 +135,7 @@ public class WorkshopSceneScript : MonoBehaviour
 	{
 		SourceHammer.SetActive(true);
 
-		Vector3 IntialPosition = SourceHammer.transform.position;
+		Vector3 InitialPosition = SourceHammer.transform.position;
 				
 		float i = 0;
 		float time = 1.5f;
@@ -169,7 +169,7 @@ public class WorkshopSceneScript : MonoBehaviour
 			yield return null;
 		}
 
-		SourceHammer.transform.position = IntialPosition;
+		SourceHammer.transform.position = InitialPosition;
 		SourceHammer.SetActive (false);
 		TargetHammer.SetActive (true);
 
