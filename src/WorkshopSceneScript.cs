@@ -72,12 +72,12 @@ public class WorkshopSceneScript : MonoBehaviour
 		while (true)
 		{
 			t = Time.time - StartTime;
-			float iCount = t*0.1f;
+			float fraction = t*0.1f;
 			// Lerps from the current position rather than the start, which gives the easing.
-			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, iCount);
-			iCount = (float)Math.Round(iCount, 1);
+			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, fraction);
+			fraction = (float)Math.Round(fraction, 1);
 
-			if (SourceHammer.transform.position == target || iCount == 1)
+			if (SourceHammer.transform.position == target || fraction == 1)
 			{
 				SourceHammer.transform.position = target;
 				break;
@@ -95,11 +95,11 @@ public class WorkshopSceneScript : MonoBehaviour
 		while (true)
 		{
 			t = Time.time - StartTime;
-			float iCount = t*0.1f;
-			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, iCount);
-			iCount = (float)Math.Round(iCount, 1);
+			float fraction = t*0.1f;
+			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, fraction);
+			fraction = (float)Math.Round(fraction, 1);
 
-			if (SourceHammer.transform.position == target || iCount == 1)
+			if (SourceHammer.transform.position == target || fraction == 1)
 			{
 				SourceHammer.transform.position = target;
 				break;
