@@ -1174,7 +1174,7 @@ public class ChooseGameSceneScript : BaseScene {
     {
         Decimal AddValue = Convert.ToDecimal(bonus.BonusCoins);
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
-        Decimal TableChipsValue = Convert.ToDecimal(playerDataModel.Score);
+        Decimal SavedScore = Convert.ToDecimal(playerDataModel.Score);
         Decimal CurrentValue = Convert.ToDecimal(playerDataModel.Score);
         Decimal Total = CurrentValue;
         Decimal incrementValue = AddValue / 10;
@@ -1189,8 +1189,8 @@ public class ChooseGameSceneScript : BaseScene {
 
         // The final figure is set from the saved score plus the bonus, so it does not depend on
         // how the steps added up.
-        Total = TableChipsValue + AddValue;
-        TableChipsValue = Total;
+        Total = SavedScore + AddValue;
+        SavedScore = Total;
         UserCoin.text = CommonUtils.getCoinsInWord(Total);
         SoundManager.instance.StartAudioTurnCoinSound();
         // The stored score and hammers come from the server's totals, not from the animated sum.

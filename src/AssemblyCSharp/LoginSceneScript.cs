@@ -260,8 +260,8 @@ namespace AssemblyCSharp
 
 		public void SetDefaultData(){
 			JsonUtils.CommonUserDataPojo commonData = PlayerConfig.GetCommonData();
-			JsonUtils.SignUpBenefit[] newSignUpBenefits = commonData.signupbenefit;
-			string benefitString = "Get " + CommonUtils.FormatScore(newSignUpBenefits[0].FacebookPoint) + " Chips reward";
+			JsonUtils.SignUpBenefit[] signUpBenefits = commonData.signupbenefit;
+			string benefitString = "Get " + CommonUtils.FormatScore(signUpBenefits[0].FacebookPoint) + " Chips reward";
 			BenefitText.text = benefitString;
 		}
 
