@@ -12,12 +12,12 @@ public class BuyListScript : MonoBehaviour
     
     public GameObject Content;
     private int rowCount;
-    private int columCount = 3;
+    private int columnCount = 3;
     private int itemCount;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
-    private JsonUtils.GetBuyPlan[] plan;
-    private List<string> PurchageListlist = new List<string>();
+    private JsonUtils.GetBuyPlan[] plans;
+    private List<string> storeKeys = new List<string>();
 
     void OnEnable()
     {
@@ -41,61 +41,60 @@ public class BuyListScript : MonoBehaviour
         // Old cells are destroyed and the list is cleared, so it holds only the new cells.
         if (list.Count > 0)
         {
-            PurchageListlist.Clear();
+            storeKeys.Clear();
             for (int i = 0; i < list.Count; i++)
             {
-                GameObject tempobj = list[i];
-                Destroy(tempobj);
+                Destroy(list[i]);
             }
             list.Clear();
         }
         // The cast throws if the notification carries anything other than a PlanPurchagePojo.
-        JsonUtils.PlanPurchagePojo ScriptOBJ = (JsonUtils.PlanPurchagePojo)args;
-        plan = ScriptOBJ.NormalPlan;
-        Debug.Log("Plan Count" + plan.Length);
-        for (int i = 0; i < plan.Length; i++)
+        JsonUtils.PlanPurchagePojo planPurchase = (JsonUtils.PlanPurchagePojo)args;
+        plans = planPurchase.NormalPlan;
+        Debug.Log("Plan Count" + plans.Length);
+        for (int i = 0; i < plans.Length; i++)
         {
-            PurchageListlist.Add(plan[i].StoreKey);
+            storeKeys.Add(plans[i].StoreKey);
         }
-        // Store keys keep the same order as plan, so a cell index picks both its plan and its
+        // Store keys keep the same order as plans, so a cell index picks both its plan and its
         // product.
-        IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plan);
-        itemCount = plan.Length;
+        IAPPurchaser.Instance.InitializePurchasing(storeKeys, plans);
+        itemCount = plans.Length;
         // Fewer than three plans still get one row with a fixed height of 810.
-        if (itemCount < columCount)
+        if (itemCount < columnCount)
         {
             rowCount = 1;
             ContentHeight = 810;
         }
         else
         {
-            rowCount = itemCount / columCount;
+            rowCount = itemCount / columnCount;
             ContentHeight = 450 * rowCount + 50;
         }
         // Rounds up for a partial last row: 7 plans give 7/3 = 2 rows, the remainder bumps it to
         // 3, height 450*3+50 = 1400. Fewer plans than columns keep their one row.
-        if (itemCount > columCount && itemCount % columCount > 0)
+        if (itemCount > columnCount && itemCount % columnCount > 0)
         {
             rowCount++;
             ContentHeight = 450 * rowCount + 50;
         }
 
-        RectTransform ContentrectTransform = Content.GetComponent<RectTransform>();
-        if (ContentrectTransform != null)
+        RectTransform contentRectTransform = Content.GetComponent<RectTransform>();
+        if (contentRectTransform != null)
         {
-            ContentrectTransform.sizeDelta = new Vector2(ContentrectTransform.rect.width, ContentHeight);
+            contentRectTransform.sizeDelta = new Vector2(contentRectTransform.rect.width, ContentHeight);
         }
         for (int i = 0; i < itemCount; i++)
         {
-            GameObject andObj;
-            andObj = Instantiate(CellPrefab);
-            AddListenerToButton(andObj, i);
+            GameObject cell;
+            cell = Instantiate(CellPrefab);
+            AddListenerToButton(cell, i);
             // Passing false keeps the prefab's local layout instead of its world position.
-            andObj.transform.SetParent(this.gameObject.transform, false);
-            VipBuyItemScript itemScript = andObj.GetComponent<VipBuyItemScript>();
-            itemScript.SetDetailOfOffer(plan[i]);
+            cell.transform.SetParent(this.gameObject.transform, false);
+            VipBuyItemScript itemScript = cell.GetComponent<VipBuyItemScript>();
+            itemScript.SetDetailOfOffer(plans[i]);
 
-            list.Add(andObj);
+            list.Add(cell);
         }
         // Sent only after all cells exist, so listeners see a complete list.
         this.PostNotification("dataRecive");
@@ -103,20 +102,20 @@ public class BuyListScript : MonoBehaviour
 
     
 
-    public void AddListenerToButton(GameObject obj, int possition)
+    public void AddListenerToButton(GameObject obj, int position)
     {
-        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition); });
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(position); });
     }
 
     void OnClickedButton(int i)
     {
         Debug.Log("Clicked Button: " + i);
         // Listeners hear the plan id before the store purchase starts.
-        this.PostNotification("BeforPurchageClick", plan[i].PlanId);
-        IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
+        this.PostNotification("BeforPurchageClick", plans[i].PlanId);
+        IAPPurchaser.Instance.BuyProduct(storeKeys[i]);
     }
-    public void OnItemClikResponse(int Possition)
+    public void OnItemClikResponse(int position)
     {
-        Debug.Log("Click position= " + Possition);
+        Debug.Log("Click position= " + position);
     }
 }

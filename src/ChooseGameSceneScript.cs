@@ -257,8 +257,8 @@ public class ChooseGameSceneScript : BaseScene {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
         string Userscore = playerDataModel.Score;
         string UserId = playerDataModel.UserID;
-        WithdrawAmount = InputFieldAmount.text.ToString();
-        PaytmNo = InputFieldPaytmNo.text.ToString();
+        WithdrawAmount = InputFieldAmount.text;
+        PaytmNo = InputFieldPaytmNo.text;
         // An empty or non-numeric amount counts as 0, which is below the minimum.
         double amount;
         double.TryParse(WithdrawAmount, out amount);
@@ -322,7 +322,7 @@ public class ChooseGameSceneScript : BaseScene {
     public void userNameUpdated(string msg) {
         // The label takes the text still in the input field, not msg, so it must be read before
         // the field is cleared.
-        UserName.text = InputFieldUserName.text.ToString();
+        UserName.text = InputFieldUserName.text;
         InputFieldUserName.text = string.Empty;
         DialogEditUserName.SetActive(false);
     }
@@ -395,7 +395,7 @@ public class ChooseGameSceneScript : BaseScene {
         });
 
             ButtonConfirmEditUserName.onClick.AddListener (() => {
-            GameController.Instance.editUserName(InputFieldUserName.text.ToString());
+            GameController.Instance.editUserName(InputFieldUserName.text);
         });
 
 
@@ -437,7 +437,7 @@ public class ChooseGameSceneScript : BaseScene {
             {
                 MainPanel.transform.SetSiblingIndex(3);
                 VariationPanel.SetActive(false);
-                HideGamePalyPanel();
+                HideGamePlayPanels();
                 TypeBackgroundPanel.SetActive(false);
                 StartCoroutine(MoveOverSeconds(Scroll.gameObject, ScrollPosition, 1));
             }
@@ -492,8 +492,8 @@ public class ChooseGameSceneScript : BaseScene {
 		// Table5 must hold at least one entry. Otherwise indexing throws and the rest of Start
 		// does not run.
 		CommonUserDataPojo SignUpPojo = PlayerConfig.GetCommonData();
-		JsonData.JsonUtils.TableRules[] tatalSignUpBenefit = SignUpPojo.Table5;
-	    string IsShowSignMasgOnLobby = tatalSignUpBenefit[0].ShowMsg;
+		JsonData.JsonUtils.TableRules[] table5Rules = SignUpPojo.Table5;
+	    string showSignUpMessageOnLobby = table5Rules[0].ShowMsg;
 	    
 	    
 	    // This stays up until ScoreUpdate, LoginSuccessfully or ServerConnected hides it.
@@ -539,19 +539,19 @@ public class ChooseGameSceneScript : BaseScene {
         VLog.clearLogFile();
         CheckForConnection();
         CommonUserDataPojo signupPoints = PlayerConfig.GetCommonData();
-        SignUpBenefit[] tatalSignUpBenefits = signupPoints.signupbenefit;
+        SignUpBenefit[] signUpBenefits = signupPoints.signupbenefit;
 
-        if (tatalSignUpBenefits != null)
+        if (signUpBenefits != null)
         {
           
 			// Both versions must be plain decimal numbers such as "1.25", or an empty CurrentVersion.
 			// They are compared to two places, so "1.254" and "1.25" count as equal.
 			float currentVersion = (float) Math.Round(double.Parse(Application.version), 2);
-            float updateVersion = string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(tatalSignUpBenefits[0].CurrentVersion).ToString("0.00"));
+            float updateVersion = string.IsNullOrEmpty(signUpBenefits[0].CurrentVersion) ? 0 : float.Parse(double.Parse(signUpBenefits[0].CurrentVersion).ToString("0.00"));
 
             // A pending update shows the update popup and skips both bonus polling and purchase
             // re-verification.
-            if (!string.IsNullOrEmpty(tatalSignUpBenefits[0].CurrentVersion) && currentVersion < updateVersion)
+            if (!string.IsNullOrEmpty(signUpBenefits[0].CurrentVersion) && currentVersion < updateVersion)
             {
 	            
                 ChoosePopScripts.ShowUpdatePopup();
@@ -597,22 +597,22 @@ public class ChooseGameSceneScript : BaseScene {
     /// </summary>
     void FixedUpdate()
     {
-        float chipAnimationIntervelSecond = Time.time - startTimeForChipAnim;
-        float hammerAnimationIntervelSecond = Time.time - startTimeForHammerAnim;
+        float chipAnimationIntervalSeconds = Time.time - startTimeForChipAnim;
+        float hammerAnimationIntervalSeconds = Time.time - startTimeForHammerAnim;
 
-        if (chipAnimationIntervelSecond > 3)
+        if (chipAnimationIntervalSeconds > 3)
         {
             startTimeForChipAnim = Time.time;
             StartCoroutine(GameUtils.rotateAndScaleImageEffect(ChipsIconImg.gameObject));
         }
-        if (hammerAnimationIntervelSecond > 2)
+        if (hammerAnimationIntervalSeconds > 2)
         {
             startTimeForHammerAnim = Time.time;
         }
 
     }
 
-    void HideGamePalyPanel()
+    void HideGamePlayPanels()
     {
         HidePanel1.SetActive(false);
         HidePanel2.SetActive(false);
@@ -635,10 +635,10 @@ public class ChooseGameSceneScript : BaseScene {
     void InitViews()
     {
 	    UserInfo UserInfoPojo  = PlayerConfig.GetFullEntertainmentCommonData();
-	    TableModel[] TotalSignIn = UserInfoPojo.TableInfo;
-	    String LobbyName = TotalSignIn[0].LobbyName;
-	    String OpenCasino = TotalSignIn[0].IsOpenCasino;
-	    String PrivateTable = TotalSignIn[0].IsPrivateCasino;
+	    TableModel[] tableModels = UserInfoPojo.TableInfo;
+	    String LobbyName = tableModels[0].LobbyName;
+	    String OpenCasino = tableModels[0].IsOpenCasino;
+	    String PrivateTable = tableModels[0].IsPrivateCasino;
 			
 		ButtonPrivateTable.interactable = false;
 		FullEntertainmentOpenCasino.interactable = false;
@@ -664,7 +664,7 @@ public class ChooseGameSceneScript : BaseScene {
 			{
 				MainPanel.transform.SetSiblingIndex(3);
 				VariationPanel.SetActive(false);
-				HideGamePalyPanel();
+				HideGamePlayPanels();
 				TypeBackgroundPanel.SetActive(false);
 				StartCoroutine(MoveOverSeconds(Scroll.gameObject, ScrollPosition, 1));
 			}
@@ -745,18 +745,18 @@ public class ChooseGameSceneScript : BaseScene {
     {
         ChoosePopScripts.ShowBuyPopup();
         string BuildVersion = Application.version;
-        string IOS_APP_TYPE = string.Empty;
+        string appType = string.Empty;
         // Platforms other than Android and iPhone send an empty type.
         if (Application.platform == RuntimePlatform.Android)
         {
-            IOS_APP_TYPE = "Android";
+            appType = "Android";
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            IOS_APP_TYPE = "iOs";
+            appType = "iOs";
         }
 
-		GameController.Instance.GetBuyPlane (IOS_APP_TYPE,BuildVersion);
+		GameController.Instance.GetBuyPlane (appType,BuildVersion);
     }
 
     public void ShowPrivateTablePopup()
@@ -764,8 +764,8 @@ public class ChooseGameSceneScript : BaseScene {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
         decimal UserScore = Convert.ToDecimal(playerDataModel.Score);
         CommonUserDataPojo signupPoints = PlayerConfig.GetCommonData();
-        Bootsetting[] tatalBootsettings = signupPoints.bootsetting;
-        decimal minboot = Convert.ToDecimal(tatalBootsettings[0].MinBoot);
+        Bootsetting[] bootSettings = signupPoints.bootsetting;
+        decimal minboot = Convert.ToDecimal(bootSettings[0].MinBoot);
         // The score must be at least MinBoot from the first boot setting. With MinBoot "100", a
         // score of 99 is refused.
         if (UserScore < minboot)
@@ -929,30 +929,30 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void EnterCodeData(Object sender, System.Object args)
     {
-        string privateTable = (string)args;
-        GameController.Instance.SendReferalCode(privateTable);
+        string code = (string)args;
+        GameController.Instance.SendReferalCode(code);
     }
 
     public void EnterCodeDataResponse(Object sender, System.Object args)
     {
-        RefrralCodeData RefrralCodePojo = (RefrralCodeData)args;
+        RefrralCodeData referralCodeData = (RefrralCodeData)args;
         // Status must match one of these texts exactly. Any other status posts nothing.
-        if (RefrralCodePojo.Status.Equals("Invalid Referral Code"))
+        if (referralCodeData.Status.Equals("Invalid Referral Code"))
         {
-            NotificationExtensions.PostNotification(this, "InvalidCode", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "InvalidCode", referralCodeData);
         }
-        else if (RefrralCodePojo.Status.Equals("Already Redeemed"))
+        else if (referralCodeData.Status.Equals("Already Redeemed"))
         {
-            NotificationExtensions.PostNotification(this, "AlreadyRedeem", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "AlreadyRedeem", referralCodeData);
         }
-        else if (RefrralCodePojo.Status.Equals("Redeemed"))
+        else if (referralCodeData.Status.Equals("Redeemed"))
         {
-            NotificationExtensions.PostNotification(this, "SuccessRedeem", RefrralCodePojo);
+            NotificationExtensions.PostNotification(this, "SuccessRedeem", referralCodeData);
             CommonBonusPojo bonusCoin = new CommonBonusPojo();
-            bonusCoin.BonusCoins = RefrralCodePojo.OfferCoins;
-            bonusCoin.BonusHammer = RefrralCodePojo.OfferHammer;
-            bonusCoin.TotalCoins = RefrralCodePojo.TotalCoins;
-            bonusCoin.TotalHammer = RefrralCodePojo.TotalHammer;
+            bonusCoin.BonusCoins = referralCodeData.OfferCoins;
+            bonusCoin.BonusHammer = referralCodeData.OfferHammer;
+            bonusCoin.TotalCoins = referralCodeData.TotalCoins;
+            bonusCoin.TotalHammer = referralCodeData.TotalHammer;
             ChoosePopScripts.ShowBonusPopups(bonusCoin);
             SoundManager.instance.StartAudioChipCollectSound();
         }
@@ -969,12 +969,12 @@ public class ChooseGameSceneScript : BaseScene {
     {
         // Every inbox reply is shown as a reward popup.
         ChoosePopScripts.hideInboxPopup();
-        RefrralCodeData RefrralCodePojo = (RefrralCodeData)args;
+        RefrralCodeData referralCodeData = (RefrralCodeData)args;
         CommonBonusPojo bonusCoin = new CommonBonusPojo();
-        bonusCoin.BonusCoins = RefrralCodePojo.OfferCoins;
-        bonusCoin.BonusHammer = RefrralCodePojo.OfferHammer;
-        bonusCoin.TotalCoins = RefrralCodePojo.TotalCoins;
-        bonusCoin.TotalHammer = RefrralCodePojo.TotalHammer;
+        bonusCoin.BonusCoins = referralCodeData.OfferCoins;
+        bonusCoin.BonusHammer = referralCodeData.OfferHammer;
+        bonusCoin.TotalCoins = referralCodeData.TotalCoins;
+        bonusCoin.TotalHammer = referralCodeData.TotalHammer;
         ChoosePopScripts.ShowBonusPopups(bonusCoin);
         SoundManager.instance.StartAudioChipCollectSound();
     }
@@ -982,8 +982,8 @@ public class ChooseGameSceneScript : BaseScene {
     public void ShareRefferalCode(Object sender, System.Object args)
     {
         PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
-        String referalMessage = playerDataModel.RefferalUrl;
-	    nativeShare.ShareScreenshotWithText(referalMessage);
+        String referralUrl = playerDataModel.RefferalUrl;
+	    nativeShare.ShareScreenshotWithText(referralUrl);
     }
 
     public void GetBonusData(Object sender, System.Object args)
@@ -1031,8 +1031,8 @@ public class ChooseGameSceneScript : BaseScene {
     public void AddBonusCoin (Object sender, System.Object args)
     {
         
-        CommonBonusPojo CommonBonusPojos = (CommonBonusPojo)args;
-        StartCoroutine(AnimateTextSet(CommonBonusPojos));
+        CommonBonusPojo bonus = (CommonBonusPojo)args;
+        StartCoroutine(AnimateTextSet(bonus));
         // Clearing isBonusGet lets the GetBonus call below poll again for the next bonus time.
         isBonusGet = false;
         // BonusData sets isGift, so the gift popup is not shown a second time here.
@@ -1060,8 +1060,8 @@ public class ChooseGameSceneScript : BaseScene {
         while (true)
         {
           // Days are dropped from the display. A gap of 1 day 2 h 5 min shows "02:05:00".
-          TimeSpan test =  end - Now;
-            string timeText = String.Format("{0:D2}:{1:D2}:{2:D2}" , test.Hours, test.Minutes, test.Seconds);
+          TimeSpan remaining =  end - Now;
+            string timeText = String.Format("{0:D2}:{1:D2}:{2:D2}" , remaining.Hours, remaining.Minutes, remaining.Seconds);
             if (Now < end)
             {
                 isBonus = false;
@@ -1170,12 +1170,12 @@ public class ChooseGameSceneScript : BaseScene {
 
 
 
-    public IEnumerator AnimateTextSet(CommonBonusPojo CommonBonusPojos)
+    public IEnumerator AnimateTextSet(CommonBonusPojo bonus)
     {
-        Decimal AddValue = Convert.ToDecimal(CommonBonusPojos.BonusCoins);
-        PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        Decimal TableChipsValue = Convert.ToDecimal(PlayerDataModels.Score);
-        Decimal CurrentValue = Convert.ToDecimal(PlayerDataModels.Score);
+        Decimal AddValue = Convert.ToDecimal(bonus.BonusCoins);
+        PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
+        Decimal SavedScore = Convert.ToDecimal(playerDataModel.Score);
+        Decimal CurrentValue = Convert.ToDecimal(playerDataModel.Score);
         Decimal Total = CurrentValue;
         Decimal incrementValue = AddValue / 10;
         // The loop takes ten steps of a tenth each. A bonus of 100 on a score of 1000 shows 1010,
@@ -1189,14 +1189,14 @@ public class ChooseGameSceneScript : BaseScene {
 
         // The final figure is set from the saved score plus the bonus, so it does not depend on
         // how the steps added up.
-        Total = TableChipsValue + AddValue;
-        TableChipsValue = Total;
+        Total = SavedScore + AddValue;
+        SavedScore = Total;
         UserCoin.text = CommonUtils.getCoinsInWord(Total);
         SoundManager.instance.StartAudioTurnCoinSound();
         // The stored score and hammers come from the server's totals, not from the animated sum.
-        PlayerDataModels.Score = CommonBonusPojos.TotalCoins;
-        PlayerDataModels.Hammer = CommonBonusPojos.TotalHammer;
-        PlayerConfig.SavePlayerData(PlayerDataModels);
+        playerDataModel.Score = bonus.TotalCoins;
+        playerDataModel.Hammer = bonus.TotalHammer;
+        PlayerConfig.SavePlayerData(playerDataModel);
     }
 
 
@@ -1207,13 +1207,13 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void ShowGetGiftPopup ()
     {
-        CommonUserData Comgiftsymbole = PlayerConfig.GetCommonUserData();
-        if (Comgiftsymbole.redeemoffer != null && Comgiftsymbole.redeemoffer.Length > 0)
+        CommonUserData commonUserData = PlayerConfig.GetCommonUserData();
+        if (commonUserData.redeemoffer != null && commonUserData.redeemoffer.Length > 0)
         { 
-            GiftPojo giftSymbol = Comgiftsymbole.redeemoffer[0];
-            if (giftSymbol != null && !string.IsNullOrEmpty(giftSymbol.OfferCoins))
+            GiftPojo gift = commonUserData.redeemoffer[0];
+            if (gift != null && !string.IsNullOrEmpty(gift.OfferCoins))
             {
-                ChoosePopScripts.ShowGiftPopup(giftSymbol);
+                ChoosePopScripts.ShowGiftPopup(gift);
                 SoundManager.instance.StartAudioChipCollectSound();
             }
         }
@@ -1221,8 +1221,8 @@ public class ChooseGameSceneScript : BaseScene {
 
     public void ShowGiftPopup (Object sender, System.Object args)
     {
-        GiftPojo Gifts = (GiftPojo)args;
-        ChoosePopScripts.ShowGiftPopup(Gifts);
+        GiftPojo gift = (GiftPojo)args;
+        ChoosePopScripts.ShowGiftPopup(gift);
         SoundManager.instance.StartAudioChipCollectSound();
     }
 
@@ -1259,19 +1259,19 @@ public class ChooseGameSceneScript : BaseScene {
     public void SendBeforPurchageData (Object sender, System.Object args)
     {
         isBeforPurchage = true;
-        string message = (string)args;
-        if (!string.IsNullOrEmpty(message))
+        string planId = (string)args;
+        if (!string.IsNullOrEmpty(planId))
         {
             // The plan is sent with an empty receipt.
-            GameController.Instance.SendBuyPlane(message,string.Empty);
+            GameController.Instance.SendBuyPlane(planId,string.Empty);
         }
        
     }
 
     public void UpdateAvtarImage (Object sender, System.Object args)
     {
-        AvtarPojo image = (AvtarPojo)args;
-        GameController.Instance.UpdateUserImage(image.Image);
+        AvtarPojo avatar = (AvtarPojo)args;
+        GameController.Instance.UpdateUserImage(avatar.Image);
 		LoginOverlay.ShowProgres ();
     }
 
@@ -1279,11 +1279,11 @@ public class ChooseGameSceneScript : BaseScene {
     {
 	    
 	    ChoosePopScripts.hideAvtarPopup();
-        AvtarPojo images = (AvtarPojo)args;
-        PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        PlayerDataModels.ProfilePicUrl = images.Image;
-        PlayerConfig.SavePlayerData(PlayerDataModels);
-        StartCoroutine(CommonUtils.SetImageFromURL(this, images.Image, UserImage));
+        AvtarPojo avatar = (AvtarPojo)args;
+        PlayerDataModel playerDataModel = PlayerConfig.GetPlayerData();
+        playerDataModel.ProfilePicUrl = avatar.Image;
+        PlayerConfig.SavePlayerData(playerDataModel);
+        StartCoroutine(CommonUtils.SetImageFromURL(this, avatar.Image, UserImage));
 		LoginOverlay.HideProgress ();
     }
 
@@ -1349,8 +1349,8 @@ public class ChooseGameSceneScript : BaseScene {
 
 	    UserName.text = ScorePointsData.Score[0].UserName;
 	    UserInfo UserInfoPojo  = PlayerConfig.GetFullEntertainmentCommonData();
-	    TableModel[] TotalSignIn = UserInfoPojo.TableInfo;
-	    String LobbyName = TotalSignIn[0].LobbyName;
+	    TableModel[] tableModels = UserInfoPojo.TableInfo;
+	    String LobbyName = tableModels[0].LobbyName;
 	    
 	    
 	    // Values other than "1" or "0" leave the open casino button as it is.
@@ -1421,11 +1421,11 @@ public class ChooseGameSceneScript : BaseScene {
             ChoosePopScripts.ShowBlockPopup(getScorePojo.SessionError);
         }
 
-        CommonUserDataPojo signupbenefit = PlayerConfig.GetCommonData();
-        SignUpBenefit[] signupbenefits = signupbenefit.signupbenefit;
+        CommonUserDataPojo commonData = PlayerConfig.GetCommonData();
+        SignUpBenefit[] signUpBenefits = commonData.signupbenefit;
         // The popup shows once Points has more digits than MaxCoinLength minus 2. With
         // MaxCoinLength "12", a Points string of 11 or more characters triggers it.
-        if (getScorePojo.Points.Length > Convert.ToInt64(signupbenefits[0].MaxCoinLength) - 2)
+        if (getScorePojo.Points.Length > Convert.ToInt64(signUpBenefits[0].MaxCoinLength) - 2)
         {
 	        // With no saved time, now is used. The empty check below shows the popup at once in
 	        // that case.

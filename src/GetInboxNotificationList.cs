@@ -42,12 +42,12 @@ public class NotificationListScript : MonoBehaviour {
 
     public GameObject CellPrefab;
     public GameObject Content;
-    private int columCount = 1;
+    private int columnCount = 1;
     private int rowCount;
     private int itemCount = 10;
     private int ContentHeight;
     private List<GameObject> list = new List<GameObject>();
-    private List<string> PurchageListlist = new List<string>();
+    private List<string> storeKeys = new List<string>();
 
     void OnEnable () {
 
@@ -75,10 +75,9 @@ public class NotificationListScript : MonoBehaviour {
         // Destroy the previous rows first so a repeated post replaces the rows rather than
         // appending to them.
         if (list.Count > 0) {
-            PurchageListlist.Clear();
+            storeKeys.Clear();
             for (int i = 0; i < list.Count; i++) {
-                GameObject _Image = list[i];
-                Destroy (_Image);
+                Destroy (list[i]);
             }
             list.Clear();
         }
@@ -101,14 +100,14 @@ public class NotificationListScript : MonoBehaviour {
         if (itemCount < 5) {
             ContentHeight = 720;
         } else { 
-            rowCount = itemCount / columCount;
+            rowCount = itemCount / columnCount;
             ContentHeight = 165 * (rowCount);
         }
-        RectTransform rowRectTransform = Content.GetComponent<RectTransform>();
-        if (rowRectTransform != null)
+        RectTransform contentRectTransform = Content.GetComponent<RectTransform>();
+        if (contentRectTransform != null)
         {
             // Keep the current width and change only the height.
-            rowRectTransform.sizeDelta = new Vector2(rowRectTransform.rect.width, ContentHeight);
+            contentRectTransform.sizeDelta = new Vector2(contentRectTransform.rect.width, ContentHeight);
         }
 
         for (int i = 0; i < itemCount; i++) {
@@ -126,9 +125,9 @@ public class NotificationListScript : MonoBehaviour {
         }
     }
 
-    public void AddListenerToButton (GameObject obj, int possition, JsonUtils.InboxData data){
+    public void AddListenerToButton (GameObject obj, int position, JsonUtils.InboxData data){
         // The lambda captures this row's index and data, so each button reports its own entry.
-        obj.GetComponent<Button>().onClick.AddListener(()=>OnClickedButton(possition, data));
+        obj.GetComponent<Button>().onClick.AddListener(()=>OnClickedButton(position, data));
     }
 
     private void OnClickedButton(int i, JsonUtils.InboxData data) {

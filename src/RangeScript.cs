@@ -11,13 +11,13 @@ public class RangeScript : MonoBehaviour {
 	public GameObject CellPrefab;
 	public GameObject Content;
 	private int rowCount;
-	private int columCount = 3;
+	private int columnCount = 3;
 	private int itemCount;
 	int ContentWidth;
 	int ContentHeight = 667;
 	private List<GameObject> list = new List<GameObject>();
 
-	List<string> PurchageListlist = new List<string>();
+	List<string> storeKeys = new List<string>();
 
 	// Use this for initialization
 	void Start () {
@@ -32,10 +32,9 @@ public class RangeScript : MonoBehaviour {
 	{
 		// Rebuild path: old cells are destroyed and the list is cleared.
 		if (list.Count>0) {
-			PurchageListlist.Clear ();
+			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
-				var obj = list [i];
-				Destroy (obj);
+				Destroy (list [i]);
 			}
 			list.Clear ();
 		}
@@ -67,10 +66,10 @@ public class RangeScript : MonoBehaviour {
 		this.PostNotification ("dataRecive");
 	}
 
-	public void AddListenerToButton(GameObject obj, int possition)
+	public void AddListenerToButton(GameObject obj, int position)
 	{
 		obj.GetComponent<Button> ().onClick.AddListener (
-			delegate {this.OnClickedButton(possition);});
+			delegate {this.OnClickedButton(position);});
 	}
 
 	void OnClickedButton(int i)
@@ -78,8 +77,8 @@ public class RangeScript : MonoBehaviour {
 		Debug.Log ("Clicked Button: " + i);
 	}
 
-	public void OnItemClikResponse(int Possition)
+	public void OnItemClikResponse(int position)
 	{
-		Debug.Log ("Click position= "+Possition);
+		Debug.Log ("Click position= "+position);
 	}
 }

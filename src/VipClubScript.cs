@@ -25,12 +25,12 @@ public class VipClubScript : MonoBehaviour
     {
         // The observer lives only while the popup is enabled, so lists posted while it is hidden
         // are not shown.
-        NotificationExtensions.AddObserver(this, new Action<object, object>(Generatelist), GetBuyList);
+        NotificationExtensions.AddObserver(this, Generatelist, GetBuyList);
     }
 
     private void OnDisable()
     {
-        NotificationExtensions.RemoveObserver(this, new Action<object, object>(Generatelist), GetBuyList);
+        NotificationExtensions.RemoveObserver(this, Generatelist, GetBuyList);
     }
 
     // Use this for initialization
@@ -46,8 +46,8 @@ public class VipClubScript : MonoBehaviour
     public void Generatelist(object sender, object args)
     {
        
-        PlanPurchagePojo aa = (PlanPurchagePojo)args;
-        VipClubPojo[] vipplanObj = aa.VipPlan;
+        PlanPurchagePojo planPurchase = (PlanPurchagePojo)args;
+        VipClubPojo[] vipplanObj = planPurchase.VipPlan;
         TextMonth1.text = vipplanObj[0].PlanDetail[0].Amt;
         TextSixMonth1.text = vipplanObj[0].PlanDetail[1].Amt;
         TextYear1.text = vipplanObj[0].PlanDetail[2].Amt;

@@ -14,12 +14,12 @@ public class VipListScript : MonoBehaviour {
 	public GameObject CellPrefab;
 	public GameObject Content;
 	private int rowCount;
-	private int columCount = 3;
+	private int columnCount = 3;
 	private int itemCount;
 	int ContentHeight;
 	private List<GameObject> list = new List<GameObject>();
 
-	List<string> PurchageListlist = new List<string>();
+	List<string> storeKeys = new List<string>();
 
 	void OnEnable()
 	{
@@ -45,10 +45,9 @@ public class VipListScript : MonoBehaviour {
 	public void Generatelist(object sender, object args)
 	{
 		if (list.Count>0) {
-			PurchageListlist.Clear ();
+			storeKeys.Clear ();
 			for (int i = 0; i < list.Count; i++) {
-				var obj = list [i];
-				Destroy (obj);
+				Destroy (list [i]);
 			}
 			// Clearing after destroying keeps indices aligned with the new plan data on the next
 			// rebuild.
@@ -58,27 +57,27 @@ public class VipListScript : MonoBehaviour {
 		JsonUtils.GetBuyPlan[] plandata = ((JsonUtils.PlanPurchagePojo)args).NormalPlan;
 		Debug.Log ("Plan Count"+plandata.Length);
 		for (int i = 0; i < plandata.Length; i++) {
-			PurchageListlist.Add (plandata [i].StoreKey);
+			storeKeys.Add (plandata [i].StoreKey);
 		}
 
 		// Store keys are passed in the same order as the cells, so a cell's index picks its
 		// product.
-		IAPPurchaser.Instance.InitializePurchasing(PurchageListlist, plandata);
+		IAPPurchaser.Instance.InitializePurchasing(storeKeys, plandata);
 
 		itemCount = plandata.Length;
 
 		// Fewer plans than columns use one row and a fixed height of 810.
-		if (itemCount < columCount) {
+		if (itemCount < columnCount) {
 			rowCount = 1;
 			ContentHeight = 810;
 		} else {
-			rowCount = itemCount / columCount;
+			rowCount = itemCount / columnCount;
 			ContentHeight = 450 * rowCount + 50;
 		}
 
-		// Adds a row when the count is not a whole multiple of columCount; for example, 7 plans give
+		// Adds a row when the count is not a whole multiple of columnCount; for example, 7 plans give
 		// 2 rows, then 3, for a height of 1400.
-		if (itemCount > columCount && itemCount % columCount > 0) {
+		if (itemCount > columnCount && itemCount % columnCount > 0) {
 			rowCount++;
 			ContentHeight = 450 * rowCount + 50;
 		}
@@ -105,20 +104,20 @@ public class VipListScript : MonoBehaviour {
 		this.PostNotification ("dataRecive");
 	}
 
-	public void AddListenerToButton(GameObject obj, int possition)
+	public void AddListenerToButton(GameObject obj, int position)
 	{
-		obj.GetComponent<Button> ().onClick.AddListener (() => OnClickedButton(possition));
+		obj.GetComponent<Button> ().onClick.AddListener (() => OnClickedButton(position));
 	}
 
 	void OnClickedButton(int i)
 	{
 		Debug.Log ("Clicked Button: " + i);
 		// The index maps to the store key of the same position, set in Generatelist.
-		IAPPurchaser.Instance.BuyProduct(PurchageListlist[i]);
+		IAPPurchaser.Instance.BuyProduct(storeKeys[i]);
 	}
 
-	public void OnItemClikResponse(int Possition)
+	public void OnItemClikResponse(int position)
 	{
-		Debug.Log ("Click position= "+Possition);
+		Debug.Log ("Click position= "+position);
 	}
 }

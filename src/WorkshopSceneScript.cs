@@ -72,12 +72,12 @@ public class WorkshopSceneScript : MonoBehaviour
 		while (true)
 		{
 			t = Time.time - StartTime;
-			float iCount = t*0.1f;
+			float fraction = t*0.1f;
 			// Lerps from the current position rather than the start, which gives the easing.
-			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, iCount);
-			iCount = (float)Math.Round(iCount, 1);
+			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, fraction);
+			fraction = (float)Math.Round(fraction, 1);
 
-			if (SourceHammer.transform.position == target || iCount == 1)
+			if (SourceHammer.transform.position == target || fraction == 1)
 			{
 				SourceHammer.transform.position = target;
 				break;
@@ -95,11 +95,11 @@ public class WorkshopSceneScript : MonoBehaviour
 		while (true)
 		{
 			t = Time.time - StartTime;
-			float iCount = t*0.1f;
-			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, iCount);
-			iCount = (float)Math.Round(iCount, 1);
+			float fraction = t*0.1f;
+			SourceHammer.transform.position = Vector3.Lerp(SourceHammer.transform.position, target, fraction);
+			fraction = (float)Math.Round(fraction, 1);
 
-			if (SourceHammer.transform.position == target || iCount == 1)
+			if (SourceHammer.transform.position == target || fraction == 1)
 			{
 				SourceHammer.transform.position = target;
 				break;
@@ -135,7 +135,7 @@ public class WorkshopSceneScript : MonoBehaviour
 	{
 		SourceHammer.SetActive(true);
 
-		Vector3 IntialPosition = SourceHammer.transform.position;
+		Vector3 InitialPosition = SourceHammer.transform.position;
 				
 		float i = 0;
 		float time = 1.5f;
@@ -169,7 +169,7 @@ public class WorkshopSceneScript : MonoBehaviour
 			yield return null;
 		}
 
-		SourceHammer.transform.position = IntialPosition;
+		SourceHammer.transform.position = InitialPosition;
 		SourceHammer.SetActive (false);
 		TargetHammer.SetActive (true);
 
