@@ -589,9 +589,9 @@ namespace AssemblyCSharp
 				} else if (jsondata.Contains ("getplanlist")) {
 					
 					int jsondataLength = jsondata.Length;
-					PlanPurchagePojo planPurchagePojo =JsonUtility.FromJson<PlanPurchagePojo> (jsondata);
-					NotificationExtensions.PostNotification (this, "GetBuyList", planPurchagePojo);
-					NotificationExtensions.PostNotification (this, "IAPPlanList", planPurchagePojo);
+					PlanPurchagePojo planPurchase =JsonUtility.FromJson<PlanPurchagePojo> (jsondata);
+					NotificationExtensions.PostNotification (this, "GetBuyList", planPurchase);
+					NotificationExtensions.PostNotification (this, "IAPPlanList", planPurchase);
 				
 				} else if (jsondata.Contains ("planpurchase")) {
 					
