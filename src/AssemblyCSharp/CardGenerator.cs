@@ -753,22 +753,22 @@ namespace AssemblyCSharp
 	     /// </summary>
 	     private static int FindMiddleNo(Card[] cards)
          {
-             int temp = 0;
+             int cardNo = 0;
              if ((cards[1].cardNumber > cards[0].cardNumber && cards[0].cardNumber > cards[2].cardNumber) || (cards[2].cardNumber > cards[0].cardNumber && cards[0].cardNumber > cards[1].cardNumber))
              {
-                 temp = cards[0].cardNumber;
+                 cardNo = cards[0].cardNumber;
              }
 
              if ((cards[0].cardNumber > cards[1].cardNumber && cards[1].cardNumber > cards[2].cardNumber) || (cards[2].cardNumber > cards[1].cardNumber && cards[1].cardNumber > cards[0].cardNumber))
              {
-                 temp = cards[1].cardNumber;
+                 cardNo = cards[1].cardNumber;
              }
 
              if ((cards[0].cardNumber > cards[2].cardNumber && cards[2].cardNumber > cards[1].cardNumber) || (cards[1].cardNumber > cards[2].cardNumber && cards[2].cardNumber > cards[0].cardNumber))
              {
-                 temp = cards[2].cardNumber;
+                 cardNo = cards[2].cardNumber;
              }
-             return temp;
+             return cardNo;
          }
 
          /// <summary>
